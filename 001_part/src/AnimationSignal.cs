@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class AnimationSignal : MonoBehaviour {
+	public string triggerName;
+	public Animator animator;
+	[Signal]
+	void TriggerAnimation () {
+		animator.SetTrigger(triggerName);
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public class CurveTickerSound {
+	public string soundEvent;
+	public float time;
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class DisablerTest : MonoBehaviour 
+{
+	void FixedUpdate()
+	{
+		rigidbody2D.isKinematic = true;
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no members and does nothing.
+/// </summary>
+public class FrameRateSetter : MonoBehaviour {
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class PathFlyerSpawner : Spawner 
+{
+	public ClimberPath path;
+
+	public override Enemy Spawn ()
+	{
+		Enemy enemy = base.Spawn();
+		// Spawned prefab must carry a PathFlyer or this throws.
+		var pf = enemy.GetComponent<PathFlyer>();
+		pf.Embark(path);
+		return enemy;
+	}
+}

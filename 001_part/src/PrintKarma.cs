@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class PrintKarma : MonoBehaviour {
+
+	void Start() {
+		// Prints the stored karma once per scene load.
+		print(DataManager.GetKarma());
+	}
+
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class SoundEventPlayer : MonoBehaviour 
+{
+	public string soundEvent;
+
+	public void PlaySound()
+	{
+		SoundManager.PlaySound(soundEvent);
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Adds nothing to PipeSpawner.
+/// </summary>
+public class SpecialSpawner : PipeSpawner {
+}

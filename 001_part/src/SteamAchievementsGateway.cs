@@ -1,0 +1,20 @@
+using UnityEngine;
+using Steamworks;
+
+public class SteamAchievementsGateway : AchievementGateway {
+	public static string GetLeaderboardId(string leaderboardId) {
+		// "first win" becomes "FIRST_WIN"; the API name must match this form.
+		return leaderboardId.Replace(" ", "_").ToUpper();
+	}
+
+	/// <summary>
+	/// Progress is ignored; the achievement is set outright and stored at once.
+	/// </summary>
+	public override void HandleReportProgress(string achievementID, double progress) {
+		SteamUserStats.SetAchievement(GetLeaderboardId(achievementID));
+		SteamUserStats.StoreStats();
+	}
+
+	public override void HandleShowAchievementsUI() {
+	}
+}
