@@ -30,7 +30,7 @@ public class AttackPathEnemyDestroyer : MonoBehaviour {
 		var enemy = other.GetComponent<Enemy>();
 		if (enemy && enemy.AttackTarget != forbiddenEnemy)
 		{
-			enemy.Hurt(0f, hitFromAbove: true, killNinja: false);
+			enemy.Hurt(0f, true, false);
 			enemyAttacked = true;
 			// Each new hit restarts the timer, so the flag stays set until enemyAttackedTime after
 			// the last hit.

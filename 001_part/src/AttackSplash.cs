@@ -8,7 +8,7 @@ public class AttackSplash : MonoBehaviour {
 		var enemy = other.GetComponent<Enemy>();
 		if (enemy)
 		{
-			enemy.Hurt(.5f, hitFromAbove: true, killNinja: true);
+			enemy.Hurt(.5f, true, true);
 		}
 	}
 

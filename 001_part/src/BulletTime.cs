@@ -81,7 +81,7 @@ public class BulletTime : MonoBehaviour
 				if (penaltyTimer == -1) {
 						return;
 				}
-				penaltyTimer -= TimeManager.RealDeltaTime;
+				penaltyTimer -= DeltaTimer.RealDeltaTime;
 				if (penaltyTimer <= 0) {
 						penaltyTimer = -1;
 				}

@@ -79,7 +79,7 @@ public class CurveTicker {
 	}
 
 	public void Tick() {
-		float deltaTime = tickInRealTime ? TimeManager.RealDeltaTime : Time.deltaTime;
+		float deltaTime = tickInRealTime ? DeltaTimer.RealDeltaTime : Time.deltaTime;
 		time += deltaTime * timeScale * direction;
 
 		// Time is clamped at zero unless negative time is allowed, so a backward run with the

@@ -30,7 +30,7 @@ public class DeathSpot : MonoBehaviour {
 		transform.position = new Vector3(transform.position.x, transform.position.y, 0f);
 		gameObject.SetActive(true);
 		var camera = Camera.main.GetComponent<CameraFollow>();
-		camera.ChangeTarget(transform, removeDestination: true);
+		camera.ChangeTarget(transform, true);
 		// The camera centres on the marker without its usual vertical offset.
 		camera.yOffset = 0f;
 	}

@@ -9,7 +9,7 @@ public static class Helpers {
 	/// </summary>
 	private static float forceHack = 0.02f;
 	
-	public static void AddImpulseForce(Rigidbody2D rigidbody2D, Vector3 force) {
+	public static void AddImpulseForce(this Rigidbody2D rigidbody2D, Vector3 force) {
 		rigidbody2D.AddForce(force * forceHack, ForceMode2D.Impulse);
 	}
 	

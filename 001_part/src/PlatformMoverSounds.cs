@@ -36,7 +36,7 @@ public class PlatformMoverSounds : MonoBehaviour
 		if(Mathf.Abs(motion.MotionTime - previousTime) > 0.9f)
 			Reset();
 
-		if(motion.MotionDirection == MoveDirection.Forward)
+		if(motion.MotionDirection == CurveTicker.Direction.forward)
 			HandleOpenSounds();
 		else
 			HandleCloseSounds();
