@@ -44,7 +44,10 @@ public class CoreInputManager : InputManager
 					
 					float newDistance = Vector3.Distance(hit.point, muroShells[i].transform.position);
 					if(newDistance < distance)
-					   muroShell = muroShells[i];
+					{
+						muroShell = muroShells[i];
+						distance = newDistance;
+					}
 				}
 				
 				currentEnemy = muroShell;

@@ -14,7 +14,7 @@ public class DamageableWall : Enemy
 		SoundManager.PlayParentedSound(hitSoundEvent, gameObject);
 		
 		// No flash on the hit that kills, since Die runs its own flash.
-		if(hp > 1)
+		if(currentHp > 1)
 		   flasher.StartFlashing();
 	
   		base.Hurt (delay, giveSpirits, applyHitEffect);

@@ -21,8 +21,8 @@ public class FacebookLinkOpener : MonoBehaviour
 		Debug.Log("Starting Coroutine");
 
 		locked = true;
-		StartCoroutine(HandleOpening());
 		timeWhenPressed = Time.realtimeSinceStartup;
+		StartCoroutine(HandleOpening());
 	}
 
 	IEnumerator HandleOpening()
@@ -33,8 +33,8 @@ public class FacebookLinkOpener : MonoBehaviour
 
 		Debug.Log("Going into while");
 	
-		// This loop runs at most once: it either unlocks when time is running, yields one frame
-		// after a second has passed, or breaks.
+		// Waits up to a second for the pause that leaving the app brings; it unlocks and stops at
+		// once when time is running.
 		while(!leftApp)
 		{
 			if(Time.timeScale != 0)
@@ -45,9 +45,9 @@ public class FacebookLinkOpener : MonoBehaviour
 			}
 
 			if(Time.realtimeSinceStartup - timeWhenPressed >= 1)
-				yield return 0;
+				break;
 
-			break;
+			yield return 0;
 		}
 
 		Debug.Log("Passed while");

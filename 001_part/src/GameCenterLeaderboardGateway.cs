@@ -21,9 +21,7 @@ public class GameCenterLeaderboardGateway : LeaderboardGateway {
 	public override void RequestLeaderboard(string leaderboardId, int entryCount, LeaderboardRequestCallBack callback) {
 		ILeaderboard leaderboard = Social.CreateLeaderboard();
 		
-		// Scores are loaded with the raw id, unlike reporting and the UI, which use the converted
-		// id.
-		leaderboard.id = leaderboardId;
+		leaderboard.id = GetRealLeaderboardID(leaderboardId);
 		leaderboard.LoadScores(success =>
         {
             Debug.Log("With object received " + leaderboard.scores.Length + " scores");

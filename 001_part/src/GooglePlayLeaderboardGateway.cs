@@ -13,6 +13,9 @@ public class GooglePlayLeaderboardGateway : LeaderboardGateway {
 	public GooglePlaySocialId[] leaderboardIds;
 	static Dictionary<string,string> ids;
 	void Awake () {
+		ids = new Dictionary<string,string>();
+		for (int i = 0; i < leaderboardIds.Length; i++)
+			ids[leaderboardIds[i].inGameId.ToUpper()] = leaderboardIds[i].googlePlayId;
 	}
 	public static string GetRealLeaderboardID(string leaderboardId) {
 		// Lookup keys are upper-cased, so the dictionary must hold upper-case keys; an unknown id
@@ -29,7 +32,7 @@ public class GooglePlayLeaderboardGateway : LeaderboardGateway {
 		
 		ILeaderboard leaderboard = Social.CreateLeaderboard();
 		
-		leaderboard.id = leaderboardId;
+		leaderboard.id = GetRealLeaderboardID(leaderboardId);
 		leaderboard.LoadScores(success =>
         {
             Debug.Log("With object received " + leaderboard.scores.Length + " scores");

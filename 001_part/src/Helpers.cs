@@ -62,7 +62,7 @@ public static class Helpers {
 	/// "59:59.99".
 	/// </summary>
 	public static string TimeToString(float time) {
-		double t = time;
+		double t = System.Math.Round(time * 100.0) / 100.0;
 
 		int minutes = (int)(t / 60);
 		if (minutes > 59) {
@@ -74,7 +74,6 @@ public static class Helpers {
 		t -= seconds;
 
 		t *= 100;
-		// Rounding can give 100 hundredths, for example 59.996 seconds formats as "0:59.100".
 		t = System.Math.Round(t);
 
 		string secPreString = seconds < 10 ? "0" : string.Empty;
@@ -84,6 +83,7 @@ public static class Helpers {
 	}
 
 	public static string TimeToStringForClock(float time) {
+		time = (float)System.Math.Round(time, 2);
 		int minutes = (int)(time / 60f);
 		if (minutes > 59) {
 			return "59:59.9";
@@ -91,16 +91,11 @@ public static class Helpers {
 		
 		time -= minutes * 60;
 
-		// Cuts float.ToString text to two decimals without rounding; this depends on the current
-		// culture's number format.
-		string floatString = time.ToString();
+		// Two decimals, padded, for example 5 gives "5.00"; this depends on the current culture's
+		// number format.
+		string floatString = time.ToString("0.00");
 		bool zeroSecondField = time < 10;
 		int stopIndex = zeroSecondField ? 4 : 5;
-
-		if (floatString.Length < stopIndex) {
-			// Short strings such as whole seconds return a zero time instead of being padded.
-			return "0:00.00";
-		}
 		
 		string finalString = floatString.Substring(0, stopIndex);
 		

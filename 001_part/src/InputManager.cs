@@ -83,6 +83,8 @@ public class InputManager : MonoBehaviour {
 		}
 	}
 	void HandlePCInput() {
+		if (AttackInputDown || Input.GetAxis("Horizontal") != 0)
+			InputReadForFirstTime();
 		// An attack press takes priority over movement for this frame, so movement is not updated
 		// then.
 		if (AttackInputDown)

@@ -18,9 +18,7 @@ public class LocalPositionResetter : MonoBehaviour {
 		for (int i = 0; i < localInfos.Count; i++) {
 			Transform t = localInfos[i].transform;
 			t.localPosition = localInfos[i].localStartPosition;
-			// World rotation is restored while position is local, so this matches the start pose
-			// only if the parent has not rotated since.
-			t.rotation = localInfos[i].localStartRotation;
+			t.localRotation = localInfos[i].localStartRotation;
 		}
 	}
 }

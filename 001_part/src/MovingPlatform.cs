@@ -14,17 +14,17 @@ public class MovingPlatform : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Each axis reverses once the platform is at least its amount away from the start; the
-	/// distance covers both axes, so moving along both affects both turns.
+	/// Each axis reverses once the platform is at least its amount away from the start along that
+	/// axis.
 	/// </summary>
 	void FixedUpdate () 
 	{
 		transform.position += directionX * Time.fixedDeltaTime * Vector3.right * moveXSpeed;
-		if (Vector3.Distance(transform.position, startPosition) >= moveXAmount)
+		if (Mathf.Abs(transform.position.x - startPosition.x) >= moveXAmount)
 			directionX *= -1;
 		
 		transform.position += directionY * Time.fixedDeltaTime * Vector3.up * moveYSpeed;
-		if (Vector3.Distance(transform.position, startPosition) >= moveYAmount)
+		if (Mathf.Abs(transform.position.y - startPosition.y) >= moveYAmount)
 			directionY *= -1;
 	}
 }

@@ -32,6 +32,7 @@ public class Song : MonoBehaviour
 		}
 		
 		virtualVolume = audio.volume;
+		targetVolume = virtualVolume;
 
 		if(mute)
 			Mute();
@@ -104,9 +105,6 @@ public class Song : MonoBehaviour
 	
 	public void FadeIn()
 	{
-		// The fade in target is the volume held before the fade, so fading in twice in a row
-		// targets zero.
-		targetVolume = virtualVolume;
 		virtualVolume = 0.0f;
 		ApplyVolume();
 		fadeDirection = FadeDirection.up;

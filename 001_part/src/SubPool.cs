@@ -67,10 +67,9 @@ public class SubPool : MonoBehaviour
 	
 	public void AddObject (Pool.PoolObjectCreator poolObjectCreator)
 	{
-		// The creator already calls EnterObject in the default path, so the object can end up in
-		// the list twice.
 		Poolable poolablez = poolObjectCreator (prefab, this);
 		poolablez.transform.parent = transform;
-		poolables.Add (poolablez);
+		if (!poolables.Contains (poolablez))
+			poolables.Add (poolablez);
 	}
 }

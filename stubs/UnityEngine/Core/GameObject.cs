@@ -1,0 +1,148 @@
+// Stand-in for the Unity engine's GameObject (components, activation, tags, Find, SendMessage).
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
+
+	public sealed class GameObject : Object
+	{
+		internal readonly List<Component> components = new List<Component>();
+		internal bool asset, keepOnLoad, active = true;
+
+		public string tag { get; set; } = "Untagged";
+		public int layer { get; set; }
+		public Transform transform { get; internal set; }
+		public GameObject gameObject => this;
+
+		public GameObject() : this("New Game Object") { }
+		public GameObject(string name, params Type[] components) : this(name, false)
+		{
+			foreach (Type t in components) AddComponent(t);
+		}
+		internal GameObject(string name, bool rect)
+		{
+			objName = name;
+			transform = rect ? new RectTransform() : new Transform();
+			transform.gameObject = this;
+			components.Add(transform);
+			Engine.objects.Add(this);
+		}
+
+		public bool activeSelf => active;
+		public bool activeInHierarchy => active && !destroyed && (transform.parentT == null || transform.parentT.gameObject.activeInHierarchy);
+		internal bool IsAsset => transform.root.gameObject.asset;
+
+		public void SetActive(bool value)
+		{
+			if (active == value) return;
+			active = value;
+			Engine.Changed(this);
+		}
+
+		public bool CompareTag(string tag) => this.tag == tag;
+
+		public Component AddComponent(Type type)
+		{
+			if (typeof(Transform).IsAssignableFrom(type))
+			{
+				if (type == typeof(RectTransform) && !(transform is RectTransform)) transform.MakeRect();
+				return transform;
+			}
+			foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
+				foreach (Type req in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
+					if (req != null && GetComponent(req) == null) AddComponent(req);
+			var c = (Component)Activator.CreateInstance(type, true);
+			c.gameObject = this;
+			components.Add(c);
+			if (c is MonoBehaviour b) Engine.Changed(b);
+			return c;
+		}
+		public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
+
+		public Component GetComponent(Type type)
+		{
+			foreach (Component c in components) if (!c.destroyed && type.IsInstanceOfType(c)) return c;
+			return null;
+		}
+		public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
+		public Component GetComponent(string type) => components.Find(c => !c.destroyed && c.GetType().Name == type);
+
+		public Component[] GetComponents(Type type) => components.FindAll(c => !c.destroyed && type.IsInstanceOfType(c)).ToArray();
+		public T[] GetComponents<T>() => Array.ConvertAll(GetComponents(typeof(T)), c => (T)(object)c);
+
+		/// <summary>Self included; inactive objects are skipped unless <paramref name="includeInactive"/>.</summary>
+		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
+		{
+			var found = new List<Component>();
+			CollectInChildren(type, includeInactive, found);
+			return found.ToArray();
+		}
+		void CollectInChildren(Type type, bool includeInactive, List<Component> found)
+		{
+			if (!includeInactive && !activeInHierarchy) return;
+			found.AddRange(GetComponents(type));
+			foreach (Transform child in transform.children.ToArray()) child.gameObject.CollectInChildren(type, includeInactive, found);
+		}
+		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => Array.ConvertAll(GetComponentsInChildren(typeof(T), includeInactive), c => (T)(object)c);
+		public Component GetComponentInChildren(Type type) { var all = GetComponentsInChildren(type); return all.Length > 0 ? all[0] : null; }
+		public T GetComponentInChildren<T>() => (T)(object)GetComponentInChildren(typeof(T));
+
+		public Component GetComponentInParent(Type type)
+		{
+			for (Transform t = transform; t != null; t = t.parentT)
+				if (t.gameObject.activeInHierarchy && t.gameObject.GetComponent(type) is Component c) return c;
+			return null;
+		}
+		public T GetComponentInParent<T>() => (T)(object)GetComponentInParent(typeof(T));
+
+		/// <summary>Active object by name; "a/b" finds child b of an object named a.</summary>
+		public static GameObject Find(string name)
+		{
+			string[] path = name.Trim('/').Split(new[] { '/' }, 2);
+			foreach (GameObject go in Engine.LiveObjects())
+			{
+				if (go.objName != path[0]) continue;
+				if (path.Length == 1) return go;
+				Transform t = go.transform.Find(path[1]);
+				if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
+			}
+			return null;
+		}
+		public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
+		public static GameObject FindGameObjectWithTag(string tag)
+		{
+			foreach (GameObject go in Engine.LiveObjects()) if (go.tag == tag) return go;
+			return null;
+		}
+		public static GameObject[] FindGameObjectsWithTag(string tag) => new List<GameObject>(Engine.LiveObjects()).FindAll(go => go.tag == tag).ToArray();
+
+		public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
+		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+			=> Engine.Message(new[] { this }, methodName, value, options);
+		public void BroadcastMessage(string methodName, SendMessageOptions options) => BroadcastMessage(methodName, null, options);
+		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+		{
+			var all = new List<GameObject>();
+			foreach (Transform t in GetComponentsInChildren<Transform>()) all.Add(t.gameObject);
+			Engine.Message(all, methodName, value, options);
+		}
+		public void SendMessageUpwards(string methodName, SendMessageOptions options) => SendMessageUpwards(methodName, null, options);
+		public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+		{
+			var all = new List<GameObject>();
+			for (Transform t = transform; t != null; t = t.parentT) all.Add(t.gameObject);
+			Engine.Message(all, methodName, value, options);
+		}
+
+		// Unity 4 shortcut properties.
+		public Rigidbody2D rigidbody2D => GetComponent<Rigidbody2D>();
+		public Collider2D collider2D => GetComponent<Collider2D>();
+		public AudioSource audio => GetComponent<AudioSource>();
+		public Camera camera => GetComponent<Camera>();
+		public Renderer renderer => GetComponent<Renderer>();
+		public ParticleSystem particleSystem => GetComponent<ParticleSystem>();
+		public HingeJoint hingeJoint => GetComponent<HingeJoint>();
+	}
+}

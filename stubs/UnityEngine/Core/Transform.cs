@@ -1,0 +1,148 @@
+// Stand-in for the Unity engine's Transform and RectTransform (plain hierarchy maths, no rendering).
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public enum Space { World, Self }
+
+	public class Transform : Component, IEnumerable
+	{
+		internal Vector3 lpos, lscale = Vector3.one;
+		internal Quaternion lrot = Quaternion.identity;
+		internal Transform parentT;
+		internal readonly List<Transform> children = new List<Transform>();
+
+		internal Transform() { }
+
+		public Vector3 localPosition { get { return lpos; } set { lpos = value; } }
+		public Quaternion localRotation { get { return lrot; } set { lrot = value; } }
+		public Vector3 localScale { get { return lscale; } set { lscale = value; } }
+		public Vector3 localEulerAngles { get { return lrot.eulerAngles; } set { lrot = Quaternion.Euler(value); } }
+
+		public Vector3 position
+		{
+			get { return parentT == null ? lpos : parentT.TransformPoint(lpos); }
+			set { lpos = parentT == null ? value : parentT.InverseTransformPoint(value); }
+		}
+		public Quaternion rotation
+		{
+			get { return parentT == null ? lrot : parentT.rotation * lrot; }
+			set { lrot = parentT == null ? value : Quaternion.Inverse(parentT.rotation) * value; }
+		}
+		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
+		public Vector3 lossyScale => parentT == null ? lscale : Vector3.Scale(parentT.lossyScale, lscale);
+
+		public Vector3 right { get { return rotation * Vector3.right; } set { rotation = Quaternion.FromToRotation(Vector3.right, value); } }
+		public Vector3 up { get { return rotation * Vector3.up; } set { rotation = Quaternion.FromToRotation(Vector3.up, value); } }
+		public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
+
+		public Matrix4x4 localToWorldMatrix
+		{
+			get
+			{
+				Matrix4x4 local = Matrix4x4.TRS(lpos, lrot, lscale);
+				return parentT == null ? local : parentT.localToWorldMatrix * local;
+			}
+		}
+
+		public Vector3 TransformPoint(Vector3 p)
+		{
+			p = lpos + lrot * Vector3.Scale(lscale, p);
+			return parentT == null ? p : parentT.TransformPoint(p);
+		}
+		public Vector3 InverseTransformPoint(Vector3 p)
+		{
+			if (parentT != null) p = parentT.InverseTransformPoint(p);
+			return Divide(Quaternion.Inverse(lrot) * (p - lpos), lscale);
+		}
+		public Vector3 TransformDirection(Vector3 d) => rotation * d;
+		public Vector3 InverseTransformDirection(Vector3 d) => Quaternion.Inverse(rotation) * d;
+		static Vector3 Divide(Vector3 v, Vector3 s) => new Vector3(s.x == 0 ? 0 : v.x / s.x, s.y == 0 ? 0 : v.y / s.y, s.z == 0 ? 0 : v.z / s.z);
+
+		public void Rotate(Vector3 eulerAngles, Space relativeTo = Space.Self)
+		{
+			Quaternion q = Quaternion.Euler(eulerAngles);
+			if (relativeTo == Space.Self) lrot = lrot * q;
+			else rotation = q * rotation;
+		}
+		public void Rotate(float xAngle, float yAngle, float zAngle, Space relativeTo = Space.Self) => Rotate(new Vector3(xAngle, yAngle, zAngle), relativeTo);
+		public void Rotate(Vector3 axis, float angle, Space relativeTo = Space.Self)
+		{
+			Quaternion q = Quaternion.AngleAxis(angle, axis);
+			if (relativeTo == Space.Self) lrot = lrot * q;
+			else rotation = q * rotation;
+		}
+		public void Translate(Vector3 translation, Space relativeTo = Space.Self)
+			=> position += relativeTo == Space.Self ? TransformDirection(translation) : translation;
+
+		public Transform parent { get { return parentT; } set { SetParent(value); } }
+
+		/// <summary>Keeps the world pose unless <paramref name="worldPositionStays"/> is false.</summary>
+		public void SetParent(Transform newParent, bool worldPositionStays = true)
+		{
+			if (newParent == (object)parentT) return;
+			Vector3 pos = position, scale = lossyScale;
+			Quaternion rot = rotation;
+			parentT?.children.Remove(this);
+			parentT = newParent;
+			newParent?.children.Add(this);
+			if (worldPositionStays)
+			{
+				position = pos;
+				rotation = rot;
+				lscale = newParent == null ? scale : Divide(scale, newParent.lossyScale);
+			}
+			Engine.Changed(gameObject);
+		}
+
+		public Transform root { get { Transform t = this; while (t.parentT != null) t = t.parentT; return t; } }
+		public bool IsChildOf(Transform parent)
+		{
+			for (Transform t = this; t != null; t = t.parentT) if (t == (object)parent) return true;
+			return false;
+		}
+
+		public int childCount => children.Count;
+		public Transform GetChild(int index) => children[index];
+		public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
+
+		/// <summary>Child by name (inactive ones too); "a/b" walks down the path.</summary>
+		public Transform Find(string name)
+		{
+			Transform t = this;
+			foreach (string part in name.Split('/'))
+			{
+				t = t.children.Find(c => c.name == part);
+				if (t == null) return null;
+			}
+			return t;
+		}
+		public Transform FindChild(string name) => Find(name);
+
+		internal void MakeRect()
+		{
+			var r = new RectTransform { gameObject = gameObject, lpos = lpos, lrot = lrot, lscale = lscale, parentT = parentT };
+			r.children.AddRange(children);
+			foreach (Transform c in children) c.parentT = r;
+			if (parentT != null) parentT.children[parentT.children.IndexOf(this)] = r;
+			gameObject.components[0] = r;
+			gameObject.transform = r;
+			destroyed = true;
+		}
+	}
+
+	/// <summary>Anchors and pivot are taken as the parent's centre, so anchoredPosition is localPosition's x and y.</summary>
+	public class RectTransform : Transform
+	{
+		public Vector2 sizeDelta = new Vector2(100, 100);
+		public Vector2 pivot = new Vector2(0.5f, 0.5f);
+
+		public Vector2 anchoredPosition
+		{
+			get { return new Vector2(lpos.x, lpos.y); }
+			set { lpos = new Vector3(value.x, value.y, lpos.z); }
+		}
+		public Rect rect => new Rect(-sizeDelta.x * pivot.x, -sizeDelta.y * pivot.y, sizeDelta.x, sizeDelta.y);
+	}
+}

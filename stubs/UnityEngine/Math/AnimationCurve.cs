@@ -1,0 +1,91 @@
+// Stand-in for the Unity engine's AnimationCurve, Keyframe and WrapMode (Hermite curves from keys and tangents).
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public enum WrapMode { Once = 1, Loop = 2, PingPong = 4, Default = 0, ClampForever = 8, Clamp = 1 }
+
+	[Serializable]
+	public struct Keyframe
+	{
+		public float time, value, inTangent, outTangent;
+		public int tangentMode;
+
+		public Keyframe(float time, float value) { this.time = time; this.value = value; inTangent = 0; outTangent = 0; tangentMode = 0; }
+		public Keyframe(float time, float value, float inTangent, float outTangent)
+		{
+			this.time = time; this.value = value; this.inTangent = inTangent; this.outTangent = outTangent; tangentMode = 0;
+		}
+	}
+
+	/// <summary>Keys sorted by time; between two keys a cubic Hermite segment from the left key's outTangent
+	/// to the right key's inTangent; clamped to the end values outside the keys (the wrap modes are kept only).</summary>
+	[Serializable]
+	public class AnimationCurve
+	{
+		List<Keyframe> m_Keys = new List<Keyframe>();
+		public WrapMode preWrapMode = WrapMode.ClampForever;
+		public WrapMode postWrapMode = WrapMode.ClampForever;
+
+		public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
+		public AnimationCurve() { }
+
+		/// <summary>A copy of the keys; assigning replaces them (sorted by time).</summary>
+		public Keyframe[] keys
+		{
+			get { return m_Keys.ToArray(); }
+			set
+			{
+				m_Keys = new List<Keyframe>(value ?? new Keyframe[0]);
+				m_Keys.Sort((p, q) => p.time.CompareTo(q.time));
+			}
+		}
+
+		public int length => m_Keys.Count;
+		public Keyframe this[int index] => m_Keys[index];
+
+		public int AddKey(Keyframe key)
+		{
+			for (int i = 0; i < m_Keys.Count; i++)
+			{
+				if (m_Keys[i].time == key.time) return -1;
+				if (m_Keys[i].time > key.time) { m_Keys.Insert(i, key); return i; }
+			}
+			m_Keys.Add(key);
+			return m_Keys.Count - 1;
+		}
+
+		public int AddKey(float time, float value) => AddKey(new Keyframe(time, value));
+
+		public int MoveKey(int index, Keyframe key) { RemoveKey(index); return AddKey(key); }
+		public void RemoveKey(int index) { m_Keys.RemoveAt(index); }
+
+		public float Evaluate(float time)
+		{
+			int n = m_Keys.Count;
+			if (n == 0) return 0;
+			if (n == 1 || time <= m_Keys[0].time) return m_Keys[0].value;
+			if (time >= m_Keys[n - 1].time) return m_Keys[n - 1].value;
+			int i = 1;
+			while (m_Keys[i].time < time) i++;
+			Keyframe k0 = m_Keys[i - 1], k1 = m_Keys[i];
+			float dt = k1.time - k0.time;
+			if (dt <= 0) return k1.value;
+			float t = (time - k0.time) / dt, t2 = t * t, t3 = t2 * t;
+			float m0 = k0.outTangent * dt, m1 = k1.inTangent * dt;
+			// A step when either tangent is infinite (Unity's "constant" tangents).
+			if (float.IsInfinity(m0) || float.IsInfinity(m1)) return k0.value;
+			return (2 * t3 - 3 * t2 + 1) * k0.value + (t3 - 2 * t2 + t) * m0 + (-2 * t3 + 3 * t2) * k1.value + (t3 - t2) * m1;
+		}
+
+		public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
+		{
+			float s = timeEnd == timeStart ? 0 : (valueEnd - valueStart) / (timeEnd - timeStart);
+			return new AnimationCurve(new Keyframe(timeStart, valueStart, 0, s), new Keyframe(timeEnd, valueEnd, s, 0));
+		}
+
+		public static AnimationCurve EaseInOut(float timeStart, float valueStart, float timeEnd, float valueEnd)
+			=> new AnimationCurve(new Keyframe(timeStart, valueStart, 0, 0), new Keyframe(timeEnd, valueEnd, 0, 0));
+	}
+}

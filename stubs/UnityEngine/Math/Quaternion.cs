@@ -1,0 +1,345 @@
+// Stand-in for the Unity engine's Quaternion and Matrix4x4 (rotations and transform matrices, plain maths).
+using System;
+
+namespace UnityEngine
+{
+	[Serializable]
+	public struct Quaternion
+	{
+		public const float kEpsilon = 1e-6f;
+		public float x, y, z, w;
+
+		public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
+
+		public static Quaternion identity => new Quaternion(0, 0, 0, 1);
+
+		/// <summary>Euler angles in degrees, each in 0..360 (Unity's Z, then X, then Y order).</summary>
+		public Vector3 eulerAngles
+		{
+			get
+			{
+				Quaternion q = Normalize(this);
+				float m12 = 2 * (q.y * q.z - q.w * q.x);
+				float sx = Mathf.Clamp(-m12, -1, 1);
+				float ex, ey, ez;
+				ex = (float)Math.Asin(sx);
+				if (Math.Abs(sx) < 0.9999f)
+				{
+					ey = (float)Math.Atan2(2 * (q.x * q.z + q.w * q.y), 1 - 2 * (q.x * q.x + q.y * q.y));
+					ez = (float)Math.Atan2(2 * (q.x * q.y + q.w * q.z), 1 - 2 * (q.x * q.x + q.z * q.z));
+				}
+				else
+				{
+					ey = (float)Math.Atan2(-2 * (q.x * q.z - q.w * q.y), 1 - 2 * (q.y * q.y + q.z * q.z));
+					ez = 0;
+				}
+				return new Vector3(Wrap360(ex * Mathf.Rad2Deg), Wrap360(ey * Mathf.Rad2Deg), Wrap360(ez * Mathf.Rad2Deg));
+			}
+			set { this = Euler(value); }
+		}
+
+		static float Wrap360(float a)
+		{
+			a %= 360f;
+			if (a < 0) a += 360f;
+			if (a >= 360f - 1e-4f) a = 0;
+			return a + 0f;
+		}
+
+		public static Quaternion Euler(float x, float y, float z)
+			=> AngleAxis(y, Vector3.up) * AngleAxis(x, Vector3.right) * AngleAxis(z, Vector3.forward);
+		public static Quaternion Euler(Vector3 e) => Euler(e.x, e.y, e.z);
+
+		public static Quaternion AngleAxis(float angle, Vector3 axis)
+		{
+			axis = axis.normalized;
+			if (axis.sqrMagnitude == 0) return identity;
+			double h = angle * Mathf.Deg2Rad * 0.5;
+			float s = (float)Math.Sin(h);
+			return new Quaternion(axis.x * s, axis.y * s, axis.z * s, (float)Math.Cos(h));
+		}
+
+		public void ToAngleAxis(out float angle, out Vector3 axis)
+		{
+			Quaternion q = Normalize(this);
+			if (q.w < 0) q = new Quaternion(-q.x, -q.y, -q.z, -q.w);
+			angle = 2 * (float)Math.Acos(Mathf.Clamp(q.w, -1, 1)) * Mathf.Rad2Deg;
+			axis = new Vector3(q.x, q.y, q.z).normalized;
+			if (axis.sqrMagnitude == 0) axis = Vector3.right;
+		}
+
+		public static Quaternion LookRotation(Vector3 forward) => LookRotation(forward, Vector3.up);
+
+		/// <summary>Rotation whose forward (z) is <paramref name="forward"/> and whose up (y) leans to <paramref name="upwards"/>.</summary>
+		public static Quaternion LookRotation(Vector3 forward, Vector3 upwards)
+		{
+			Vector3 f = forward.normalized;
+			if (f.sqrMagnitude == 0) return identity;
+			Vector3 r = Vector3.Cross(upwards, f);
+			if (r.sqrMagnitude < 1e-12f) return FromToRotation(Vector3.forward, f);
+			r = r.normalized;
+			Vector3 u = Vector3.Cross(f, r);
+			return FromBasis(r, u, f);
+		}
+
+		/// <summary>Quaternion from the columns of a rotation matrix.</summary>
+		internal static Quaternion FromBasis(Vector3 c0, Vector3 c1, Vector3 c2)
+		{
+			float m00 = c0.x, m10 = c0.y, m20 = c0.z, m01 = c1.x, m11 = c1.y, m21 = c1.z, m02 = c2.x, m12 = c2.y, m22 = c2.z;
+			float t = m00 + m11 + m22;
+			Quaternion q;
+			if (t > 0)
+			{
+				float s = (float)Math.Sqrt(t + 1) * 2;
+				q = new Quaternion((m21 - m12) / s, (m02 - m20) / s, (m10 - m01) / s, 0.25f * s);
+			}
+			else if (m00 > m11 && m00 > m22)
+			{
+				float s = (float)Math.Sqrt(1 + m00 - m11 - m22) * 2;
+				q = new Quaternion(0.25f * s, (m01 + m10) / s, (m02 + m20) / s, (m21 - m12) / s);
+			}
+			else if (m11 > m22)
+			{
+				float s = (float)Math.Sqrt(1 + m11 - m00 - m22) * 2;
+				q = new Quaternion((m01 + m10) / s, 0.25f * s, (m12 + m21) / s, (m02 - m20) / s);
+			}
+			else
+			{
+				float s = (float)Math.Sqrt(1 + m22 - m00 - m11) * 2;
+				q = new Quaternion((m02 + m20) / s, (m12 + m21) / s, 0.25f * s, (m10 - m01) / s);
+			}
+			return Normalize(q);
+		}
+
+		public static Quaternion FromToRotation(Vector3 from, Vector3 to)
+		{
+			Vector3 a = from.normalized, b = to.normalized;
+			float d = Vector3.Dot(a, b);
+			if (d > 1 - 1e-6f) return identity;
+			if (d < -1 + 1e-6f)
+			{
+				Vector3 axis = Vector3.Cross(Vector3.right, a);
+				if (axis.sqrMagnitude < 1e-6f) axis = Vector3.Cross(Vector3.up, a);
+				return AngleAxis(180, axis);
+			}
+			Vector3 c = Vector3.Cross(a, b);
+			return Normalize(new Quaternion(c.x, c.y, c.z, 1 + d));
+		}
+
+		public static Quaternion Inverse(Quaternion q)
+		{
+			float n = Dot(q, q);
+			return n == 0 ? identity : new Quaternion(-q.x / n, -q.y / n, -q.z / n, q.w / n);
+		}
+
+		public static float Dot(Quaternion a, Quaternion b) => a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
+
+		public static float Angle(Quaternion a, Quaternion b)
+		{
+			float d = Math.Min(Math.Abs(Dot(Normalize(a), Normalize(b))), 1f);
+			return d > 1 - kEpsilon ? 0 : (float)Math.Acos(d) * 2 * Mathf.Rad2Deg;
+		}
+
+		public static Quaternion Normalize(Quaternion q)
+		{
+			float m = (float)Math.Sqrt(Dot(q, q));
+			return m < Mathf.Epsilon ? identity : new Quaternion(q.x / m, q.y / m, q.z / m, q.w / m);
+		}
+
+		public static Quaternion Lerp(Quaternion a, Quaternion b, float t) => LerpUnclamped(a, b, Mathf.Clamp01(t));
+		public static Quaternion LerpUnclamped(Quaternion a, Quaternion b, float t)
+		{
+			if (Dot(a, b) < 0) b = new Quaternion(-b.x, -b.y, -b.z, -b.w);
+			return Normalize(new Quaternion(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t, a.w + (b.w - a.w) * t));
+		}
+
+		public static Quaternion Slerp(Quaternion a, Quaternion b, float t) => SlerpUnclamped(a, b, Mathf.Clamp01(t));
+		public static Quaternion SlerpUnclamped(Quaternion a, Quaternion b, float t)
+		{
+			a = Normalize(a); b = Normalize(b);
+			float d = Dot(a, b);
+			if (d < 0) { b = new Quaternion(-b.x, -b.y, -b.z, -b.w); d = -d; }
+			if (d > 0.9995f) return LerpUnclamped(a, b, t);
+			double th = Math.Acos(d), s = Math.Sin(th);
+			float wa = (float)(Math.Sin((1 - t) * th) / s), wb = (float)(Math.Sin(t * th) / s);
+			return new Quaternion(a.x * wa + b.x * wb, a.y * wa + b.y * wb, a.z * wa + b.z * wb, a.w * wa + b.w * wb);
+		}
+
+		public static Quaternion RotateTowards(Quaternion from, Quaternion to, float maxDegreesDelta)
+		{
+			float angle = Angle(from, to);
+			return angle == 0 ? to : SlerpUnclamped(from, to, Math.Min(1f, maxDegreesDelta / angle));
+		}
+
+		public static Quaternion operator *(Quaternion a, Quaternion b) => new Quaternion(
+			a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
+			a.w * b.y + a.y * b.w + a.z * b.x - a.x * b.z,
+			a.w * b.z + a.z * b.w + a.x * b.y - a.y * b.x,
+			a.w * b.w - a.x * b.x - a.y * b.y - a.z * b.z);
+
+		public static Vector3 operator *(Quaternion q, Vector3 v)
+		{
+			// v + 2w(u x v) + 2u x (u x v), with u the vector part.
+			Vector3 u = new Vector3(q.x, q.y, q.z);
+			Vector3 t = 2f * Vector3.Cross(u, v);
+			return v + q.w * t + Vector3.Cross(u, t);
+		}
+
+		public static bool operator ==(Quaternion a, Quaternion b) => Dot(a, b) > 1 - kEpsilon;
+		public static bool operator !=(Quaternion a, Quaternion b) => !(a == b);
+
+		public override bool Equals(object o) => o is Quaternion q && x.Equals(q.x) && y.Equals(q.y) && z.Equals(q.z) && w.Equals(q.w);
+		public override int GetHashCode() => x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2) ^ (w.GetHashCode() >> 1);
+		public override string ToString() => string.Format("({0:F1}, {1:F1}, {2:F1}, {3:F1})", x, y, z, w);
+	}
+
+	/// <summary>Column-major 4x4 matrix: mRC is row R, column C.</summary>
+	[Serializable]
+	public struct Matrix4x4
+	{
+		public float m00, m10, m20, m30, m01, m11, m21, m31, m02, m12, m22, m32, m03, m13, m23, m33;
+
+		public float this[int row, int column]
+		{
+			get { return this[row + column * 4]; }
+			set { this[row + column * 4] = value; }
+		}
+
+		public float this[int index]
+		{
+			get
+			{
+				switch (index)
+				{
+					case 0: return m00; case 1: return m10; case 2: return m20; case 3: return m30;
+					case 4: return m01; case 5: return m11; case 6: return m21; case 7: return m31;
+					case 8: return m02; case 9: return m12; case 10: return m22; case 11: return m32;
+					case 12: return m03; case 13: return m13; case 14: return m23; case 15: return m33;
+					default: throw new IndexOutOfRangeException();
+				}
+			}
+			set
+			{
+				switch (index)
+				{
+					case 0: m00 = value; break; case 1: m10 = value; break; case 2: m20 = value; break; case 3: m30 = value; break;
+					case 4: m01 = value; break; case 5: m11 = value; break; case 6: m21 = value; break; case 7: m31 = value; break;
+					case 8: m02 = value; break; case 9: m12 = value; break; case 10: m22 = value; break; case 11: m32 = value; break;
+					case 12: m03 = value; break; case 13: m13 = value; break; case 14: m23 = value; break; case 15: m33 = value; break;
+					default: throw new IndexOutOfRangeException();
+				}
+			}
+		}
+
+		public static Matrix4x4 zero => new Matrix4x4();
+		public static Matrix4x4 identity => new Matrix4x4 { m00 = 1, m11 = 1, m22 = 1, m33 = 1 };
+
+		public Vector4 GetColumn(int i) => new Vector4(this[0, i], this[1, i], this[2, i], this[3, i]);
+		public Vector4 GetRow(int i) => new Vector4(this[i, 0], this[i, 1], this[i, 2], this[i, 3]);
+		public void SetColumn(int i, Vector4 c) { this[0, i] = c.x; this[1, i] = c.y; this[2, i] = c.z; this[3, i] = c.w; }
+		public void SetRow(int i, Vector4 r) { this[i, 0] = r.x; this[i, 1] = r.y; this[i, 2] = r.z; this[i, 3] = r.w; }
+
+		public static Matrix4x4 TRS(Vector3 pos, Quaternion q, Vector3 s)
+		{
+			q = Quaternion.Normalize(q);
+			float xx = q.x * q.x, yy = q.y * q.y, zz = q.z * q.z, xy = q.x * q.y, xz = q.x * q.z, yz = q.y * q.z;
+			float wx = q.w * q.x, wy = q.w * q.y, wz = q.w * q.z;
+			var m = new Matrix4x4();
+			m.m00 = (1 - 2 * (yy + zz)) * s.x; m.m01 = 2 * (xy - wz) * s.y; m.m02 = 2 * (xz + wy) * s.z; m.m03 = pos.x;
+			m.m10 = 2 * (xy + wz) * s.x; m.m11 = (1 - 2 * (xx + zz)) * s.y; m.m12 = 2 * (yz - wx) * s.z; m.m13 = pos.y;
+			m.m20 = 2 * (xz - wy) * s.x; m.m21 = 2 * (yz + wx) * s.y; m.m22 = (1 - 2 * (xx + yy)) * s.z; m.m23 = pos.z;
+			m.m33 = 1;
+			return m;
+		}
+
+		public static Matrix4x4 Scale(Vector3 s) => new Matrix4x4 { m00 = s.x, m11 = s.y, m22 = s.z, m33 = 1 };
+		public void SetTRS(Vector3 pos, Quaternion q, Vector3 s) { this = TRS(pos, q, s); }
+
+		public Vector3 MultiplyPoint(Vector3 p)
+		{
+			Vector3 r = MultiplyPoint3x4(p);
+			float w = m30 * p.x + m31 * p.y + m32 * p.z + m33;
+			return w == 0 || w == 1 ? r : r / w;
+		}
+
+		public Vector3 MultiplyPoint3x4(Vector3 p) => new Vector3(
+			m00 * p.x + m01 * p.y + m02 * p.z + m03,
+			m10 * p.x + m11 * p.y + m12 * p.z + m13,
+			m20 * p.x + m21 * p.y + m22 * p.z + m23);
+
+		public Vector3 MultiplyVector(Vector3 v) => new Vector3(
+			m00 * v.x + m01 * v.y + m02 * v.z,
+			m10 * v.x + m11 * v.y + m12 * v.z,
+			m20 * v.x + m21 * v.y + m22 * v.z);
+
+		public Matrix4x4 transpose
+		{
+			get
+			{
+				var t = new Matrix4x4();
+				for (int r = 0; r < 4; r++) for (int c = 0; c < 4; c++) t[r, c] = this[c, r];
+				return t;
+			}
+		}
+
+		/// <summary>General inverse by Gauss-Jordan elimination; a singular matrix gives zero.</summary>
+		public Matrix4x4 inverse
+		{
+			get
+			{
+				double[,] a = new double[4, 8];
+				for (int r = 0; r < 4; r++) { for (int c = 0; c < 4; c++) a[r, c] = this[r, c]; a[r, r + 4] = 1; }
+				for (int c = 0; c < 4; c++)
+				{
+					int p = c;
+					for (int r = c + 1; r < 4; r++) if (Math.Abs(a[r, c]) > Math.Abs(a[p, c])) p = r;
+					if (Math.Abs(a[p, c]) < 1e-12) return zero;
+					for (int k = 0; k < 8; k++) { double t = a[c, k]; a[c, k] = a[p, k]; a[p, k] = t; }
+					double d = a[c, c];
+					for (int k = 0; k < 8; k++) a[c, k] /= d;
+					for (int r = 0; r < 4; r++)
+					{
+						if (r == c || a[r, c] == 0) continue;
+						double f = a[r, c];
+						for (int k = 0; k < 8; k++) a[r, k] -= f * a[c, k];
+					}
+				}
+				var m = new Matrix4x4();
+				for (int r = 0; r < 4; r++) for (int c = 0; c < 4; c++) m[r, c] = (float)a[r, c + 4];
+				return m;
+			}
+		}
+
+		public static Matrix4x4 Inverse(Matrix4x4 m) => m.inverse;
+
+		public static Matrix4x4 operator *(Matrix4x4 a, Matrix4x4 b)
+		{
+			var m = new Matrix4x4();
+			for (int r = 0; r < 4; r++)
+				for (int c = 0; c < 4; c++)
+					m[r, c] = a[r, 0] * b[0, c] + a[r, 1] * b[1, c] + a[r, 2] * b[2, c] + a[r, 3] * b[3, c];
+			return m;
+		}
+
+		public static Vector4 operator *(Matrix4x4 m, Vector4 v) => new Vector4(
+			m.m00 * v.x + m.m01 * v.y + m.m02 * v.z + m.m03 * v.w,
+			m.m10 * v.x + m.m11 * v.y + m.m12 * v.z + m.m13 * v.w,
+			m.m20 * v.x + m.m21 * v.y + m.m22 * v.z + m.m23 * v.w,
+			m.m30 * v.x + m.m31 * v.y + m.m32 * v.z + m.m33 * v.w);
+
+		public static bool operator ==(Matrix4x4 a, Matrix4x4 b)
+		{
+			for (int i = 0; i < 16; i++) if (a[i] != b[i]) return false;
+			return true;
+		}
+		public static bool operator !=(Matrix4x4 a, Matrix4x4 b) => !(a == b);
+		public override bool Equals(object o) => o is Matrix4x4 m && this == m;
+		public override int GetHashCode() => GetColumn(0).GetHashCode() ^ (GetColumn(1).GetHashCode() << 2) ^ (GetColumn(2).GetHashCode() >> 2) ^ (GetColumn(3).GetHashCode() >> 1);
+		public override string ToString()
+		{
+			var sb = new System.Text.StringBuilder();
+			for (int r = 0; r < 4; r++) sb.AppendFormat("{0:F5}\t{1:F5}\t{2:F5}\t{3:F5}\n", this[r, 0], this[r, 1], this[r, 2], this[r, 3]);
+			return sb.ToString();
+		}
+	}
+}

@@ -1,0 +1,53 @@
+// Stand-in for the Unity engine's Rigidbody2D (plain velocity integration, stepped by Physics2D.Simulate).
+namespace UnityEngine
+{
+	public enum ForceMode2D { Force, Impulse }
+
+	public class Rigidbody2D : Component
+	{
+		public Vector2 velocity;
+		/// <summary>Degrees per second about z; ignored while fixedAngle.</summary>
+		public float angularVelocity;
+		public float gravityScale = 1f;
+		public float mass = 1f;
+		public float drag;
+		/// <summary>Kinematic bodies get no gravity, forces or velocity motion; only MovePosition or the transform moves them.</summary>
+		public bool isKinematic;
+		public bool fixedAngle;
+
+		Vector2 force;
+		Vector2? moveTo;
+
+		public Vector2 position
+		{
+			get { return transform.position; }
+			set { transform.position = new Vector3(value.x, value.y, transform.position.z); }
+		}
+
+		/// <summary>Force: added as force / mass * dt at the next step. Impulse: velocity += impulse / mass now.</summary>
+		public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force)
+		{
+			if (isKinematic) return;
+			if (mode == ForceMode2D.Impulse) velocity += force / mass;
+			else this.force += force;
+		}
+
+		/// <summary>Moves the body to the position at the next physics step.</summary>
+		public void MovePosition(Vector2 position)
+		{
+			moveTo = position;
+		}
+
+		internal void Step(float dt)
+		{
+			if (moveTo.HasValue) { position = moveTo.Value; moveTo = null; }
+			if (isKinematic) { force = Vector2.zero; return; }
+			velocity += (Physics2D.gravity * gravityScale + force / mass) * dt;
+			force = Vector2.zero;
+			if (drag > 0f) velocity *= 1f / (1f + dt * drag);
+			transform.position += (Vector3)(velocity * dt);
+			if (!fixedAngle && angularVelocity != 0f)
+				transform.rotation = Quaternion.Euler(0f, 0f, angularVelocity * dt) * transform.rotation;
+		}
+	}
+}
