@@ -14,14 +14,18 @@ public class PlatformMover : MonoBehaviour
 	private Vector3 startPosition;
 	private bool moving;
 	
-	void Start()
+	void Awake()
 	{
-		startPosition = transform.localPosition;
 		moving = moveAtStart;
 		
 		// A waiting mover sits at the end of its motion, so it reads as Off (idle) until opened.
 		if(!moving)
 		   motion.SetTime(motion.MaxTime);
+	}
+	
+	void Start()
+	{
+		startPosition = transform.localPosition;
 	}
 	
 	void FixedUpdate()

@@ -56,7 +56,7 @@ public class ScoreManager : MonoBehaviour
 
 	void Awake()
 	{
-		PersistingManager.LevelLoaded(Application.loadedLevel);
+		PersistingManager.CurrentLevel = Application.loadedLevel;
 	}
 
 	void Update()

@@ -15,10 +15,10 @@ namespace UnityEngine
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		internal static readonly List<(string name, Action build)> scenes = new List<(string, Action)>();
 
-		/// <summary>Inside a frame or a flush; Awake/OnEnable then run at once, else at the next flush.</summary>
 		internal static bool running, building, inFrame, inFixed;
 		internal static double time, fixedTime, realTime, levelLoadTime;
 		internal static int frameCount, pendingLevel = -1;
+		/// <summary>Game code is running (a frame or a flush, not a scene builder): Awake/OnEnable happen at once, else at the next flush.</summary>
 		static bool Immediate => running && !building;
 		internal static double Now => inFixed ? fixedTime : time;
 		/// <summary>Game time has reached <paramref name="t"/> (with float slack, so 0.1 s after 0.02 is due at 0.12).</summary>

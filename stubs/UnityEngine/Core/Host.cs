@@ -62,9 +62,9 @@ namespace UnityEngine
 		/// <summary>An asset: it and everything under it get no messages, are not found, survive LoadLevel; Instantiate makes live copies.</summary>
 		public static GameObject Prefab(string name) => new GameObject(name) { asset = true };
 
-		public static void SetKey(KeyCode key, bool held) => Input.Set(Input.keys, key, held);
+		public static void SetKey(KeyCode key, bool held) => Input.Set(key, held);
 		public static void SetAxis(string name, float value) => Input.axes[name] = value;
-		public static void SetMouseButton(int button, bool held) => Input.Set(Input.keys, KeyCode.Mouse0 + button, held);
+		public static void SetMouseButton(int button, bool held) => Input.Set(KeyCode.Mouse0 + button, held);
 		public static void SetMousePosition(Vector3 screenPosition) => Input.mousePositionValue = screenPosition;
 		public static void SetTouches(params Touch[] touches) => Input.touchList = (Touch[])touches.Clone();
 

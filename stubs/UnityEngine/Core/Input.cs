@@ -13,9 +13,9 @@ namespace UnityEngine
 		internal static Touch[] touchList = new Touch[0];
 		internal static Vector2? pendingClick, click;
 
-		internal static void Set(HashSet<KeyCode> held, KeyCode key, bool value)
+		internal static void Set(KeyCode key, bool value)
 		{
-			if (value ? held.Add(key) : held.Remove(key)) (value ? downNext : upNext).Add(key);
+			if (value ? keys.Add(key) : keys.Remove(key)) (value ? downNext : upNext).Add(key);
 		}
 
 		/// <summary>Down/up changes made since the last frame count during this frame only.</summary>

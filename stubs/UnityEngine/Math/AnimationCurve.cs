@@ -58,9 +58,6 @@ namespace UnityEngine
 
 		public int AddKey(float time, float value) => AddKey(new Keyframe(time, value));
 
-		public int MoveKey(int index, Keyframe key) { RemoveKey(index); return AddKey(key); }
-		public void RemoveKey(int index) { m_Keys.RemoveAt(index); }
-
 		public float Evaluate(float time)
 		{
 			int n = m_Keys.Count;
@@ -78,14 +75,5 @@ namespace UnityEngine
 			if (float.IsInfinity(m0) || float.IsInfinity(m1)) return k0.value;
 			return (2 * t3 - 3 * t2 + 1) * k0.value + (t3 - 2 * t2 + t) * m0 + (-2 * t3 + 3 * t2) * k1.value + (t3 - t2) * m1;
 		}
-
-		public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
-		{
-			float s = timeEnd == timeStart ? 0 : (valueEnd - valueStart) / (timeEnd - timeStart);
-			return new AnimationCurve(new Keyframe(timeStart, valueStart, 0, s), new Keyframe(timeEnd, valueEnd, s, 0));
-		}
-
-		public static AnimationCurve EaseInOut(float timeStart, float valueStart, float timeEnd, float valueEnd)
-			=> new AnimationCurve(new Keyframe(timeStart, valueStart, 0, 0), new Keyframe(timeEnd, valueEnd, 0, 0));
 	}
 }

@@ -24,7 +24,6 @@ namespace UnityEngine
 		public static float Exp(float p) => (float)Math.Exp(p);
 		public static float Log(float f) => (float)Math.Log(f);
 		public static float Log(float f, float b) => (float)Math.Log(f, b);
-		public static float Log10(float f) => (float)Math.Log10(f);
 		public static float Abs(float f) => Math.Abs(f);
 		public static int Abs(int v) => Math.Abs(v);
 		public static float Min(float a, float b) => a < b ? a : b;
@@ -54,18 +53,6 @@ namespace UnityEngine
 		public static float LerpAngle(float a, float b, float t) => a + DeltaAngle(a, b) * Clamp01(t);
 		public static float MoveTowards(float current, float target, float maxDelta)
 			=> Math.Abs(target - current) <= maxDelta ? target : current + Sign(target - current) * maxDelta;
-		public static float MoveTowardsAngle(float current, float target, float maxDelta)
-		{
-			float d = DeltaAngle(current, target);
-			if (-maxDelta < d && d < maxDelta) return target;
-			return MoveTowards(current, current + d, maxDelta);
-		}
-		public static float SmoothStep(float from, float to, float t)
-		{
-			t = Clamp01(t);
-			t = -2f * t * t * t + 3f * t * t;
-			return to * t + from * (1f - t);
-		}
 		public static float Repeat(float t, float length) => Clamp(t - Floor(t / length) * length, 0, length);
 		public static float PingPong(float t, float length) { t = Repeat(t, length * 2f); return length - Math.Abs(t - length); }
 		/// <summary>Shortest signed difference from current to target, in -180..180.</summary>
@@ -75,8 +62,6 @@ namespace UnityEngine
 			if (d > 180f) d -= 360f;
 			return d;
 		}
-		public static bool IsPowerOfTwo(int v) => v > 0 && (v & (v - 1)) == 0;
-		public static int NextPowerOfTwo(int v) { int p = 1; while (p < v) p <<= 1; return p; }
 
 		public static float SmoothDamp(float current, float target, ref float currentVelocity, float smoothTime)
 			=> SmoothDamp(current, target, ref currentVelocity, smoothTime, Infinity, Time.deltaTime);
@@ -104,11 +89,6 @@ namespace UnityEngine
 			}
 			return output;
 		}
-
-		public static float SmoothDampAngle(float current, float target, ref float currentVelocity, float smoothTime)
-			=> SmoothDampAngle(current, target, ref currentVelocity, smoothTime, Infinity, Time.deltaTime);
-		public static float SmoothDampAngle(float current, float target, ref float currentVelocity, float smoothTime, float maxSpeed, float deltaTime)
-			=> SmoothDamp(current, current + DeltaAngle(current, target), ref currentVelocity, smoothTime, maxSpeed, deltaTime);
 	}
 
 	/// <summary>One shared random source; setting <see cref="seed"/> restarts it.</summary>
@@ -122,8 +102,6 @@ namespace UnityEngine
 			get { return currentSeed; }
 			set { currentSeed = value; rng = new System.Random(value); }
 		}
-
-		public static void InitState(int s) { seed = s; }
 
 		/// <summary>0..1, both ends included.</summary>
 		public static float value => (float)(rng.Next(0, 16777217) / 16777216.0);
@@ -142,18 +120,5 @@ namespace UnityEngine
 				return new Vector2((float)(r * Math.Cos(a)), (float)(r * Math.Sin(a)));
 			}
 		}
-
-		public static Vector3 onUnitSphere
-		{
-			get
-			{
-				double z = rng.NextDouble() * 2 - 1, a = rng.NextDouble() * 2 * Math.PI, r = Math.Sqrt(1 - z * z);
-				return new Vector3((float)(r * Math.Cos(a)), (float)(r * Math.Sin(a)), (float)z);
-			}
-		}
-
-		public static Vector3 insideUnitSphere => onUnitSphere * (float)Math.Pow(rng.NextDouble(), 1.0 / 3.0);
-
-		public static Quaternion rotation => Quaternion.Euler(Range(0f, 360f), Range(0f, 360f), Range(0f, 360f));
 	}
 }

@@ -59,15 +59,6 @@ namespace UnityEngine
 			return new Quaternion(axis.x * s, axis.y * s, axis.z * s, (float)Math.Cos(h));
 		}
 
-		public void ToAngleAxis(out float angle, out Vector3 axis)
-		{
-			Quaternion q = Normalize(this);
-			if (q.w < 0) q = new Quaternion(-q.x, -q.y, -q.z, -q.w);
-			angle = 2 * (float)Math.Acos(Mathf.Clamp(q.w, -1, 1)) * Mathf.Rad2Deg;
-			axis = new Vector3(q.x, q.y, q.z).normalized;
-			if (axis.sqrMagnitude == 0) axis = Vector3.right;
-		}
-
 		public static Quaternion LookRotation(Vector3 forward) => LookRotation(forward, Vector3.up);
 
 		/// <summary>Rotation whose forward (z) is <paramref name="forward"/> and whose up (y) leans to <paramref name="upwards"/>.</summary>
@@ -165,12 +156,6 @@ namespace UnityEngine
 			return new Quaternion(a.x * wa + b.x * wb, a.y * wa + b.y * wb, a.z * wa + b.z * wb, a.w * wa + b.w * wb);
 		}
 
-		public static Quaternion RotateTowards(Quaternion from, Quaternion to, float maxDegreesDelta)
-		{
-			float angle = Angle(from, to);
-			return angle == 0 ? to : SlerpUnclamped(from, to, Math.Min(1f, maxDegreesDelta / angle));
-		}
-
 		public static Quaternion operator *(Quaternion a, Quaternion b) => new Quaternion(
 			a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
 			a.w * b.y + a.y * b.w + a.z * b.x - a.x * b.z,
@@ -234,11 +219,6 @@ namespace UnityEngine
 		public static Matrix4x4 zero => new Matrix4x4();
 		public static Matrix4x4 identity => new Matrix4x4 { m00 = 1, m11 = 1, m22 = 1, m33 = 1 };
 
-		public Vector4 GetColumn(int i) => new Vector4(this[0, i], this[1, i], this[2, i], this[3, i]);
-		public Vector4 GetRow(int i) => new Vector4(this[i, 0], this[i, 1], this[i, 2], this[i, 3]);
-		public void SetColumn(int i, Vector4 c) { this[0, i] = c.x; this[1, i] = c.y; this[2, i] = c.z; this[3, i] = c.w; }
-		public void SetRow(int i, Vector4 r) { this[i, 0] = r.x; this[i, 1] = r.y; this[i, 2] = r.z; this[i, 3] = r.w; }
-
 		public static Matrix4x4 TRS(Vector3 pos, Quaternion q, Vector3 s)
 		{
 			q = Quaternion.Normalize(q);
@@ -251,9 +231,6 @@ namespace UnityEngine
 			m.m33 = 1;
 			return m;
 		}
-
-		public static Matrix4x4 Scale(Vector3 s) => new Matrix4x4 { m00 = s.x, m11 = s.y, m22 = s.z, m33 = 1 };
-		public void SetTRS(Vector3 pos, Quaternion q, Vector3 s) { this = TRS(pos, q, s); }
 
 		public Vector3 MultiplyPoint(Vector3 p)
 		{
@@ -271,16 +248,6 @@ namespace UnityEngine
 			m00 * v.x + m01 * v.y + m02 * v.z,
 			m10 * v.x + m11 * v.y + m12 * v.z,
 			m20 * v.x + m21 * v.y + m22 * v.z);
-
-		public Matrix4x4 transpose
-		{
-			get
-			{
-				var t = new Matrix4x4();
-				for (int r = 0; r < 4; r++) for (int c = 0; c < 4; c++) t[r, c] = this[c, r];
-				return t;
-			}
-		}
 
 		/// <summary>General inverse by Gauss-Jordan elimination; a singular matrix gives zero.</summary>
 		public Matrix4x4 inverse
@@ -310,8 +277,6 @@ namespace UnityEngine
 			}
 		}
 
-		public static Matrix4x4 Inverse(Matrix4x4 m) => m.inverse;
-
 		public static Matrix4x4 operator *(Matrix4x4 a, Matrix4x4 b)
 		{
 			var m = new Matrix4x4();
@@ -321,12 +286,6 @@ namespace UnityEngine
 			return m;
 		}
 
-		public static Vector4 operator *(Matrix4x4 m, Vector4 v) => new Vector4(
-			m.m00 * v.x + m.m01 * v.y + m.m02 * v.z + m.m03 * v.w,
-			m.m10 * v.x + m.m11 * v.y + m.m12 * v.z + m.m13 * v.w,
-			m.m20 * v.x + m.m21 * v.y + m.m22 * v.z + m.m23 * v.w,
-			m.m30 * v.x + m.m31 * v.y + m.m32 * v.z + m.m33 * v.w);
-
 		public static bool operator ==(Matrix4x4 a, Matrix4x4 b)
 		{
 			for (int i = 0; i < 16; i++) if (a[i] != b[i]) return false;
@@ -334,7 +293,7 @@ namespace UnityEngine
 		}
 		public static bool operator !=(Matrix4x4 a, Matrix4x4 b) => !(a == b);
 		public override bool Equals(object o) => o is Matrix4x4 m && this == m;
-		public override int GetHashCode() => GetColumn(0).GetHashCode() ^ (GetColumn(1).GetHashCode() << 2) ^ (GetColumn(2).GetHashCode() >> 2) ^ (GetColumn(3).GetHashCode() >> 1);
+		public override int GetHashCode() { int h = 0; for (int i = 0; i < 16; i++) h = h * 31 + this[i].GetHashCode(); return h; }
 		public override string ToString()
 		{
 			var sb = new System.Text.StringBuilder();

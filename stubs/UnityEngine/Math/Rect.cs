@@ -11,8 +11,6 @@ namespace UnityEngine
 		public Rect(float x, float y, float width, float height) { m_x = x; m_y = y; m_w = width; m_h = height; }
 		public Rect(Vector2 position, Vector2 size) : this(position.x, position.y, size.x, size.y) { }
 
-		public static Rect MinMaxRect(float xmin, float ymin, float xmax, float ymax) => new Rect(xmin, ymin, xmax - xmin, ymax - ymin);
-
 		public float x { get { return m_x; } set { m_x = value; } }
 		public float y { get { return m_y; } set { m_y = value; } }
 		public float width { get { return m_w; } set { m_w = value; } }
@@ -36,7 +34,6 @@ namespace UnityEngine
 		/// <summary>Min edges inclusive, max edges exclusive (Unity's rule).</summary>
 		public bool Contains(Vector2 p) => p.x >= xMin && p.x < xMax && p.y >= yMin && p.y < yMax;
 		public bool Contains(Vector3 p) => Contains(new Vector2(p.x, p.y));
-		public bool Overlaps(Rect o) => o.xMax > xMin && o.xMin < xMax && o.yMax > yMin && o.yMin < yMax;
 
 		public static bool operator ==(Rect a, Rect b) => a.m_x == b.m_x && a.m_y == b.m_y && a.m_w == b.m_w && a.m_h == b.m_h;
 		public static bool operator !=(Rect a, Rect b) => !(a == b);
@@ -74,13 +71,6 @@ namespace UnityEngine
 
 		public void Encapsulate(Vector3 p) { SetMinMax(Vector3.Min(min, p), Vector3.Max(max, p)); }
 		public void Encapsulate(Bounds b) { Encapsulate(b.min); Encapsulate(b.max); }
-		public void Expand(float amount) { m_Extents += new Vector3(amount, amount, amount) * 0.5f; }
-
-		public Vector3 ClosestPoint(Vector3 p)
-		{
-			Vector3 lo = min, hi = max;
-			return new Vector3(Mathf.Clamp(p.x, lo.x, hi.x), Mathf.Clamp(p.y, lo.y, hi.y), Mathf.Clamp(p.z, lo.z, hi.z));
-		}
 
 		public static bool operator ==(Bounds a, Bounds b) => a.m_Center == b.m_Center && a.m_Extents == b.m_Extents;
 		public static bool operator !=(Bounds a, Bounds b) => !(a == b);

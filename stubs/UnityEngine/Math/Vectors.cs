@@ -37,22 +37,7 @@ namespace UnityEngine
 
 		public static float Dot(Vector2 a, Vector2 b) => a.x * b.x + a.y * b.y;
 		public static float Distance(Vector2 a, Vector2 b) => (a - b).magnitude;
-		public static float Angle(Vector2 from, Vector2 to)
-		{
-			float d = (float)Math.Sqrt(from.sqrMagnitude * to.sqrMagnitude);
-			if (d < 1e-15f) return 0;
-			return (float)Math.Acos(Mathf.Clamp(Dot(from, to) / d, -1, 1)) * Mathf.Rad2Deg;
-		}
 		public static Vector2 Lerp(Vector2 a, Vector2 b, float t) { t = Mathf.Clamp01(t); return new Vector2(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t); }
-		public static Vector2 MoveTowards(Vector2 current, Vector2 target, float maxDelta)
-		{
-			Vector2 d = target - current;
-			float m = d.magnitude;
-			if (m <= maxDelta || m == 0) return target;
-			return current + d / m * maxDelta;
-		}
-		public static Vector2 Scale(Vector2 a, Vector2 b) => new Vector2(a.x * b.x, a.y * b.y);
-		public static Vector2 ClampMagnitude(Vector2 v, float max) => v.sqrMagnitude > max * max ? v.normalized * max : v;
 		public static Vector2 Min(Vector2 a, Vector2 b) => new Vector2(Math.Min(a.x, b.x), Math.Min(a.y, b.y));
 		public static Vector2 Max(Vector2 a, Vector2 b) => new Vector2(Math.Max(a.x, b.x), Math.Max(a.y, b.y));
 
@@ -129,19 +114,6 @@ namespace UnityEngine
 			if (m <= maxDelta || m == 0) return target;
 			return current + d / m * maxDelta;
 		}
-		public static Vector3 SmoothDamp(Vector3 current, Vector3 target, ref Vector3 velocity, float smoothTime, float maxSpeed = float.PositiveInfinity)
-			=> SmoothDamp(current, target, ref velocity, smoothTime, maxSpeed, Time.deltaTime);
-		public static Vector3 SmoothDamp(Vector3 current, Vector3 target, ref Vector3 velocity, float smoothTime, float maxSpeed, float deltaTime)
-		{
-			// Per axis; Unity clamps the combined speed, which matters only with a finite maxSpeed.
-			float vx = velocity.x, vy = velocity.y, vz = velocity.z;
-			var r = new Vector3(
-				Mathf.SmoothDamp(current.x, target.x, ref vx, smoothTime, maxSpeed, deltaTime),
-				Mathf.SmoothDamp(current.y, target.y, ref vy, smoothTime, maxSpeed, deltaTime),
-				Mathf.SmoothDamp(current.z, target.z, ref vz, smoothTime, maxSpeed, deltaTime));
-			velocity = new Vector3(vx, vy, vz);
-			return r;
-		}
 		public static Vector3 Scale(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
 		public void Scale(Vector3 s) { x *= s.x; y *= s.y; z *= s.z; }
 		public static Vector3 ClampMagnitude(Vector3 v, float max) => v.sqrMagnitude > max * max ? v.normalized * max : v;
@@ -183,7 +155,6 @@ namespace UnityEngine
 		public float sqrMagnitude => x * x + y * y + z * z + w * w;
 		public float magnitude => (float)Math.Sqrt(sqrMagnitude);
 
-		public static Vector4 Lerp(Vector4 a, Vector4 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
 		public static Vector4 operator +(Vector4 a, Vector4 b) => new Vector4(a.x + b.x, a.y + b.y, a.z + b.z, a.w + b.w);
 		public static Vector4 operator -(Vector4 a, Vector4 b) => new Vector4(a.x - b.x, a.y - b.y, a.z - b.z, a.w - b.w);
 		public static Vector4 operator *(Vector4 a, float d) => new Vector4(a.x * d, a.y * d, a.z * d, a.w * d);

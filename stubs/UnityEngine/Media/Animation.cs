@@ -9,11 +9,6 @@ namespace UnityEngine
 	{
 		internal string stateName;
 		public float normalizedTime { get; internal set; }
-		public float length => 1f;
-		public bool loop => false;
-		public int shortNameHash => Animator.StringToHash(stateName ?? "");
-		public int nameHash => shortNameHash;
-		public int fullPathHash => Animator.StringToHash("Base Layer." + (stateName ?? ""));
 		public bool IsName(string name) => stateName != null && (name == stateName || name == "Base Layer." + stateName);
 	}
 
@@ -24,27 +19,15 @@ namespace UnityEngine
 
 		public float speed { get; set; } = 1f;
 		public RuntimeAnimatorController runtimeAnimatorController { get; set; }
-		public bool applyRootMotion { get; set; }
 
 		/// <summary>Stand-in only: the state last started by Play/CrossFade (null before any).</summary>
 		public string currentState { get; private set; }
 		float currentStateTime;
 
-		public static int StringToHash(string name)
-		{
-			unchecked
-			{
-				int h = (int)2166136261;
-				foreach (char c in name) h = (h ^ c) * 16777619;
-				return h;
-			}
-		}
-
 		public void SetBool(string name, bool value) { parameters[name] = value; }
 		/// <summary>Also true for a trigger that is set.</summary>
 		public bool GetBool(string name) { object v; return triggers.Contains(name) || (parameters.TryGetValue(name, out v) && v is bool b && b); }
 		public void SetFloat(string name, float value) { parameters[name] = value; }
-		public void SetFloat(string name, float value, float dampTime, float deltaTime) { parameters[name] = value; }
 		public float GetFloat(string name) { object v; return parameters.TryGetValue(name, out v) && v is float f ? f : 0f; }
 		public void SetInteger(string name, int value) { parameters[name] = value; }
 		public int GetInteger(string name) { object v; return parameters.TryGetValue(name, out v) && v is int i ? i : 0; }
@@ -67,7 +50,5 @@ namespace UnityEngine
 
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
 			=> new AnimatorStateInfo { stateName = currentState, normalizedTime = currentStateTime };
-
-		public bool IsInTransition(int layerIndex) => false;
 	}
 }

@@ -1,12 +1,10 @@
-// Stand-in for the Unity engine's AudioSource, AudioClip and AudioListener: settings are kept, no sound is made.
+// Stand-in for the Unity engine's AudioSource and AudioClip: settings are kept, no sound is made.
 namespace UnityEngine
 {
 	public class AudioClip : Object
 	{
 		/// <summary>Seconds (kept only; a playing source plays until stopped).</summary>
 		public float length { get; set; }
-		public int frequency { get; set; } = 44100;
-		public int channels { get; set; } = 1;
 	}
 
 	/// <summary>Plays until stopped (clip lengths are not timed). With playOnAwake and a clip it counts as
@@ -35,18 +33,9 @@ namespace UnityEngine
 		}
 
 		public void Play() { awakePlayDone = true; playing = true; paused = false; time = 0; }
-		public void Play(ulong delay) { Play(); }
-		public void PlayDelayed(float delay) { Play(); }
 		public void Stop() { awakePlayDone = true; playing = false; paused = false; time = 0; }
 		public void Pause() { paused = true; }
-		public void UnPause() { paused = false; }
 		public void PlayOneShot(AudioClip clip) { oneShots.Add(clip); }
 		public void PlayOneShot(AudioClip clip, float volumeScale) { oneShots.Add(clip); }
-	}
-
-	public class AudioListener : Behaviour
-	{
-		public static float volume { get; set; } = 1f;
-		public static bool pause { get; set; }
 	}
 }

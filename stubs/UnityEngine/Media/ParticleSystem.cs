@@ -11,17 +11,8 @@ namespace UnityEngine
 		public float emissionRate { get; set; } = 10f;
 		public Color startColor { get; set; } = Color.white;
 		public float startSize { get; set; } = 1f;
-		public float startSpeed { get; set; } = 5f;
-		public float startLifetime { get; set; } = 5f;
-		public float startRotation { get; set; }
-		public float startDelay { get; set; }
-		public float gravityModifier { get; set; }
-		public float playbackSpeed { get; set; } = 1f;
 		public bool loop { get; set; } = true;
-		public bool playOnAwake { get; set; } = true;
 		public float duration { get; set; } = 5f;
-		public int maxParticles { get; set; } = 1000;
-		public float time { get; set; }
 		public int particleCount { get; private set; }
 		/// <summary>Stand-in only: every particle ever emitted, Clear or not.</summary>
 		public int totalEmitted { get; private set; }
@@ -30,23 +21,17 @@ namespace UnityEngine
 		public bool isPaused => paused;
 		public bool isStopped => !playing;
 
-		public void Play() { Play(true); }
-		public void Play(bool withChildren) { playing = true; paused = false; }
-		public void Stop() { Stop(true); }
-		public void Stop(bool withChildren) { playing = false; paused = false; time = 0; }
-		public void Pause() { Pause(true); }
-		public void Pause(bool withChildren) { paused = true; }
-		public void Clear() { Clear(true); }
-		public void Clear(bool withChildren) { particleCount = 0; }
-		public bool IsAlive() => IsAlive(true);
-		public bool IsAlive(bool withChildren) => isPlaying || particleCount > 0;
+		public void Play(bool withChildren = true) { playing = true; paused = false; }
+		public void Stop(bool withChildren = true) { playing = false; paused = false; }
+		public void Pause(bool withChildren = true) { paused = true; }
+		public void Clear(bool withChildren = true) { particleCount = 0; }
 
-		/// <summary>Adds count particles (up to maxParticles alive); works whether playing or not, as in Unity.</summary>
+		/// <summary>Adds count particles; works whether playing or not, as in Unity.</summary>
 		public void Emit(int count)
 		{
 			if (count <= 0) return;
 			totalEmitted += count;
-			particleCount = System.Math.Min(maxParticles, particleCount + count);
+			particleCount += count;
 		}
 	}
 }

@@ -123,6 +123,12 @@ namespace UnityEngine
 			return true;
 		}
 
+		/// <summary>Cheap test on the boxes around both shapes: closer than gap on both axes.</summary>
+		internal static bool Near(Shape2D a, Shape2D b, float gap)
+		{
+			return a.min.x - gap < b.max.x && b.min.x - gap < a.max.x && a.min.y - gap < b.max.y && b.min.y - gap < a.max.y;
+		}
+
 		/// <summary>Smallest overlap along the separating axes (negative: the gap); n is the direction that pushes a out of b.</summary>
 		internal static float Depth(Shape2D a, Shape2D b, out Vector2 n)
 		{

@@ -27,7 +27,5 @@ namespace UnityEngine
 		public Vector2 point { get; internal set; }
 		/// <summary>Points from the other collider towards the receiver.</summary>
 		public Vector2 normal { get; internal set; }
-		public Collider2D collider { get; internal set; }
-		public Collider2D otherCollider { get; internal set; }
 	}
 }

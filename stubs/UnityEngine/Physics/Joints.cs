@@ -1,12 +1,8 @@
-// Stand-in for the Unity engine's (3D) Joint and HingeJoint: plain data, nothing pulls on them, so they never break.
+// Stand-in for the Unity engine's (3D) HingeJoint: plain data; nothing pulls on it, so it never breaks.
 namespace UnityEngine
 {
-	public class Joint : Component
+	public class HingeJoint : Component
 	{
 		public float breakForce = float.PositiveInfinity;
-	}
-
-	public class HingeJoint : Joint
-	{
 	}
 }

@@ -28,7 +28,6 @@ namespace UnityEngine
 
 	public static class Physics2D
 	{
-		public const int AllLayers = -1;
 		public const int DefaultRaycastLayers = ~(1 << 2);
 		public static Vector2 gravity = new Vector2(0f, -9.81f);
 		/// <summary>Unity 4 default: raycasts hit triggers.</summary>
@@ -114,7 +113,7 @@ namespace UnityEngine
 				for (int j = i + 1; j < e.Count; j++)
 				{
 					Entry a = e[i], b = e[j];
-					if (a.c.isTrigger || b.c.isTrigger || !(a.Dynamic || b.Dynamic) || !Interacts(a, b)) continue;
+					if (a.c.isTrigger || b.c.isTrigger || !(a.Dynamic || b.Dynamic) || !Shape2D.Near(a.s, b.s, 0f) || !Interacts(a, b)) continue;
 					Vector2 n;
 					float depth = Shape2D.Depth(a.s, b.s, out n);
 					if (depth <= 0f) continue;
@@ -131,7 +130,7 @@ namespace UnityEngine
 					Entry a = e[i], b = e[j];
 					bool trigger = a.c.isTrigger || b.c.isTrigger;
 					if (trigger ? a.rb == null && b.rb == null : !(a.Dynamic || b.Dynamic)) continue;
-					if (!Interacts(a, b)) continue;
+					if (!Shape2D.Near(a.s, b.s, Skin) || !Interacts(a, b)) continue;
 					Vector2 n;
 					if (Shape2D.Depth(a.s, b.s, out n) <= -Skin) continue;
 					var k = new Contact { a = a, b = b, trigger = trigger, normal = n };
@@ -207,7 +206,7 @@ namespace UnityEngine
 				if (!trigger)
 				{
 					Vector2 rel = (other.rb != null ? other.rb.velocity : Vector2.zero) - (self.rb != null ? self.rb.velocity : Vector2.zero);
-					var cp = new ContactPoint2D { point = point, normal = n, collider = other.c, otherCollider = self.c };
+					var cp = new ContactPoint2D { point = point, normal = n };
 					arg = new Collision2D(other.c, other.rb, rel, new[] { cp });
 				}
 				messages.Add(new Message { target = self.go, name = name, arg = arg });

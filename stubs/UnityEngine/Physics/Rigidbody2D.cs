@@ -10,7 +10,6 @@ namespace UnityEngine
 		public float angularVelocity;
 		public float gravityScale = 1f;
 		public float mass = 1f;
-		public float drag;
 		/// <summary>Kinematic bodies get no gravity, forces or velocity motion; only MovePosition or the transform moves them.</summary>
 		public bool isKinematic;
 		public bool fixedAngle;
@@ -44,7 +43,6 @@ namespace UnityEngine
 			if (isKinematic) { force = Vector2.zero; return; }
 			velocity += (Physics2D.gravity * gravityScale + force / mass) * dt;
 			force = Vector2.zero;
-			if (drag > 0f) velocity *= 1f / (1f + dt * drag);
 			transform.position += (Vector3)(velocity * dt);
 			if (!fixedAngle && angularVelocity != 0f)
 				transform.rotation = Quaternion.Euler(0f, 0f, angularVelocity * dt) * transform.rotation;
