@@ -54,12 +54,34 @@ namespace UnityEngine
 				foreach (Type req in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
 					if (req != null && GetComponent(req) == null) AddComponent(req);
 			var c = (Component)Activator.CreateInstance(type, true);
+			if (type.Assembly != typeof(GameObject).Assembly) SerializedDefaults(c, 0);
 			c.gameObject = this;
 			components.Add(c);
 			if (c is MonoBehaviour b) Engine.Changed(b);
 			return c;
 		}
 		public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
+
+		/// <summary>As Unity's serializer leaves a new script: serialized strings, arrays, lists and
+		/// [Serializable] classes that are null become empty ones (nested up to Unity's depth of 7).</summary>
+		static void SerializedDefaults(object o, int depth)
+		{
+			for (Type t = o.GetType(); t != null && t != typeof(MonoBehaviour) && t != typeof(object); t = t.BaseType)
+				foreach (var f in t.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly))
+				{
+					Type ft = f.FieldType;
+					if (f.GetValue(o) != null || (f.Attributes & System.Reflection.FieldAttributes.NotSerialized) != 0 || !(f.IsPublic || f.IsDefined(typeof(SerializeField), false))) continue;
+					if (ft == typeof(string)) f.SetValue(o, "");
+					else if (ft.IsArray) f.SetValue(o, Array.CreateInstance(ft.GetElementType(), 0));
+					else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(o, Activator.CreateInstance(ft));
+					else if (depth < 7 && ft.IsClass && ft.IsDefined(typeof(SerializableAttribute), false) && !typeof(Object).IsAssignableFrom(ft) && ft.GetConstructor(Type.EmptyTypes) != null)
+					{
+						object v = Activator.CreateInstance(ft);
+						SerializedDefaults(v, depth + 1);
+						f.SetValue(o, v);
+					}
+				}
+		}
 
 		public Component GetComponent(Type type)
 		{
