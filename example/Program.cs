@@ -1,12 +1,11 @@
 // The start: plays the engine's part for one run of "Level 1" with scripted input (hold right,
-// click an enemy through the in-game cursor, walk on to the exit), then returns to the map through
-// the pause menu and shows which level buttons are open.
+// click an enemy through the in-game cursor, walk on to the exit), then returns to the map with
+// Escape after the exit animation and shows which level buttons are open.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.UI;
 using Object = UnityEngine.Object;
 
 Scenes.Register();
@@ -21,7 +20,7 @@ int killed = 0, frame = 0, clickFrame = -100, finishFrame = -1;
 Console.WriteLine("Level 1: holding right; clicking the first enemy within 7 units");
 Host.SetAxis("Horizontal", 1);
 
-while (frame < 1500 && (finishFrame < 0 || frame < finishFrame + 50))
+while (frame < 1500 && (finishFrame < 0 || frame < finishFrame + 210))
 {
 	Enemy[] enemies = Object.FindObjectsOfType<Enemy>();
 	Enemy target = enemies.Where(e => !e.Dying && !e.Dead && Mathf.Abs(e.transform.position.x - hero.transform.position.x) < 7)
@@ -63,15 +62,11 @@ while (frame < 1500 && (finishFrame < 0 || frame < finishFrame + 50))
 }
 Console.WriteLine("Result: level finished {0}, time {1:0.00}s, highest passed level {2}", exit.LevelFinished, score.CurrentTime, DataManager.GetHighestPassedLevel());
 
-// Back to the map the game's way: Escape opens the pause menu, its Map button shows the loading screen.
+// Back to the map the game's way: 4 s into the exit animation Escape shows the loading screen.
 Host.SetAxis("Horizontal", 0);
 Host.SetKey(KeyCode.Escape, true);
 Scenes.Frame();
 Host.SetKey(KeyCode.Escape, false);
-InGameMenu menu = Object.FindObjectOfType<InGameMenu>();
-Console.WriteLine("Escape: pause menu {0}, time scale {1}; clicking its Map button", menu ? "shown" : "missing", Time.timeScale);
-if (menu)
-	menu.GetComponentInChildren<Button>().OnPointerClick(null);
 for (int i = 0; i < 50 && Application.loadedLevelName != "Map"; i++)
 	Scenes.Frame();
 MapInitializer map = Object.FindObjectOfType<MapInitializer>();

@@ -82,9 +82,20 @@ public static class Scenes
 		CreateLoadingScreen();
 	}
 
+	/// <summary>
+	/// The Fabric root (its "SFX Group" and "Music Group" first, as SoundManager looks them up in
+	/// Awake), then the sound manager with the MuteManager that reapplies the saved mutes.
+	/// </summary>
 	public static SoundManager CreateSoundManager()
 	{
-		return Obj("Sound Manager").AddComponent<SoundManager>();
+		GameObject fabric = Obj("Fabric");
+		fabric.AddComponent<FabricDestroyer>();
+		fabric.AddComponent<Fabric.EventManager>();
+		Obj("SFX Group", fabric.transform).AddComponent<Fabric.GroupComponent>();
+		Obj("Music Group", fabric.transform).AddComponent<Fabric.GroupComponent>();
+		GameObject go = Obj("Sound Manager");
+		go.AddComponent<MuteManager>();
+		return go.AddComponent<SoundManager>();
 	}
 
 	/// <summary>
@@ -292,17 +303,21 @@ public static class Scenes
 		desktopScroller.inputBlocker = inputBlocker;
 		desktopScroller.unlocker = unlocker;
 		desktopScroller.lerpSpeed = 5;
+		desktopScroller.joystickThreshold = 0.5f;
 		desktopScroller.buttonActivationThreshold = 0.5f;
-		desktopScroller.levelLimits = new[] { buttons - 1 };
+		desktopScroller.levelLimits = new[] { buttons };
 		desktopScroller.lockTimes = new[] { 0.4f, 0.2f };
-		desktopScroller.levelButtons = new Transform[buttons];
+		// As in the game, the start menu's entry comes first: levelButtons[n] is level n's button.
+		desktopScroller.menuHackButton = Rect("Menu Button", scroller, new Vector3(-4, 0, 0)).transform;
+		desktopScroller.levelButtons = new Transform[buttons + 1];
+		desktopScroller.levelButtons[0] = desktopScroller.menuHackButton;
 
 		for (int i = 0; i < buttons; i++)
 		{
 			LevelButton button = CreateLevelButton(i + 1, scroller, new Vector3(4 * i, 0, 0));
 			button.mapScroller = desktopScroller;
 			initializer.levelButtons.Add(button);
-			desktopScroller.levelButtons[i] = button.transform;
+			desktopScroller.levelButtons[i + 1] = button.transform;
 		}
 
 		MapTargetHighlighter highlighter = Obj("Target Highlighter").AddComponent<MapTargetHighlighter>();

@@ -40,6 +40,12 @@ public class BasicProjectile : Poolable
 						n.TakeDamage (transform, true);
 				}
 
+				// A raised Shield turns the hero's collider off and takes the hit instead.
+				Shield shield = other.GetComponent<Shield> ();
+				if (shield) {
+						shield.GetHit (collider2D);
+				}
+
 				Enemy enemy = other.GetComponent<Enemy> ();
 				if (enemy) {
 						enemy.Hurt (0.2f, false, false);

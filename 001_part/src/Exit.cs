@@ -2,8 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The level's goal, a trigger under the "Exit"-tagged object. The hero entering it finishes the
-/// level: input stops, ScoreManager saves the run, the exit camera pans and, when set, the exit
-/// screen comes up.
+/// level: input and the pause button stop, ScoreManager saves the run, the exit camera pans and,
+/// when set, the exit screen comes up.
 /// </summary>
 public class Exit : MonoBehaviour
 {
@@ -33,6 +33,11 @@ public class Exit : MonoBehaviour
 		InputManager inputManager = Camera.main.GetComponent<InputManager>();
 		if (inputManager)
 			inputManager.InputOff();
+
+		// No pause during the exit: InGameBackButton reads the disabled collider as the exit's start.
+		PauseButton pauseButton = Camera.main.GetComponentInChildren<PauseButton>();
+		if (pauseButton)
+			pauseButton.collider2D.enabled = false;
 
 		ScoreManager scoreManager = Camera.main.GetComponent<ScoreManager>();
 		if (scoreManager)

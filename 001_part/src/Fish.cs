@@ -28,6 +28,10 @@ public class Fish : Enemy
 	void FixedUpdate()
 	{
 		HandleRotation();
+		
+		// Falling back below its spawner is reaching the waste it leapt out of.
+		if(fishSpawner && hitBox.activeSelf && transform.position.y < fishSpawner.transform.position.y)
+		   EnterWaste();
 	}
 	
 	private void HandleRotation()

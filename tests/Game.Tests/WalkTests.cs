@@ -21,4 +21,86 @@ public class WalkTests : GameTest
 		Assert.InRange(walked.y, start.y - 0.05f, start.y + 0.05f);
 		Assert.InRange(hero.transform.position.x - walked.x, 0f, 0.2f);
 	}
+
+	/// <summary>The camera with the game's InputManager and the hero standing at x 0 on a floor topped at y 0.</summary>
+	static Ninja Hero()
+	{
+		Scenes.CreateCamera();
+		return Scenes.CreateHero(new Vector3(0, 0.5f, 0));
+	}
+
+	[Fact]
+	public void WalkingOffAnEdgeFallsLandsOnceAndWalksAlongTheSlope()
+	{
+		Scenes.CreateFloor(-10, 2);
+		// A ramp rising 20 degrees to the right, below and right of the floor's edge.
+		BoxCollider2D ramp = Scenes.CreateFloor(-10, 10, -0.5f);
+		ramp.transform.position = new Vector3(6, -4, 0);
+		ramp.transform.rotation = Quaternion.Euler(0, 0, 20);
+		Ninja hero = Hero();
+		Mover mover = hero.GetComponent<Mover>();
+		Run(0.2f);
+
+		Host.SetAxis("Horizontal", 1);
+		int landings = 0;
+		float lowest = 0;
+		for (int i = 0; i < 100; i++)
+		{
+			Scenes.Frame();
+			landings += mover.Landed ? 1 : 0;
+			lowest = Mathf.Min(lowest, hero.transform.position.y);
+		}
+		Vector2 up = hero.rigidbody2D.velocity;
+		Host.SetAxis("Horizontal", -1);
+		Run(0.1f);
+		Vector2 down = hero.rigidbody2D.velocity;
+
+		Assert.Equal(1, landings);
+		Assert.True(lowest < -2 && hero.transform.position.y > lowest + 0.5f && mover.Grounded);
+		Assert.InRange(Mathf.Atan2(up.y, up.x) * Mathf.Rad2Deg, 18f, 22f);
+		Assert.InRange(Mathf.Atan2(down.y, down.x) * Mathf.Rad2Deg, -162f, -158f);
+		Assert.InRange(up.magnitude, 4.9f, 5.1f);
+	}
+
+	[Fact]
+	public void AMovingPlatformTurnsOnEachAxisAndCarriesTheHero()
+	{
+		BoxCollider2D floor = Scenes.CreateFloor(-2, 2);
+		MovingPlatform platform = floor.gameObject.AddComponent<MovingPlatform>();
+		platform.moveXAmount = 2;
+		platform.moveXSpeed = 2;
+		platform.moveYAmount = 0.5f;
+		platform.moveYSpeed = 1;
+		Ninja hero = Hero();
+		Vector3 start = floor.transform.position, heroStart = hero.transform.position;
+
+		Vector3 min = start, max = start;
+		for (int i = 0; i < 170; i++)
+		{
+			Scenes.Frame();
+			min = Vector3.Min(min, floor.transform.position);
+			max = Vector3.Max(max, floor.transform.position);
+		}
+
+		Assert.InRange(max.x - start.x, 1.95f, 2.1f);
+		Assert.InRange(max.y - start.y, 0.45f, 0.6f);
+		Assert.InRange(min.x - start.x, -2.1f, -1.95f);
+		Assert.InRange(min.y - start.y, -0.6f, -0.45f);
+		Vector3 moved = floor.transform.position - start;
+		Assert.InRange(hero.transform.position.x - heroStart.x - moved.x, -0.1f, 0.1f);
+		Assert.True(hero.GetComponent<Mover>().Grounded);
+	}
+
+	[Fact]
+	public void AConveyorBeltCarriesTheHeroStandingOnIt()
+	{
+		BoxCollider2D belt = Scenes.CreateFloor(-5, 5);
+		belt.gameObject.AddComponent<Rigidbody2D>().isKinematic = true;
+		belt.gameObject.AddComponent<ConveyorBelt>().speed = 2;
+		Ninja hero = Hero();
+		Run(1);
+
+		Assert.InRange(hero.transform.position.x, 1.8f, 2.1f);
+		Assert.InRange(belt.transform.position.x, -0.01f, 0.01f);
+	}
 }

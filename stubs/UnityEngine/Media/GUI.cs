@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's immediate-mode GUI (GUI, GUIStyle, GUIStyleState, GUIContent, GUISkin): nothing is drawn; GUI.Button answers the host's click.
+// Stand-in for the Unity engine's immediate-mode GUI (GUI, GUIStyle, GUIStyleState, GUIContent, GUISkin): nothing is drawn; GUI.Button answers the host's click, label texts are recorded.
 namespace UnityEngine
 {
 	public static class GUI
@@ -11,9 +11,13 @@ namespace UnityEngine
 		public static GUISkin skin { get; set; } = new GUISkin();
 		public static Matrix4x4 matrix { get; set; } = Matrix4x4.identity;
 
-		public static void Label(Rect position, string text) { }
-		public static void Label(Rect position, string text, GUIStyle style) { }
-		public static void Label(Rect position, GUIContent content) { }
+		/// <summary>Host: the text of every label drawn since Host.Reset, oldest first.</summary>
+		public static readonly System.Collections.Generic.List<string> Labels = new System.Collections.Generic.List<string>();
+		static void HostReset() { Labels.Clear(); }
+
+		public static void Label(Rect position, string text) { Labels.Add(text); }
+		public static void Label(Rect position, string text, GUIStyle style) { Labels.Add(text); }
+		public static void Label(Rect position, GUIContent content) { Labels.Add(content.text); }
 		public static void Label(Rect position, Texture image) { }
 		public static void Box(Rect position, string text) { }
 		public static void Box(Rect position, string text, GUIStyle style) { }

@@ -155,6 +155,17 @@ namespace UnityEngine
 				if (m.target != null) m.target.SendMessage(m.name, m.arg, SendMessageOptions.DontRequireReceiver);
 		}
 
+		/// <summary>Moves the dynamic bodies resting on rb (touching it from above last step) by its step, as friction would.</summary>
+		internal static void Carry(Rigidbody2D rb, Vector2 step)
+		{
+			foreach (Contact k in touchingOrder)
+			{
+				if (k.trigger) continue;
+				if (ReferenceEquals(k.b.rb, rb) && k.a.Dynamic && k.normal.y > 0.5f) k.a.rb.transform.position += (Vector3)step;
+				else if (ReferenceEquals(k.a.rb, rb) && k.b.Dynamic && k.normal.y < -0.5f) k.b.rb.transform.position += (Vector3)step;
+			}
+		}
+
 		static bool Interacts(Entry a, Entry b)
 		{
 			if (a.rb != null && ReferenceEquals(a.rb, b.rb)) return false;

@@ -31,7 +31,7 @@ namespace UnityEngine
 			else this.force += force;
 		}
 
-		/// <summary>Moves the body to the position at the next physics step.</summary>
+		/// <summary>Moves the body to the position at the next physics step; a kinematic body carries the dynamic bodies resting on it.</summary>
 		public void MovePosition(Vector2 position)
 		{
 			moveTo = position;
@@ -39,7 +39,13 @@ namespace UnityEngine
 
 		internal void Step(float dt)
 		{
-			if (moveTo.HasValue) { position = moveTo.Value; moveTo = null; }
+			if (moveTo.HasValue)
+			{
+				Vector2 step = moveTo.Value - position;
+				position = moveTo.Value;
+				moveTo = null;
+				if (isKinematic) Physics2D.Carry(this, step);
+			}
 			if (isKinematic) { force = Vector2.zero; return; }
 			velocity += (Physics2D.gravity * gravityScale + force / mass) * dt;
 			force = Vector2.zero;
