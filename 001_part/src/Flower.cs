@@ -82,15 +82,6 @@ public class Flower : Enemy
 			return;
 
 		Vector3 direction = neck.up;
-		Poolable projectile = projectilePooler.SpawnFromPool();
-		projectile.transform.rotation = Quaternion.Euler(0, 0, Mathf.Atan2(direction.y, direction.x) * Mathf.Rad2Deg);
-		projectile.rigidbody2D.velocity = Vector2.zero;
-
-		FlowerProjectile flowerProjectile = projectile.GetComponent<FlowerProjectile>();
-		if (flowerProjectile)
-			flowerProjectile.origin = collider2D;
-
-		float force = projectile.GetComponent<BasicProjectile>().launchForce;
-		Helpers.AddImpulseForce(projectile.rigidbody2D, projectile.transform.right * force);
+		Helpers.ShootProjectile(projectilePooler, direction, collider2D);
 	}
 }

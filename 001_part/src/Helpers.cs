@@ -252,4 +252,21 @@ public static class Helpers {
 		
 		return null;
 	}
+	
+	/// <summary>
+	/// Fires a pooled projectile along direction with its own launchForce; a FlowerProjectile
+	/// ignores the shooter's collider.
+	/// </summary>
+	public static void ShootProjectile(Pooler pooler, Vector3 direction, Collider2D shooter) {
+		Poolable projectile = pooler.SpawnFromPool();
+		projectile.transform.rotation = Quaternion.Euler(0, 0, Mathf.Atan2(direction.y, direction.x) * Mathf.Rad2Deg);
+		projectile.rigidbody2D.velocity = Vector2.zero;
+		
+		FlowerProjectile flowerProjectile = projectile.GetComponent<FlowerProjectile>();
+		if (flowerProjectile) {
+			flowerProjectile.origin = shooter;
+		}
+		
+		AddImpulseForce(projectile.rigidbody2D, projectile.transform.right * projectile.GetComponent<BasicProjectile>().launchForce);
+	}
 }

@@ -47,15 +47,6 @@ public class PatrollingShootingEnemy : PatrollingEnemy
 	private void Shoot()
 	{
 		Vector3 direction = FacingRight ? Vector3.right : Vector3.left;
-		Poolable projectile = projectilePooler.SpawnFromPool();
-		projectile.transform.rotation = Quaternion.Euler(0, 0, Mathf.Atan2(direction.y, direction.x) * Mathf.Rad2Deg);
-		projectile.rigidbody2D.velocity = Vector2.zero;
-
-		FlowerProjectile flowerProjectile = projectile.GetComponent<FlowerProjectile>();
-		if (flowerProjectile)
-			flowerProjectile.origin = collider2D;
-
-		float force = projectile.GetComponent<BasicProjectile>().launchForce;
-		Helpers.AddImpulseForce(projectile.rigidbody2D, projectile.transform.right * force);
+		Helpers.ShootProjectile(projectilePooler, direction, collider2D);
 	}
 }
