@@ -40,7 +40,7 @@ public class BasicProjectile : Poolable
 						n.TakeDamage (transform, true);
 				}
 
-				// A raised Shield turns the hero's collider off and takes the hit instead.
+				// A raised Shield that the projectile touches takes the hit.
 				Shield shield = other.GetComponent<Shield> ();
 				if (shield) {
 						shield.GetHit (collider2D);
