@@ -123,4 +123,53 @@ public class AttackTests : GameTest
 		Assert.Equal(1, Time.timeScale);
 		Assert.Equal(1, sfx.Pitch);
 	}
+
+	[Fact]
+	public void TheHighlighterMarksTheEnemyUnderTheCursorAndLetsGoOffIt()
+	{
+		Enemy enemy = Arena(1, 5, 8)[1];
+		EnemyHighlighter marker = new GameObject("Highlighter").AddComponent<EnemyHighlighter>();
+		marker.animator = marker.gameObject.AddComponent<Animator>();
+		marker.rayCastLayer = 1 << Scenes.EnemyLayer;
+		foreach (Vector3 at in new[] { enemy.transform.position + new Vector3(0.4f, 0.4f), new Vector3(-4, 3) })
+		{
+			Host.SetMousePosition(Camera.main.WorldToScreenPoint(at));
+			Run(0.1f);
+			bool on = at.x > 0;
+			Assert.Equal(on ? enemy : null, marker.TargetEnemy);
+			Assert.Equal(on, marker.animator.GetBool("Visible"));
+			Assert.True(!on || Vector3.Distance(marker.transform.position, enemy.transform.position) < 0.3f);
+		}
+	}
+
+	[Fact]
+	public void TheDashHurtsTheEnemiesItPassesAndTheSplashThoseUnderItWhileActive()
+	{
+		Enemy[] enemies = Arena(1, 2.5f, 6, 12, 16);
+		Ninja hero = Object.FindObjectOfType<Ninja>();
+		GameObject path = new GameObject("Attack Path");
+		path.transform.parent = hero.transform;
+		path.transform.localPosition = Vector3.zero;
+		path.AddComponent<BoxCollider2D>().isTrigger = true;
+		AttackPathEnemyDestroyer destroyer = path.AddComponent<AttackPathEnemyDestroyer>();
+		destroyer.ninja = hero;
+		AttackSplash splash = new GameObject("Splash").AddComponent<AttackSplash>();
+		splash.gameObject.AddComponent<BoxCollider2D>().isTrigger = true;
+
+		ClickAt(enemies[1].transform.position);
+		bool passedDead = false;
+		for (int i = 0; i < 50 && hero.AttackInProgress; i++)
+		{
+			Scenes.Frame();
+			passedDead |= destroyer.EnemyAttacked && enemies[0].Dead && !enemies[1].Dead;
+		}
+		Assert.True(passedDead && enemies[1].Dead);
+		// Only for its lifeTime (0.1 s): moved over another enemy after it, it hurts nobody.
+		splash.Activate(enemies[2].transform.position);
+		Run(0.3f);
+		splash.transform.position = enemies[3].transform.position;
+		Run(0.5f);
+		Assert.True(enemies[2].Dead && !destroyer.EnemyAttacked);
+		Assert.Equal(Enemy.HealthState.healthy, enemies[3].StateOfHealth);
+	}
 }

@@ -141,6 +141,158 @@ public class EnemyTests : GameTest
 		Assert.Single(connected.Spawns);
 	}
 
+	[Fact]
+	public void FlyersAndPathMoversFromTheirSpawnersFollowTheirCurvesAndPaths()
+	{
+		Level();
+		Random.seed = 1;
+		FlyingEnemySpawner flyers = Obj("Flyers", new Vector3(-5, 5, 0)).AddComponent<FlyingEnemySpawner>();
+		flyers.poolPrefab = NewEnemy<PatrollingFlyer>("Flyer", Vector3.zero, true, true).transform;
+		flyers.xMotion.curve = Line(4);
+		flyers.spiritCount = 2;
+		ClimberPath path = Path(new Vector3(10, 8, 0), new Vector3(10, 8, 0), new Vector3(12, 8, 0), new Vector3(12, 10, 0));
+		PathFlyerSpawner pathFlyers = Obj("Path Flyers", new Vector3(10, 6, 0)).AddComponent<PathFlyerSpawner>();
+		pathFlyers.poolPrefab = NewEnemy<PathFlyer>("Path Flyer", Vector3.zero, true, true).transform;
+		pathFlyers.path = path;
+		ClimberPathMoverSpawner movers = Obj("Movers", new Vector3(9, 11, 0)).AddComponent<ClimberPathMoverSpawner>();
+		movers.poolPrefab = Host.Prefab("Mover").AddComponent<ClimberPathMover>().transform;
+		movers.poolPrefab.gameObject.AddComponent<Poolable>();
+		movers.poolPrefab.GetComponent<ClimberPathMover>().speed = 10;
+		movers.interval = 5;
+		movers.path = path;
+		Scenes.CreatePool();
+
+		Scenes.Frame();
+		PatrollingFlyer flyer = (PatrollingFlyer)flyers.Spawns.Single();
+		Assert.Same(flyers.xMotion.curve, flyer.xMotion.curve);
+		Assert.Equal(2, flyer.spiritCount);
+		Scenes.Frame();
+		float start = flyer.transform.position.x;
+		Assert.True(start > -4.5f);
+		Run(0.2f);
+		Assert.True(Vector3.Distance(flyer.transform.position, new Vector3(start + 0.2f, 5, 0)) < 0.01f);
+		Assert.Equal(-5 + flyer.xMotion.Value, flyer.transform.position.x, 4);
+
+		Assert.Equal(new[] { new Vector2(10, 8), new Vector2(12, 8), new Vector2(12, 10), new Vector2(10, 8) }, Corners(pathFlyers.Spawns.Single(), 4));
+		Assert.Null(Object.FindObjectOfType<ClimberPathMover>());
+		while (!Object.FindObjectOfType<ClimberPathMover>())
+			Scenes.Frame();
+		Poolable mover = Object.FindObjectOfType<ClimberPathMover>().GetComponent<Poolable>();
+		Assert.Equal(new[] { new Vector2(12, 10), new Vector2(10, 8), new Vector2(12, 8) }, Corners(mover, 3));
+		Run(0.3f);
+		Assert.True(mover.ReadyForPull);
+	}
+
+	[Fact]
+	public void ShootingEnemyFiresEachIntervalAtOnceFromItsFireTriggerAndNotWhileHurt()
+	{
+		Level();
+		PatrollingShootingEnemy enemy = NewEnemy<PatrollingShootingEnemy>("Shooter", new Vector3(5, 0.5f, 0));
+		enemy.speed = 0;
+		enemy.shootInterval = 1;
+		enemy.hp = 2;
+		enemy.projectilePooler = NewPooler(Obj("Muzzle", new Vector3(0.8f, 0, 0), enemy.transform).transform, Projectile<BasicProjectile>());
+		enemy.animator = enemy.gameObject.AddComponent<Animator>();
+		enemy.gameObject.AddComponent<EnemyHurtAnimation>().recoverTime = 1.5f;
+		Box(Obj("Fire Trigger", new Vector3(0, 0.5f, 0)), 1, 1, true).gameObject.AddComponent<ShootingEnemyFireTrigger>().shooters = new[] { enemy };
+		Scenes.CreatePool();
+		System.Func<int> shots = () => enemy.projectilePooler.pool.poolables.Count(p => !p.ReadyForPull);
+
+		Run(0.1f);
+		Assert.Equal(1, shots());
+		Run(1);
+		Assert.Equal(2, shots());
+		ClickAt(enemy.transform.position);
+		Run(1.5f);
+		Assert.True(enemy.Hurting && enemy.animator.IsTriggerSet("Hurt"));
+		Assert.Equal(2, shots());
+		Run(0.5f);
+		Assert.Equal(Enemy.HealthState.healthy, enemy.StateOfHealth);
+		Assert.True(enemy.transform.Find("Hit Box").gameObject.activeSelf && enemy.enabled);
+		Run(1);
+		Assert.Equal(3, shots());
+	}
+
+	[Fact]
+	public void LevelObjectsSwitchOnTriggersAndTheHerosDistanceStopCollisionsAndAlphaIntroGoes()
+	{
+		Level();
+		GameObject[] targets = Enumerable.Range(0, 3).Select(i => Obj("Target", Vector3.zero)).ToArray();
+		targets[0].SetActive(false);
+		targets[1].SetActive(false);
+		EnableByTrigger enabler = Box(Obj("Enabler", new Vector3(0, 0.5f, 0)), 1, 1, true).gameObject.AddComponent<EnableByTrigger>();
+		enabler.targets = new[] { targets[0] };
+		EnableDisableTrigger switcher = Box(Obj("Switcher", new Vector3(0, 0.5f, 0)), 1, 1, true).gameObject.AddComponent<EnableDisableTrigger>();
+		switcher.enablees = new[] { targets[1] };
+		switcher.disablees = new[] { targets[2] };
+		ColliderActivationController near = Activation(3), far = Activation(20);
+		Collider2D plank = Box(Obj("Plank", new Vector3(8, 3, 0)), 4, 0.2f, false);
+		Rigidbody2D falling = Crate(7), landing = Crate(9);
+		plank.gameObject.AddComponent<IgnoreCollisions>().ignoredColliders = new[] { falling.collider2D };
+		AlphaIntro intro = Obj("Intro", Vector3.zero).AddComponent<AlphaIntro>();
+		intro.activationDelay = 0.5f;
+
+		Run(0.4f);
+		Assert.True(targets[0].activeSelf && targets[1].activeSelf && !targets[2].activeSelf);
+		Assert.False(enabler.collider2D.enabled);
+		Assert.True(near.GetComponentInChildren<Collider2D>().enabled);
+		Assert.False(far.GetComponentInChildren<Collider2D>().enabled);
+		Assert.True(intro);
+		far.transform.position = near.transform.position;
+		near.transform.position = new Vector3(20, 0, 0);
+		Run(1.1f);
+		Assert.False(intro);
+		Assert.False(near.GetComponentInChildren<Collider2D>().enabled);
+		Assert.True(far.GetComponentInChildren<Collider2D>().enabled);
+		Assert.InRange(falling.position.y, 0.4f, 0.6f);
+		Assert.InRange(landing.position.y, 3.5f, 3.7f);
+	}
+
+	[Fact]
+	public void FollowersCrateLasersAndClimberPlatformControllersApplyWhatTheyReadEachStep()
+	{
+		Transform target = Obj("Target", new Vector3(3, 4, 0)).transform;
+		target.rotation = Quaternion.Euler(0, 0, 45);
+		FollowAndRotateToTarget follower = Obj("Follower", Vector3.zero).AddComponent<FollowAndRotateToTarget>();
+		follower.target = target;
+		ParticleStartColorAnimator colour = Obj("Colour", Vector3.zero).AddComponent<ParticleStartColorAnimator>();
+		colour.particles = colour.gameObject.AddComponent<ParticleSystem>();
+		colour.targetColor = Color.red;
+		CrateLaser crate = Obj("Crate Laser", Vector3.zero).AddComponent<CrateLaser>();
+		crate.crateEdge = Obj("Edge", new Vector3(8, 2, 0)).transform;
+		crate.laserStartPoint = Obj("Start", new Vector3(2, 0, 0)).transform;
+		crate.yThresholdPoint = Obj("Threshold", new Vector3(0, 1, 0)).transform;
+		crate.laser = Obj("Laser", new Vector3(0, 0.5f, 0)).AddComponent<Laser>();
+		PlatformMover platform = Obj("Platform", Vector3.zero).AddComponent<PlatformMover>();
+		platform.motion.curve = Line(4);
+		platform.offset = Vector3.up;
+		platform.enabled = false;
+		ClimberPathChangerWithMovingPlatform changer = platform.gameObject.AddComponent<ClimberPathChangerWithMovingPlatform>();
+		changer.heightObject = platform.transform;
+		changer.lowObject = Obj("Low", new Vector3(0, 1, 0)).transform;
+		changer.crossRoad = Obj("Cross Road", Vector3.zero).AddComponent<ClimberCrossRoad>();
+		changer.normalPath = Path(Vector3.zero);
+		changer.heightPath = Path(Vector3.up);
+		changer.movingPlatformTrigger = Box(Obj("Ride", Vector3.zero, platform.transform), 1, 1, true).gameObject.AddComponent<ClimberMovingPlatformTrigger>();
+		ClimberPlatformTriggerController controller = platform.gameObject.AddComponent<ClimberPlatformTriggerController>();
+		controller.platformMover = platform;
+		controller.targetCollider = Box(Obj("Stop", Vector3.zero), 1, 1, true);
+
+		Scenes.Frame();
+		Assert.True(follower.transform.position == target.position && follower.transform.rotation == target.rotation);
+		Assert.Equal(Color.red, colour.particles.startColor);
+		Assert.Equal(Vector3.one, crate.laser.transform.localScale);
+		Assert.Same(changer.normalPath, changer.crossRoad.primaryPath);
+		Assert.False(changer.movingPlatformTrigger.collider2D.enabled || controller.targetCollider.enabled);
+		crate.crateEdge.position = new Vector3(8, 0.5f, 0);
+		platform.enabled = true;
+		Run(1.2f);
+		Assert.Equal(new Vector3(5, 0.5f, 0), crate.laser.transform.position);
+		Assert.Equal(new Vector3(6, 1, 1), crate.laser.transform.localScale);
+		Assert.Same(changer.heightPath, changer.crossRoad.primaryPath);
+		Assert.True(changer.movingPlatformTrigger.collider2D.enabled && controller.targetCollider.enabled);
+	}
+
 	// ---- builders ----
 
 	static Ninja Level()
@@ -152,7 +304,7 @@ public class EnemyTests : GameTest
 		return hero;
 	}
 
-	static GameObject Obj(string name, Vector3 localPosition, Transform parent = null, int layer = 0)
+	internal static GameObject Obj(string name, Vector3 localPosition, Transform parent = null, int layer = 0)
 	{
 		GameObject go = new GameObject(name);
 		go.layer = layer;
@@ -161,7 +313,7 @@ public class EnemyTests : GameTest
 		return go;
 	}
 
-	static BoxCollider2D Box(GameObject go, float width, float height, bool trigger)
+	internal static BoxCollider2D Box(GameObject go, float width, float height, bool trigger)
 	{
 		BoxCollider2D box = go.AddComponent<BoxCollider2D>();
 		box.size = new Vector2(width, height);
@@ -170,7 +322,7 @@ public class EnemyTests : GameTest
 	}
 
 	/// <summary>A 0.8 x 1 body holding the "Hit Box" and "Ninja Damage Box" every enemy has.</summary>
-	static T NewEnemy<T>(string name, Vector3 position, bool trigger = false, bool prefab = false) where T : Enemy
+	internal static T NewEnemy<T>(string name, Vector3 position, bool trigger = false, bool prefab = false) where T : Enemy
 	{
 		GameObject go = prefab ? Host.Prefab(name) : Obj(name, position, null, Scenes.EnemyLayer);
 		go.AddComponent<Rigidbody2D>().fixedAngle = true;
@@ -209,7 +361,7 @@ public class EnemyTests : GameTest
 		return spawner;
 	}
 
-	static ClimberPath Path(Vector3 position, params Vector3[] points)
+	internal static ClimberPath Path(Vector3 position, params Vector3[] points)
 	{
 		ClimberPath path = Obj("Path", position).AddComponent<ClimberPath>();
 		path.pathObjects = points.Select(p => Obj("Point", p).transform).ToList();
@@ -232,5 +384,25 @@ public class EnemyTests : GameTest
 			last = now;
 		}
 		return corners.ToArray();
+	}
+
+	static AnimationCurve Line(float end)
+	{
+		return new AnimationCurve(new Keyframe(0, 0, 1, 1), new Keyframe(end, end, 1, 1));
+	}
+
+	static ColliderActivationController Activation(float x)
+	{
+		ColliderActivationController controller = Obj("Activation", new Vector3(x, 0, 0)).AddComponent<ColliderActivationController>();
+		controller.activationDistance = 5;
+		Box(Obj("Part", Vector3.zero, controller.transform), 1, 1, true);
+		return controller;
+	}
+
+	static Rigidbody2D Crate(float x)
+	{
+		GameObject crate = Obj("Crate", new Vector3(x, 5, 0));
+		Box(crate, 1, 1, false);
+		return crate.AddComponent<Rigidbody2D>();
 	}
 }

@@ -102,4 +102,119 @@ public class GamepadTests : GameTest
 		Assert.False(scroller.MenuModeOn);
 		Assert.Contains(scroller.ButtonToMoveTo, scroller.levelButtons);
 	}
+
+	/// <summary>A trigger box on a child of the hero.</summary>
+	static BoxCollider2D Area(Ninja hero, float width, float height)
+	{
+		GameObject area = new GameObject("Gamepad Area");
+		area.transform.parent = hero.transform;
+		area.transform.localPosition = Vector3.zero;
+		BoxCollider2D box = area.AddComponent<BoxCollider2D>();
+		box.size = new Vector2(width, height);
+		box.isTrigger = true;
+		return box;
+	}
+
+	[Fact]
+	public void TheGamepadAreasTargetTheClosestEnemyAndTheRotatorTurnsWithTheStick()
+	{
+		Scenes.CreateFloor(-10, 20);
+		Ninja hero = Scenes.CreateHero(new Vector3(0, 0.5f, 0));
+		Scenes.CreateCamera();
+		GameObject prefab = Scenes.CreateEnemyPrefab().gameObject;
+		prefab.rigidbody2D.isKinematic = true;
+		Enemy[] enemies = new[] { 7f, -5, 3 }.Select(x => ((GameObject)Object.Instantiate(prefab, new Vector3(x, 0.5f, 0), Quaternion.identity)).GetComponent<Enemy>()).ToArray();
+		GameObject fixedArea = Area(hero, 30, 10).gameObject, freeArea = Area(hero, 30, 10).gameObject;
+		fixedArea.AddComponent<GamepadEnemySelector>();
+		GamepadEnemyTargeter targeter = fixedArea.AddComponent<GamepadEnemyTargeter>();
+		targeter.crosshair = new GameObject("Crosshair").AddComponent<Animator>();
+		targeter.cursor = new GameObject("Aim").transform;
+		freeArea.AddComponent<GamepadEnemySelector>();
+		GamepadFreeMovingEnemyTargeter free = freeArea.AddComponent<GamepadFreeMovingEnemyTargeter>();
+		free.crosshairAnimator = new GameObject("Free Crosshair").AddComponent<Animator>();
+		free.cursor = new GameObject("Free Aim").transform;
+		BoxCollider2D aim = Area(hero, 10, 2);
+		aim.center = new Vector2(5, 0);
+		GamepadTriggerAreaRotator rotator = aim.gameObject.AddComponent<GamepadTriggerAreaRotator>();
+		GamepadInputManager.SetGamepadOnSetting(true);
+
+		// Stick right, left, then within the dead zone with the closest enemy gone.
+		float[] sticks = { 1, -1, 0.1f };
+		int[] inAim = { 2, 1, 1 }, closest = { 2, 2, 1 };
+		for (int i = 0; i < 3; i++)
+		{
+			enemies[2].gameObject.SetActive(i < 2);
+			Pad.SetAxis("Right Stick Horizontal", sticks[i]);
+			Run(0.5f);
+			Vector3 at = enemies[closest[i]].transform.position;
+			Assert.Equal(enemies[inAim[i]], rotator.GetClosestEnemy());
+			Assert.True(Vector3.Distance(targeter.crosshair.transform.position, at) < 0.1f && free.crosshairAnimator.transform.position == at);
+			Assert.True(targeter.crosshair.GetBool("Visible") && free.crosshairAnimator.GetBool("Visible"));
+		}
+		foreach (Enemy enemy in enemies)
+			enemy.gameObject.SetActive(false);
+		Run(0.1f);
+		Assert.False(targeter.crosshair.GetBool("Visible") || free.crosshairAnimator.GetBool("Visible"));
+		Assert.Null(rotator.GetClosestEnemy());
+	}
+
+	[Fact]
+	public void WithAGamepadStartPausesAndResumesAndThePausedCursorHides()
+	{
+		PlayerPrefs.SetInt("GamepadOn", 1);
+		Application.LoadLevel("Level 1");
+		new GameObject("Cursor Setter").AddComponent<CursorSetter>();
+		CursorScaler scaler = new GameObject("Cursor Scaler").AddComponent<CursorScaler>();
+		scaler.animator = scaler.gameObject.AddComponent<Animator>();
+		scaler.cursorAnimator = new GameObject("Cursor Art").AddComponent<Animator>();
+		scaler.particles = new[] { scaler.gameObject.AddComponent<ParticleSystem>() };
+		scaler.minimizeWhenGamepad = true;
+		InGameMenu menu = Object.FindObjectOfType<InGameBackButton>().inGameMenu;
+		Run(0.2f);
+		Assert.False(Screen.showCursor);
+
+		foreach (bool paused in new[] { false, true, false })
+		{
+			Assert.Equal(paused, menu.gameObject.activeSelf);
+			Assert.Equal(paused ? 0 : 1, Time.timeScale);
+			Assert.Equal(!paused, scaler.animator.GetBool("Visible"));
+			Assert.Equal(!paused, scaler.cursorAnimator.enabled && scaler.particles[0].enableEmission);
+			Pad.SetButton("Start", true);
+			Scenes.Frame();
+			Pad.SetButton("Start", false);
+			Scenes.Frame();
+		}
+	}
+
+	[Fact]
+	public void OnTheMapStartClosesTheLeaderboardThenActivatesTheMainMenuButton()
+	{
+		Application.LoadLevel("Map");
+		MapInitializer map = Object.FindObjectOfType<MapInitializer>();
+		GameObject ui = new GameObject("Back");
+		MapBackButton back = ui.AddComponent<MapBackButton>();
+		back.levelUnlocker = map.levelUnlocker;
+		SteamLeaderboardPopulator board = back.steamLeaderboard = ui.AddComponent<SteamLeaderboardPopulator>();
+		board.panel = new GameObject("Panel");
+		MainMenuButton main = back.mainMenuButton = ui.AddComponent<MainMenuButton>();
+		main.animator = ui.AddComponent<Animator>();
+		main.rayCastBlocker = new GameObject("Blocker").AddComponent<Image>();
+		main.rayCastBlocker.gameObject.SetActive(false);
+		main.mapScoller = map.mapScroller;
+		main.continueButton = ui.AddComponent<ContinueButton>();
+		main.unlocker = map.levelUnlocker;
+		main.desktopMapScroller = map.desktopMapScroller;
+		main.visibilityThreshold = 1000;
+		Run(0.1f);
+		board.PopulateLeaderboard("Level 1");
+
+		foreach (bool closing in new[] { true, false })
+		{
+			Pad.SetButton("Start", true);
+			Scenes.Frame();
+			Pad.SetButton("Start", false);
+			Assert.False(board.Activated || board.panel.activeSelf);
+			Assert.Equal(!closing, main.rayCastBlocker.gameObject.activeSelf);
+		}
+	}
 }

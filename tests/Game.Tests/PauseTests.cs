@@ -116,4 +116,32 @@ public class PauseTests : GameTest
 		Press(KeyCode.Escape);
 		RunUntilLoaded("Map");
 	}
+
+	[Fact]
+	public void EscapeWithResetReloadsTheLevelAndAKeptObjectLivesWhileItHasAPlayingSoundChild()
+	{
+		Application.LoadLevel("Level 2");
+		GameObject kept = new GameObject("Kept"), sound = new GameObject("Sound");
+		kept.AddComponent<DontDestroyOnLoad>();
+		kept.AddComponent<DieIfNoChildren>();
+		sound.transform.parent = kept.transform;
+		sound.AddComponent<AudioSource>().clip = new AudioClip();
+		sound.AddComponent<DestroyWhenNotPlaying>();
+		new GameObject("Reset").AddComponent<Reset>();
+		Scenes.Frame();
+		Ninja hero = Object.FindObjectOfType<Ninja>();
+
+		Press(KeyCode.Escape);
+		Assert.Equal("Level 2", Application.loadedLevelName);
+		Assert.False(hero);
+		Assert.True(kept && sound);
+		sound.audio.Stop();
+		Run(0.1f);
+		Assert.False(sound || kept);
+
+		new GameObject("Reset").AddComponent<Reset>();
+		Scenes.Frame();
+		Press(KeyCode.Menu);
+		Assert.Equal("Map", Application.loadedLevelName);
+	}
 }

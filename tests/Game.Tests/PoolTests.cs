@@ -1,6 +1,8 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static EnemyTests;
 
 public class PoolTests : GameTest
 {
@@ -127,6 +129,74 @@ public class PoolTests : GameTest
 		Assert.False(atStart.FixedTick());
 	}
 
+	[Fact]
+	public void EachSpecialisedSpawnerSetsUpItsSpawnAndTriggersAndAnimationEventsSpawnToo()
+	{
+		Scenes.CreateFloor(-10, 60);
+		Scenes.CreateHero(new Vector3(0, 0.5f, 0));
+		Scenes.CreateCamera();
+		Flower flower = NewEnemy<Flower>("Flower", Vector3.zero, false, true);
+		flower.neck = Obj("Neck", Vector3.zero, flower.transform).transform;
+		FlowerSpawner flowers = At<FlowerSpawner>(new Vector3(5, 0.5f, 0), flower);
+		flowers.neckRotator = Obj("Rotator", Vector3.zero).transform;
+		flowers.neckRotator.rotation = Quaternion.Euler(0, 0, 30);
+		flowers.parentObject = Obj("Branch", new Vector3(5, 3, 0)).transform;
+		flowers.shootInterval = 7;
+		flowers.shootDistance = 3;
+		SpawnerTrigger trigger = Obj("Trigger", new Vector3(0, 0.9f, 0)).AddComponent<SpawnerTrigger>();
+		Box(trigger.gameObject, 0.2f, 0.2f, true);
+		trigger.spawners = new Spawner[] { flowers };
+
+		Bird bird = NewEnemy<Bird>("Bird", Vector3.zero, false, true);
+		bird.model = Obj("Model", Vector3.zero, bird.transform).transform;
+		bird.head = Obj("Head", Vector3.zero, bird.model).transform;
+		BirdSpawner birds = At<BirdSpawner>(new Vector3(-5, 3, 0), bird);
+		birds.movementPoints.Add(Obj("Point", new Vector3(-5, 8, 0)).AddComponent<BirdTargetPoint>());
+		PatrollingEnemy walker = Scenes.CreateEnemyPrefab();
+		SpecialSpawner pipe = Animated<SpecialSpawner>(new Vector3(-8, 0.5f, 0), walker);
+		pipe.transform.parent.rotation = Quaternion.Euler(0, 180, 0);
+		pipe.pipeForce = 500;
+		ClimberSpawner climbers = Animated<ClimberSpawner>(new Vector3(-3, 6, 0), NewEnemy<Climber>("Climber", Vector3.zero, false, true));
+		climbers.path = Path(new Vector3(-3, 6, 0), new Vector3(-1, 6, 0), new Vector3(-3, 8, 0));
+		climbers.invertX = true;
+		ControlAreaShareSpawner shared = At<ControlAreaShareSpawner>(new Vector3(50, 0.5f, 0), walker);
+		shared.areas = new[] { Box(Obj("Area", new Vector3(1, 0.5f, 0)), 4, 2, true).gameObject.AddComponent<SpawnerControlArea>() };
+		CollectableSpiritSpawner spirits = At<CollectableSpiritSpawner>(new Vector3(10, 0, 0), Host.Prefab("Large Spirit").AddComponent<CollectableSpirit>());
+		spirits.spawnPositions = new List<Vector3> { new Vector3(2, 2, 0), new Vector3(20, 10, 0) };
+		Scenes.CreatePool();
+
+		Scenes.Frame();
+		Assert.Equal(2, flowers.Spawns.Count);
+		Assert.False(trigger.collider2D.enabled);
+		Assert.All(flowers.Spawns.Cast<Flower>(), f =>
+		{
+			Assert.Equal(300, f.neck.eulerAngles.z, 2);
+			Assert.Equal(new[] { 7f, 3 }, new[] { f.shootInterval, f.shootDistance });
+			Assert.Same(flowers.parentObject, f.transform.parent);
+		});
+		Bird spawnedBird = (Bird)birds.Spawns.Single();
+		Assert.Same(birds.movementPoints, spawnedBird.movementPoints);
+		Assert.Equal(-1, spawnedBird.shootInterval);
+		Assert.False(spirits.enabled);
+		Assert.True(pipe.animator.IsTriggerSet("Spawn At Start"));
+		foreach (AnimatorSpawner spawner in new AnimatorSpawner[] { pipe, climbers })
+		{
+			Assert.True(spawner.NoSpawns && spawner.animator.GetBool("Spawning"));
+			spawner.transform.parent.GetComponentInChildren<SpawnEvent>().Spawn();
+		}
+		Enemy fromPipe = pipe.Spawns.Single();
+		Scenes.Frame();
+		Assert.Single(shared.Spawns);
+		Assert.True(fromPipe.transform.right.x < 0 && fromPipe.rigidbody2D.velocity.y > 5);
+		Run(0.48f);
+		Assert.True(Vector3.Distance(climbers.Spawns.Single().transform.position, new Vector3(-4, 6, 0)) < 0.01f);
+		Assert.True(Vector3.Distance(spawnedBird.transform.position, new Vector3(-5, 4.5f, 0)) < 0.01f);
+		Run(0.5f);
+		Assert.True(Camera.main.GetComponent<ScoreManager>().IsLargeSpiritFound);
+		Assert.Equal(new[] { true, false }, spirits.pool.poolables.Select(p => p.ReadyForPull));
+		Assert.Equal(new Vector3(20, 10, 0), spirits.pool.poolables[1].transform.position);
+	}
+
 	static Pooler NewPooler(Transform prefab, float x, int minimum)
 	{
 		Pooler pooler = new GameObject("Pooler").AddComponent<Pooler>();
@@ -134,5 +204,21 @@ public class PoolTests : GameTest
 		pooler.poolPrefab = prefab;
 		pooler.minimumObjects = minimum;
 		return pooler;
+	}
+
+	static T At<T>(Vector3 localPosition, Component prefab, Transform parent = null) where T : Pooler
+	{
+		T spawner = Obj(typeof(T).Name, localPosition, parent).AddComponent<T>();
+		spawner.poolPrefab = prefab.transform;
+		return spawner;
+	}
+
+	/// <summary>An animator spawner under a parent holding the Animator and the SpawnEvent its animation calls.</summary>
+	static T Animated<T>(Vector3 position, Component prefab) where T : AnimatorSpawner
+	{
+		GameObject parent = Obj("Spawn Animation", position);
+		parent.AddComponent<Animator>();
+		Obj("Spawn Event", Vector3.zero, parent.transform).AddComponent<SpawnEvent>();
+		return At<T>(Vector3.zero, prefab, parent.transform);
 	}
 }

@@ -114,4 +114,26 @@ public class PromotionTests : GameTest
 		Assert.False(ReplayKit.IsRecording());
 		Assert.Same(button.recordSprite, button.image.sprite);
 	}
+
+	[Fact]
+	public void ShareTheSocialSampleTheRaterAndAPassedLevelReachTheirServices()
+	{
+		new GameObject("Analytics").AddComponent<UnityAnalyticsGateway>();
+		new GameObject("KTAppRater").AddComponent<KTAppRater>().rateURL = "https://store.example/rate";
+		new GameObject("Test JS").AddComponent<TestJS>();
+		new GameObject("JS Example").AddComponent<JSExample>();
+		Scenes.Frame();
+		new GameObject("Share Button").AddComponent<ShareButton>().Share();
+		Host.ClickGUI(new Vector2(10, 10));
+		Scenes.Frame();
+		AnalyticsEvents.LevelPassed("3");
+
+		Assert.True(VoxelBusters.NativePlugins.NPBinding.Sharing.shownSheets.Single().screenShotAttached);
+		Assert.Equal(new[] { "https://store.example/rate" }, Host.OpenedURLs);
+		Assert.Equal(("Twitter", "EasySocial post to twitter.", (string)null, (string)null), EasySocial.Posts.Single());
+		Assert.Contains("twitter event result: Success", Host.Log);
+		var e = UnityAnalytics.Events.Single();
+		Assert.Equal("Level Passed", e.name);
+		Assert.Equal("3", e.data["Level"]);
+	}
 }

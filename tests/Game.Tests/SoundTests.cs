@@ -150,4 +150,133 @@ public class SoundTests : GameTest
 		Assert.InRange(Posted(EventAction.PlaySound).Count(e => e == "Ninja/Footstep"), 4, 6);
 		Assert.Equal(new[] { "Water/Enter", "Water/Exit" }, Posted(EventAction.PlaySound).Where(e => e.StartsWith("Water")));
 	}
+
+	/// <summary>A 1 x 1 trigger standing on the floor at x.</summary>
+	static GameObject Area(string name, float x)
+	{
+		GameObject go = new GameObject(name);
+		go.transform.position = new Vector3(x, 0.4f, 0);
+		go.AddComponent<BoxCollider2D>().isTrigger = true;
+		return go;
+	}
+
+	[Fact]
+	public void TheLevelSongIsNotReplayedAfterADeathRestartAndAreasAnswerTheHero()
+	{
+		Host.RegisterScene("Song Level", () =>
+		{
+			Scenes.CreateLevel(30);
+			Object.FindObjectOfType<Checkpoint>().gameObject.SetActive(false);
+			LevelSong song = new GameObject("Song").AddComponent<LevelSong>();
+			song.startEvent = "Music/Level";
+			song.stopEvent = "Music/Stop";
+		});
+		Application.LoadLevel("Song Level");
+		Ninja hero = Object.FindObjectOfType<Ninja>();
+		// The gate's body lets the floor and the hero's feet touch it too; only the hero counts.
+		GameObject gate = Area("Gate", 3);
+		gate.AddComponent<Rigidbody2D>().isKinematic = true;
+		GenericSoundTrigger trigger = gate.AddComponent<GenericSoundTrigger>();
+		trigger.counterPart = hero.gameObject;
+		trigger.enterSound = "Gate/In";
+		trigger.exitSound = "Gate/Out";
+		PlaySoundFromAnimation animation = new GameObject("Bats").AddComponent<PlaySoundFromAnimation>();
+		Area("Cave", 6).AddComponent<AnimationSoundArea>().soundSource = animation;
+		Run(0.2f);
+		Assert.Equal(new[] { "Music/Level" }, Posted(EventAction.PlaySound));
+
+		animation.PlaySound("Bats/Early");
+		foreach (float x in new[] { 3, 6 })
+		{
+			hero.transform.position = new Vector3(x, 0.5f, 0);
+			Run(0.2f);
+		}
+		animation.PlaySound("Bats/Flap");
+		hero.transform.position = new Vector3(10, 0.5f, 0);
+		Run(0.2f);
+		animation.PlaySound("Bats/Late");
+		Assert.Equal(new[] { "Music/Level", "Gate/In", "Gate/Out", "Bats/Flap" }, Posted(EventAction.PlaySound));
+		Assert.Equal(new[] { "Gate/In", "Gate/Out" }, Posted(EventAction.PlaySound, hero.gameObject));
+
+		hero.TakeDamage(hero.transform, true);
+		Run(1);
+		ClickAt(hero.transform.position);
+		Scenes.Frame();
+		Assert.False(hero);
+		Assert.Empty(Posted(EventAction.PlaySound));
+		Application.LoadLevel("Song Level");
+		Scenes.Frame();
+		Assert.Equal(new[] { "Music/Level" }, Posted(EventAction.PlaySound));
+	}
+
+	static CurveTickerSound Tick(string soundEvent, float time)
+	{
+		return new CurveTickerSound { soundEvent = soundEvent, time = time };
+	}
+
+	static MovableBoxSounds Box(float x, float y)
+	{
+		GameObject go = new GameObject("Box");
+		go.transform.position = new Vector3(x, y, 0);
+		go.AddComponent<Rigidbody2D>().fixedAngle = true;
+		go.AddComponent<BoxCollider2D>();
+		MovableBoxSounds box = go.AddComponent<MovableBoxSounds>();
+		box.moveSoundStart = "Move";
+		box.moveSoundStop = "Stop";
+		box.smallCollisionSound = "Small";
+		box.bigCollisionSound = "Big";
+		return box;
+	}
+
+	[Fact]
+	public void PlatformBoxAndDropSoundsFollowHowThingsMove()
+	{
+		Application.LoadLevel("Level 1");
+		PlatformMover mover = new GameObject("Platform").AddComponent<PlatformMover>();
+		mover.motion = new CurveTicker { curve = new AnimationCurve(new Keyframe(0, 0), new Keyframe(1, 1)) };
+		PlatformMoverSounds platform = mover.gameObject.AddComponent<PlatformMoverSounds>();
+		platform.openSounds = new[] { Tick("Open", 0.2f), Tick("Opened", 0.7f) };
+		platform.closeSounds = new[] { Tick("Close", 0.5f) };
+		ManualPlatformMoverSounds manual = new GameObject("Manual").AddComponent<ManualPlatformMoverSounds>();
+		manual.platformMover = mover;
+		manual.openSounds = new[] { Tick("Manual", 0.5f) };
+		MovableBoxSounds low = Box(-5, 1.5f), high = Box(-8, 4);
+		Run(2.1f);
+		Assert.Equal(new[] { "Open", "Opened", "Open", "Opened" }, Posted(EventAction.PlaySound, mover.gameObject));
+		Assert.Equal(2, Posted(EventAction.PlaySound, manual.gameObject).Length);
+		Assert.Equal(new[] { "Small" }, Posted(EventAction.PlaySound, low.gameObject));
+		Assert.Equal(new[] { "Big" }, Posted(EventAction.PlaySound, high.gameObject));
+
+		new Signal { target = manual.gameObject, methodName = "Disable" }.Invoke();
+		low.rigidbody2D.velocity = new Vector2(3, 0);
+		Run(0.2f);
+		low.rigidbody2D.velocity = Vector2.zero;
+		Run(0.8f);
+		mover.motion.SetTime(0.9f);
+		mover.motion.FlipDirection();
+		Run(0.2f);
+		Assert.Equal(6, Posted(EventAction.PlaySound, mover.gameObject).Length);
+		Run(0.3f);
+		Assert.Equal("Close", Posted(EventAction.PlaySound, mover.gameObject).Last());
+		Assert.Equal(2, Posted(EventAction.PlaySound, manual.gameObject).Length);
+		Assert.Equal(new[] { "Small", "Move", "Stop" }, Posted(EventAction.PlaySound, low.gameObject));
+
+		// The drop's animation events: a second start mid-fall keeps the first height.
+		NinjaDropSounds drop = new GameObject("Drop").AddComponent<NinjaDropSounds>();
+		drop.soundEvents = new[] { 1, 3, 6 }.Select(v => new SoundEventAndValue { soundEvent = "Drop " + v, value = v }).ToArray();
+		void At(float y) => drop.transform.position = new Vector3(0, y, 0);
+		At(10);
+		drop.StartDrop();
+		At(8);
+		drop.StartDrop();
+		At(5.5f);
+		drop.PlayDropSound();
+		drop.StartDrop();
+		At(5.3f);
+		drop.PlayDropSound();
+		drop.StartDrop();
+		At(-5);
+		drop.PlayDropSound();
+		Assert.Equal(new[] { "Drop 3", "Drop 1", "Drop 6" }, Posted(EventAction.PlaySound, drop.gameObject));
+	}
 }

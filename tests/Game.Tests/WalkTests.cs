@@ -103,4 +103,87 @@ public class WalkTests : GameTest
 		Assert.InRange(hero.transform.position.x, 1.8f, 2.1f);
 		Assert.InRange(belt.transform.position.x, -0.01f, 0.01f);
 	}
+
+	/// <summary>A cog of radius 1 at the origin turning 90 degrees a second; the hero drops onto it.</summary>
+	[Theory, InlineData(true), InlineData(false)]
+	public void AHeroOnACogIsCarriedRoundAndWalksOffItsUnderside(bool throughTrigger)
+	{
+		Roller cog = new GameObject("Cog").AddComponent<Roller>();
+		cog.rotation = new Vector3(0, 0, 90);
+		// Floor teeth stop the hero on its feet sensor, so only the trigger can catch it; others it touches.
+		GameObject teeth = new GameObject("Teeth") { layer = throughTrigger ? Scenes.FloorLayer : 0 };
+		teeth.transform.parent = cog.transform;
+		teeth.AddComponent<CircleCollider2D>().radius = 1;
+		Ninja hero = Hero();
+		hero.transform.position = new Vector3(0, 1.7f, 0);
+		if (throughTrigger)
+		{
+			GameObject trigger = new GameObject("Cog Trigger");
+			trigger.transform.parent = hero.transform;
+			trigger.transform.localPosition = Vector3.zero;
+			trigger.AddComponent<CircleCollider2D>().radius = 0.6f;
+			trigger.collider2D.isTrigger = true;
+			trigger.AddComponent<CogTrigger>();
+		}
+		else
+			hero.gameObject.AddComponent<CogCollisions>();
+		Mover mover = hero.GetComponent<Mover>();
+		Run(0.3f);
+		Vector3 from = hero.transform.position;
+		Run(1);
+
+		Assert.Equal(cog.transform, mover.RotatingPlatform);
+		Assert.InRange(Vector3.Angle(from, hero.transform.position), 85f, 95f);
+		Assert.True(hero.transform.position.x < from.x);
+		Run(0.8f);
+		Host.SetAxis("Horizontal", 1);
+		Run(0.5f);
+		Assert.Null(mover.RotatingPlatform);
+		Assert.True(hero.transform.position.y < -2.5f);
+		Assert.InRange(Camera.main.WorldToViewportPoint(hero.transform.position).y, 0.1f, 0.5f);
+	}
+
+	static T Zone<T>(float x, float width) where T : Component
+	{
+		GameObject zone = new GameObject(typeof(T).Name);
+		zone.transform.position = new Vector3(x, 1, 0);
+		BoxCollider2D box = zone.AddComponent<BoxCollider2D>();
+		box.size = new Vector2(width, 4);
+		box.isTrigger = true;
+		return zone.AddComponent<T>();
+	}
+
+	[Fact]
+	public void TheCameraFollowsTheHeroAndItsTriggersChangeItsHeightTargetAndSize()
+	{
+		Scenes.CreateFloor(-10, 40);
+		Scenes.CreateExit(new Vector3(50, 0, 0));
+		Ninja hero = Hero();
+		Zone<CameraHeightModifier>(4, 1).cameraYOffset = 4;
+		CameraHorizontalFollowPoint point = Zone<CameraHorizontalFollowPoint>(11, 6);
+		point.followObject = new GameObject("Follow Point").transform;
+		point.followObject.position = new Vector3(12, 0, 0);
+		CameraSizeChanger size = Zone<CameraSizeChanger>(20, 1);
+		size.targetSize = 8;
+		size.lerpSpeed = 5;
+		Transform camera = Camera.main.transform, pause = Object.FindObjectOfType<PauseButton>().transform;
+		Host.SetAxis("Horizontal", 1);
+		for (int i = 1; i <= 300; i++)
+		{
+			Scenes.Frame();
+			Vector3 h = hero.transform.position, c = camera.position;
+			if (i == 30)
+				Assert.True(Mathf.Abs(c.x - h.x) < 0.15f && Mathf.Abs(c.y - h.y - 2) < 0.05f);
+			if (i == 70)
+				Assert.Equal(h.y + 4, c.y, 0.05f);
+			// Short of the follow point the camera holds on it, past it on the hero again.
+			if (i == 100)
+				Assert.InRange(c.x - h.x, 1f, 2f);
+			if (i == 150)
+				Assert.InRange(c.x - h.x, -0.2f, 0.2f);
+		}
+		Assert.Equal(8, Camera.main.orthographicSize);
+		Assert.False(size.enabled);
+		Assert.Equal(1.6f, pause.localScale.x, 0.01f);
+	}
 }

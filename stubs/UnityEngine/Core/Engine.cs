@@ -201,14 +201,15 @@ namespace UnityEngine
 
 		internal static void LogException(Exception ex) => Debug.LogError(ex.GetType().Name + ": " + ex.Message + "\n" + ex.StackTrace);
 
-		internal static void Message(IEnumerable<GameObject> targets, string name, object value, SendMessageOptions options)
+		/// <summary>toDisabled: physics messages reach disabled behaviours too, as in Unity.</summary>
+		internal static void Message(IEnumerable<GameObject> targets, string name, object value, SendMessageOptions options, bool toDisabled = false)
 		{
 			bool received = false;
 			foreach (GameObject go in targets)
 			{
 				if (go.destroyed || !go.activeInHierarchy || go.IsAsset) continue;
 				foreach (Component c in go.components.ToArray())
-					if (c is MonoBehaviour b && !b.destroyed && b.isEnabled) received |= Call(b, name, value, true);
+					if (c is MonoBehaviour b && !b.destroyed && (b.isEnabled || toDisabled)) received |= Call(b, name, value, true);
 			}
 			if (!received && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + name + " has no receiver!");
 		}

@@ -152,7 +152,7 @@ namespace UnityEngine
 			touching = now;
 			touchingOrder = nowOrder;
 			foreach (Message m in messages)
-				if (m.target != null) m.target.SendMessage(m.name, m.arg, SendMessageOptions.DontRequireReceiver);
+				if (m.target != null) Engine.Message(new[] { m.target }, m.name, m.arg, SendMessageOptions.DontRequireReceiver, true);
 		}
 
 		/// <summary>Moves the dynamic bodies resting on rb (touching it from above last step) by its step, as friction would.</summary>
