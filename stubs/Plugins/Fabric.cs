@@ -4,7 +4,7 @@ using UnityEngine;
 
 namespace Fabric
 {
-	public enum EventAction { PlaySound, StopSound, SetPitch, SetVolume, SetParameter }
+	public enum EventAction { PlaySound, StopSound, SetPitch, SetVolume }
 
 	/// <summary>
 	/// Put it on the Fabric root object; groups, audio components and listeners are plain

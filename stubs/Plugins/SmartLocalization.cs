@@ -1,7 +1,6 @@
 // Stand-in for the SmartLocalization plug-in: languages and texts come from the game's Language.<code>.txt files (key=value lines).
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.Text;
 
@@ -10,12 +9,10 @@ namespace SmartLocalization
 	public class SmartCultureInfo
 	{
 		public string languageCode;
-		public string englishName;
 
-		public SmartCultureInfo(string languageCode, string englishName)
+		public SmartCultureInfo(string languageCode)
 		{
 			this.languageCode = languageCode;
-			this.englishName = englishName;
 		}
 	}
 
@@ -55,9 +52,6 @@ namespace SmartLocalization
 			}
 		}
 
-		/// <summary>Null until a language is loaded.</summary>
-		public SmartCultureInfo CurrentlyLoadedCulture { get; private set; }
-
 		/// <summary>One entry per Language.&lt;code&gt;.txt file, ordered by code; none when the folder is missing.</summary>
 		public List<SmartCultureInfo> GetSupportedLanguages()
 		{
@@ -69,7 +63,7 @@ namespace SmartLocalization
 			foreach (string file in files)
 			{
 				string code = Path.GetFileNameWithoutExtension(file).Substring("Language.".Length);
-				languages.Add(new SmartCultureInfo(code, EnglishName(code)));
+				languages.Add(new SmartCultureInfo(code));
 			}
 			return languages;
 		}
@@ -87,30 +81,12 @@ namespace SmartLocalization
 				if (split > 0)
 					texts[line.Substring(0, split)] = line.Substring(split + 1);
 			}
-			CurrentlyLoadedCulture = new SmartCultureInfo(languageCode, EnglishName(languageCode));
 		}
 
 		public string GetTextValue(string key)
 		{
 			string value;
 			return texts.TryGetValue(key, out value) ? value : null;
-		}
-
-		public bool HasKey(string key)
-		{
-			return texts.ContainsKey(key);
-		}
-
-		static string EnglishName(string code)
-		{
-			try
-			{
-				return CultureInfo.GetCultureInfo(code).EnglishName;
-			}
-			catch (CultureNotFoundException)
-			{
-				return code;
-			}
 		}
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's Application, PlayerPrefs, Debug, Screen, Cursor, Resources and TextAsset.
+// Stand-in for the Unity engine's Application, PlayerPrefs, Debug, Screen, and Cursor.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -72,7 +72,6 @@ namespace UnityEngine
 		public static void SetFloat(string key, float value) => Store[key] = value;
 		public static void SetString(string key, string value) => Store[key] = value ?? "";
 		public static bool HasKey(string key) => Store.ContainsKey(key);
-		public static void DeleteKey(string key) => Store.Remove(key);
 		public static void DeleteAll() => Store.Clear();
 	}
 
@@ -85,15 +84,9 @@ namespace UnityEngine
 			Host.Log.Add(line);
 		}
 		public static void Log(object message) => Write(message?.ToString() ?? "Null");
-		public static void Log(object message, Object context) => Log(message);
-		public static void LogWarning(object message) => Write("Warning: " + (message?.ToString() ?? "Null"));
-		public static void LogWarning(object message, Object context) => LogWarning(message);
 		public static void LogError(object message) => Write("Error: " + (message?.ToString() ?? "Null"));
-		public static void LogError(object message, Object context) => LogError(message);
 		public static void DrawLine(Vector3 start, Vector3 end) { }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration = 0f) { }
-		public static void DrawRay(Vector3 start, Vector3 dir) { }
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration = 0f) { }
 	}
 
 	/// <summary>Width and height are set by the host (1920x1080 after Host.Reset).</summary>
@@ -104,30 +97,10 @@ namespace UnityEngine
 		public static bool showCursor { get; set; } = true;
 	}
 
-	public enum CursorMode { Auto, ForceSoftware }
+	public enum CursorMode { Auto }
 
 	public static class Cursor
 	{
 		public static void SetCursor(Texture2D texture, Vector2 hotspot, CursorMode cursorMode) { }
-	}
-
-	/// <summary>Loads text files under Resources/ next to the program; the path has no extension.</summary>
-	public static class Resources
-	{
-		public static Object Load(string path)
-		{
-			string dir = Path.Combine(AppContext.BaseDirectory, "Resources", Path.GetDirectoryName(path) ?? "");
-			if (!Directory.Exists(dir)) return null;
-			foreach (string file in Directory.GetFiles(dir, Path.GetFileName(path) + ".*"))
-				return new TextAsset(File.ReadAllText(file)) { name = Path.GetFileName(path) };
-			return null;
-		}
-		public static T Load<T>(string path) where T : Object => Load(path) as T;
-	}
-
-	public class TextAsset : Object
-	{
-		public TextAsset(string text) { this.text = text; }
-		public string text { get; }
 	}
 }

@@ -3,9 +3,8 @@ namespace UnityEngine
 {
 	public class Camera : Behaviour
 	{
-		public bool orthographic = true;
 		public float orthographicSize = 5f;
-		public float nearClipPlane = 0.3f, farClipPlane = 1000f;
+		public float nearClipPlane = 0.3f;
 		public Rect rect = new Rect(0, 0, 1, 1);
 		public RenderTexture targetTexture;
 

@@ -19,7 +19,6 @@ namespace UnityEngine
 		internal enum Wait { Frame, Seconds, EndOfFrame, FixedUpdate, Routine }
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
-		internal string methodName;
 		internal Wait wait;
 		internal double until;
 		internal int frame;

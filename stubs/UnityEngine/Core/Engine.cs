@@ -24,7 +24,7 @@ namespace UnityEngine
 		/// <summary>Game time has reached <paramref name="t"/> (with float slack, so 0.1 s after 0.02 is due at 0.12).</summary>
 		internal static bool Reached(double t) => t <= time + 1e-5;
 
-		internal sealed class Invocation { public MonoBehaviour target; public string method; public double due; public float rate; }
+		internal sealed class Invocation { public MonoBehaviour target; public string method; public double due; }
 
 		internal static void ResetWorld()
 		{
@@ -192,7 +192,7 @@ namespace UnityEngine
 			try
 			{
 				object result = m.Invoke(b, args);
-				if (result is IEnumerator e) StartCoroutine(b, e, null);
+				if (result is IEnumerator e) StartCoroutine(b, e);
 			}
 			catch (TargetInvocationException ex) { LogException(ex.InnerException ?? ex); }
 			catch (ArgumentException ex) { LogException(ex); }
@@ -233,14 +233,13 @@ namespace UnityEngine
 			foreach (Invocation inv in due)
 			{
 				if (!invokes.Contains(inv) || !Object.Alive(inv.target)) continue;
-				if (inv.rate < 0) invokes.Remove(inv);
-				else inv.due += Math.Max(inv.rate, 1e-4);
+				invokes.Remove(inv);
 				if (!Call(inv.target, inv.method))
 					Debug.LogError("Trying to Invoke method: " + inv.target.GetType().Name + "." + inv.method + " couldn't be called.");
 			}
 		}
 
-		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
+		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
 			if (routine == null) return null;
 			if (!owner.gameObject.activeInHierarchy)
@@ -248,7 +247,7 @@ namespace UnityEngine
 				Debug.LogError("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!");
 				return null;
 			}
-			var co = new Coroutine { owner = owner, routine = routine, methodName = methodName };
+			var co = new Coroutine { owner = owner, routine = routine };
 			coroutines.Add(co);
 			Step(co);
 			return co;
@@ -280,7 +279,7 @@ namespace UnityEngine
 				case WaitForFixedUpdate _: co.wait = Coroutine.Wait.FixedUpdate; break;
 				case Coroutine c: co.wait = c.done ? Coroutine.Wait.Frame : Coroutine.Wait.Routine; co.child = c; break;
 				case IEnumerator e:
-					Coroutine nested = StartCoroutine(co.owner, e, null);
+					Coroutine nested = StartCoroutine(co.owner, e);
 					co.wait = nested == null || nested.done ? Coroutine.Wait.Frame : Coroutine.Wait.Routine;
 					co.child = nested;
 					break;

@@ -41,8 +41,6 @@ namespace UnityEngine
 			Engine.Changed(this);
 		}
 
-		public bool CompareTag(string tag) => this.tag == tag;
-
 		public Component AddComponent(Type type)
 		{
 			if (typeof(Transform).IsAssignableFrom(type))
@@ -50,9 +48,6 @@ namespace UnityEngine
 				if (type == typeof(RectTransform) && !(transform is RectTransform)) transform.MakeRect();
 				return transform;
 			}
-			foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
-				foreach (Type req in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
-					if (req != null && GetComponent(req) == null) AddComponent(req);
 			var c = (Component)Activator.CreateInstance(type, true);
 			if (type.Assembly != typeof(GameObject).Assembly) SerializedDefaults(c, 0);
 			c.gameObject = this;
@@ -89,7 +84,6 @@ namespace UnityEngine
 			return null;
 		}
 		public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
-		public Component GetComponent(string type) => components.Find(c => !c.destroyed && c.GetType().Name == type);
 
 		public Component[] GetComponents(Type type) => components.FindAll(c => !c.destroyed && type.IsInstanceOfType(c)).ToArray();
 		public T[] GetComponents<T>() => Array.ConvertAll(GetComponents(typeof(T)), c => (T)(object)c);
@@ -111,14 +105,6 @@ namespace UnityEngine
 		public Component GetComponentInChildren(Type type) { var all = GetComponentsInChildren(type); return all.Length > 0 ? all[0] : null; }
 		public T GetComponentInChildren<T>() => (T)(object)GetComponentInChildren(typeof(T));
 
-		public Component GetComponentInParent(Type type)
-		{
-			for (Transform t = transform; t != null; t = t.parentT)
-				if (t.gameObject.activeInHierarchy && t.gameObject.GetComponent(type) is Component c) return c;
-			return null;
-		}
-		public T GetComponentInParent<T>() => (T)(object)GetComponentInParent(typeof(T));
-
 		/// <summary>Active object by name; "a/b" finds child b of an object named a.</summary>
 		public static GameObject Find(string name)
 		{
@@ -132,31 +118,15 @@ namespace UnityEngine
 			}
 			return null;
 		}
-		public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
 		public static GameObject FindGameObjectWithTag(string tag)
 		{
 			foreach (GameObject go in Engine.LiveObjects()) if (go.tag == tag) return go;
 			return null;
 		}
-		public static GameObject[] FindGameObjectsWithTag(string tag) => new List<GameObject>(Engine.LiveObjects()).FindAll(go => go.tag == tag).ToArray();
 
 		public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
 		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
 			=> Engine.Message(new[] { this }, methodName, value, options);
-		public void BroadcastMessage(string methodName, SendMessageOptions options) => BroadcastMessage(methodName, null, options);
-		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			var all = new List<GameObject>();
-			foreach (Transform t in GetComponentsInChildren<Transform>()) all.Add(t.gameObject);
-			Engine.Message(all, methodName, value, options);
-		}
-		public void SendMessageUpwards(string methodName, SendMessageOptions options) => SendMessageUpwards(methodName, null, options);
-		public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			var all = new List<GameObject>();
-			for (Transform t = transform; t != null; t = t.parentT) all.Add(t.gameObject);
-			Engine.Message(all, methodName, value, options);
-		}
 
 		// Unity 4 shortcut properties.
 		public Rigidbody2D rigidbody2D => GetComponent<Rigidbody2D>();

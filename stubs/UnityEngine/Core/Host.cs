@@ -84,8 +84,6 @@ namespace UnityEngine
 		public static float fixedDeltaTime { get; set; } = 0.02f;
 		public static float timeScale { get { return scale; } set { scale = Math.Max(0f, value); } }
 		public static float time => (float)(Engine.inFixed ? Engine.fixedTime : Engine.time);
-		public static float fixedTime => (float)Engine.fixedTime;
-		public static float unscaledDeltaTime => Engine.frameCount > 0 ? Engine.FrameStep : 0f;
 		public static float realtimeSinceStartup => (float)Engine.realTime;
 		public static float timeSinceLevelLoad => (float)(Engine.time - Engine.levelLoadTime);
 		public static int frameCount => Engine.frameCount;

@@ -18,7 +18,6 @@ namespace UnityEngine
 		public Vector3 localPosition { get { return lpos; } set { lpos = value; } }
 		public Quaternion localRotation { get { return lrot; } set { lrot = value; } }
 		public Vector3 localScale { get { return lscale; } set { lscale = value; } }
-		public Vector3 localEulerAngles { get { return lrot.eulerAngles; } set { lrot = Quaternion.Euler(value); } }
 
 		public Vector3 position
 		{
@@ -56,8 +55,6 @@ namespace UnityEngine
 			if (parentT != null) p = parentT.InverseTransformPoint(p);
 			return Divide(Quaternion.Inverse(lrot) * (p - lpos), lscale);
 		}
-		public Vector3 TransformDirection(Vector3 d) => rotation * d;
-		public Vector3 InverseTransformDirection(Vector3 d) => Quaternion.Inverse(rotation) * d;
 		static Vector3 Divide(Vector3 v, Vector3 s) => new Vector3(s.x == 0 ? 0 : v.x / s.x, s.y == 0 ? 0 : v.y / s.y, s.z == 0 ? 0 : v.z / s.z);
 
 		public void Rotate(Vector3 eulerAngles, Space relativeTo = Space.Self)
@@ -73,8 +70,6 @@ namespace UnityEngine
 			if (relativeTo == Space.Self) lrot = lrot * q;
 			else rotation = q * rotation;
 		}
-		public void Translate(Vector3 translation, Space relativeTo = Space.Self)
-			=> position += relativeTo == Space.Self ? TransformDirection(translation) : translation;
 
 		public Transform parent { get { return parentT; } set { SetParent(value); } }
 
@@ -97,11 +92,6 @@ namespace UnityEngine
 		}
 
 		public Transform root { get { Transform t = this; while (t.parentT != null) t = t.parentT; return t; } }
-		public bool IsChildOf(Transform parent)
-		{
-			for (Transform t = this; t != null; t = t.parentT) if (t == (object)parent) return true;
-			return false;
-		}
 
 		public int childCount => children.Count;
 		public Transform GetChild(int index) => children[index];
@@ -136,13 +126,11 @@ namespace UnityEngine
 	public class RectTransform : Transform
 	{
 		public Vector2 sizeDelta = new Vector2(100, 100);
-		public Vector2 pivot = new Vector2(0.5f, 0.5f);
 
 		public Vector2 anchoredPosition
 		{
 			get { return new Vector2(lpos.x, lpos.y); }
 			set { lpos = new Vector3(value.x, value.y, lpos.z); }
 		}
-		public Rect rect => new Rect(-sizeDelta.x * pivot.x, -sizeDelta.y * pivot.y, sizeDelta.x, sizeDelta.y);
 	}
 }

@@ -1,32 +1,27 @@
-// Stand-in for the Unity engine's AnimationCurve, Keyframe and WrapMode (Hermite curves from keys and tangents).
+// Stand-in for the Unity engine's AnimationCurve and Keyframe (Hermite curves from keys and tangents).
 using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum WrapMode { Once = 1, Loop = 2, PingPong = 4, Default = 0, ClampForever = 8, Clamp = 1 }
-
 	[Serializable]
 	public struct Keyframe
 	{
 		public float time, value, inTangent, outTangent;
-		public int tangentMode;
 
-		public Keyframe(float time, float value) { this.time = time; this.value = value; inTangent = 0; outTangent = 0; tangentMode = 0; }
+		public Keyframe(float time, float value) { this.time = time; this.value = value; inTangent = 0; outTangent = 0; }
 		public Keyframe(float time, float value, float inTangent, float outTangent)
 		{
-			this.time = time; this.value = value; this.inTangent = inTangent; this.outTangent = outTangent; tangentMode = 0;
+			this.time = time; this.value = value; this.inTangent = inTangent; this.outTangent = outTangent;
 		}
 	}
 
 	/// <summary>Keys sorted by time; between two keys a cubic Hermite segment from the left key's outTangent
-	/// to the right key's inTangent; clamped to the end values outside the keys (the wrap modes are kept only).</summary>
+	/// to the right key's inTangent; clamped to the end values outside the keys.</summary>
 	[Serializable]
 	public class AnimationCurve
 	{
 		List<Keyframe> m_Keys = new List<Keyframe>();
-		public WrapMode preWrapMode = WrapMode.ClampForever;
-		public WrapMode postWrapMode = WrapMode.ClampForever;
 
 		public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
 		public AnimationCurve() { }
@@ -43,20 +38,6 @@ namespace UnityEngine
 		}
 
 		public int length => m_Keys.Count;
-		public Keyframe this[int index] => m_Keys[index];
-
-		public int AddKey(Keyframe key)
-		{
-			for (int i = 0; i < m_Keys.Count; i++)
-			{
-				if (m_Keys[i].time == key.time) return -1;
-				if (m_Keys[i].time > key.time) { m_Keys.Insert(i, key); return i; }
-			}
-			m_Keys.Add(key);
-			return m_Keys.Count - 1;
-		}
-
-		public int AddKey(float time, float value) => AddKey(new Keyframe(time, value));
 
 		public float Evaluate(float time)
 		{

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's Color and Color32 (RGBA value types).
+// Stand-in for the Unity engine's Color (RGBA value type).
 using System;
 
 namespace UnityEngine
@@ -9,67 +9,14 @@ namespace UnityEngine
 		public float r, g, b, a;
 
 		public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-		public Color(float r, float g, float b) : this(r, g, b, 1f) { }
 
 		public static Color red => new Color(1, 0, 0, 1);
-		public static Color green => new Color(0, 1, 0, 1);
-		public static Color blue => new Color(0, 0, 1, 1);
 		public static Color white => new Color(1, 1, 1, 1);
 		public static Color black => new Color(0, 0, 0, 1);
-		public static Color yellow => new Color(1, 0.92156863f, 0.015686275f, 1);
-		public static Color cyan => new Color(0, 1, 1, 1);
 		public static Color magenta => new Color(1, 0, 1, 1);
-		public static Color gray => new Color(0.5f, 0.5f, 0.5f, 1);
-		public static Color grey => gray;
-		public static Color clear => new Color(0, 0, 0, 0);
-
-		public float grayscale => 0.299f * r + 0.587f * g + 0.114f * b;
-
-		public float this[int i]
-		{
-			get { return i == 0 ? r : i == 1 ? g : i == 2 ? b : i == 3 ? a : throw new IndexOutOfRangeException(); }
-			set { if (i == 0) r = value; else if (i == 1) g = value; else if (i == 2) b = value; else if (i == 3) a = value; else throw new IndexOutOfRangeException(); }
-		}
-
-		public static Color Lerp(Color x, Color y, float t)
-		{
-			t = Mathf.Clamp01(t);
-			return new Color(x.r + (y.r - x.r) * t, x.g + (y.g - x.g) * t, x.b + (y.b - x.b) * t, x.a + (y.a - x.a) * t);
-		}
-
-		public static Color operator +(Color x, Color y) => new Color(x.r + y.r, x.g + y.g, x.b + y.b, x.a + y.a);
-		public static Color operator -(Color x, Color y) => new Color(x.r - y.r, x.g - y.g, x.b - y.b, x.a - y.a);
-		public static Color operator *(Color x, Color y) => new Color(x.r * y.r, x.g * y.g, x.b * y.b, x.a * y.a);
-		public static Color operator *(Color x, float d) => new Color(x.r * d, x.g * d, x.b * d, x.a * d);
-		public static Color operator *(float d, Color x) => new Color(x.r * d, x.g * d, x.b * d, x.a * d);
-		public static Color operator /(Color x, float d) => new Color(x.r / d, x.g / d, x.b / d, x.a / d);
-		public static bool operator ==(Color x, Color y) => (Vector4)x == (Vector4)y;
-		public static bool operator !=(Color x, Color y) => !(x == y);
-		public static implicit operator Vector4(Color c) => new Vector4(c.r, c.g, c.b, c.a);
-		public static implicit operator Color(Vector4 v) => new Color(v.x, v.y, v.z, v.w);
 
 		public override bool Equals(object o) => o is Color c && r.Equals(c.r) && g.Equals(c.g) && b.Equals(c.b) && a.Equals(c.a);
-		public override int GetHashCode() => ((Vector4)this).GetHashCode();
+		public override int GetHashCode() => r.GetHashCode() ^ (g.GetHashCode() << 2) ^ (b.GetHashCode() >> 2) ^ (a.GetHashCode() >> 1);
 		public override string ToString() => string.Format("RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
-	}
-
-	[Serializable]
-	public struct Color32
-	{
-		public byte r, g, b, a;
-
-		public Color32(byte r, byte g, byte b, byte a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-
-		public static Color32 Lerp(Color32 x, Color32 y, float t)
-		{
-			t = Mathf.Clamp01(t);
-			return new Color32((byte)(x.r + (y.r - x.r) * t), (byte)(x.g + (y.g - x.g) * t), (byte)(x.b + (y.b - x.b) * t), (byte)(x.a + (y.a - x.a) * t));
-		}
-
-		static byte ToByte(float f) => (byte)Math.Round(Mathf.Clamp01(f) * 255f);
-		public static implicit operator Color32(Color c) => new Color32(ToByte(c.r), ToByte(c.g), ToByte(c.b), ToByte(c.a));
-		public static implicit operator Color(Color32 c) => new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f);
-
-		public override string ToString() => string.Format("RGBA({0}, {1}, {2}, {3})", r, g, b, a);
 	}
 }

@@ -7,54 +7,30 @@ namespace UnityEngine
 	{
 		public const float PI = (float)Math.PI;
 		public const float Infinity = float.PositiveInfinity;
-		public const float NegativeInfinity = float.NegativeInfinity;
 		public const float Deg2Rad = PI / 180f;
 		public const float Rad2Deg = 180f / PI;
 		public static readonly float Epsilon = float.Epsilon;
 
 		public static float Sin(float f) => (float)Math.Sin(f);
 		public static float Cos(float f) => (float)Math.Cos(f);
-		public static float Tan(float f) => (float)Math.Tan(f);
-		public static float Asin(float f) => (float)Math.Asin(f);
-		public static float Acos(float f) => (float)Math.Acos(f);
-		public static float Atan(float f) => (float)Math.Atan(f);
 		public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
 		public static float Sqrt(float f) => (float)Math.Sqrt(f);
-		public static float Pow(float f, float p) => (float)Math.Pow(f, p);
-		public static float Exp(float p) => (float)Math.Exp(p);
-		public static float Log(float f) => (float)Math.Log(f);
-		public static float Log(float f, float b) => (float)Math.Log(f, b);
 		public static float Abs(float f) => Math.Abs(f);
 		public static int Abs(int v) => Math.Abs(v);
 		public static float Min(float a, float b) => a < b ? a : b;
-		public static float Min(params float[] v) { float m = v.Length > 0 ? v[0] : 0; foreach (float f in v) if (f < m) m = f; return m; }
-		public static int Min(int a, int b) => a < b ? a : b;
 		public static float Max(float a, float b) => a > b ? a : b;
-		public static float Max(params float[] v) { float m = v.Length > 0 ? v[0] : 0; foreach (float f in v) if (f > m) m = f; return m; }
-		public static int Max(int a, int b) => a > b ? a : b;
 		/// <summary>1 for zero and positive values, as in Unity.</summary>
 		public static float Sign(float f) => f >= 0 ? 1f : -1f;
 		public static float Round(float f) => (float)Math.Round(f, MidpointRounding.ToEven);
 		public static float Floor(float f) => (float)Math.Floor(f);
-		public static float Ceil(float f) => (float)Math.Ceiling(f);
 		public static int RoundToInt(float f) => (int)Math.Round(f, MidpointRounding.ToEven);
-		public static int FloorToInt(float f) => (int)Math.Floor(f);
-		public static int CeilToInt(float f) => (int)Math.Ceiling(f);
 
 		public static float Clamp(float v, float min, float max) => v < min ? min : v > max ? max : v;
 		public static int Clamp(int v, int min, int max) => v < min ? min : v > max ? max : v;
 		public static float Clamp01(float v) => v < 0 ? 0 : v > 1 ? 1 : v;
-		public static bool Approximately(float a, float b)
-			=> Math.Abs(b - a) < Math.Max(1e-6f * Math.Max(Math.Abs(a), Math.Abs(b)), Epsilon * 8);
 
 		public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
-		public static float LerpUnclamped(float a, float b, float t) => a + (b - a) * t;
-		public static float InverseLerp(float a, float b, float v) => a != b ? Clamp01((v - a) / (b - a)) : 0f;
-		public static float LerpAngle(float a, float b, float t) => a + DeltaAngle(a, b) * Clamp01(t);
-		public static float MoveTowards(float current, float target, float maxDelta)
-			=> Math.Abs(target - current) <= maxDelta ? target : current + Sign(target - current) * maxDelta;
 		public static float Repeat(float t, float length) => Clamp(t - Floor(t / length) * length, 0, length);
-		public static float PingPong(float t, float length) { t = Repeat(t, length * 2f); return length - Math.Abs(t - length); }
 		/// <summary>Shortest signed difference from current to target, in -180..180.</summary>
 		public static float DeltaAngle(float current, float target)
 		{
@@ -111,14 +87,5 @@ namespace UnityEngine
 
 		/// <summary>min..max-1; min when max &lt;= min.</summary>
 		public static int Range(int min, int max) => max <= min ? min : rng.Next(min, max);
-
-		public static Vector2 insideUnitCircle
-		{
-			get
-			{
-				double a = rng.NextDouble() * 2 * Math.PI, r = Math.Sqrt(rng.NextDouble());
-				return new Vector2((float)(r * Math.Cos(a)), (float)(r * Math.Sin(a)));
-			}
-		}
 	}
 }

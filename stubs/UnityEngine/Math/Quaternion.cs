@@ -125,12 +125,6 @@ namespace UnityEngine
 
 		public static float Dot(Quaternion a, Quaternion b) => a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
 
-		public static float Angle(Quaternion a, Quaternion b)
-		{
-			float d = Math.Min(Math.Abs(Dot(Normalize(a), Normalize(b))), 1f);
-			return d > 1 - kEpsilon ? 0 : (float)Math.Acos(d) * 2 * Mathf.Rad2Deg;
-		}
-
 		public static Quaternion Normalize(Quaternion q)
 		{
 			float m = (float)Math.Sqrt(Dot(q, q));
@@ -142,18 +136,6 @@ namespace UnityEngine
 		{
 			if (Dot(a, b) < 0) b = new Quaternion(-b.x, -b.y, -b.z, -b.w);
 			return Normalize(new Quaternion(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t, a.w + (b.w - a.w) * t));
-		}
-
-		public static Quaternion Slerp(Quaternion a, Quaternion b, float t) => SlerpUnclamped(a, b, Mathf.Clamp01(t));
-		public static Quaternion SlerpUnclamped(Quaternion a, Quaternion b, float t)
-		{
-			a = Normalize(a); b = Normalize(b);
-			float d = Dot(a, b);
-			if (d < 0) { b = new Quaternion(-b.x, -b.y, -b.z, -b.w); d = -d; }
-			if (d > 0.9995f) return LerpUnclamped(a, b, t);
-			double th = Math.Acos(d), s = Math.Sin(th);
-			float wa = (float)(Math.Sin((1 - t) * th) / s), wb = (float)(Math.Sin(t * th) / s);
-			return new Quaternion(a.x * wa + b.x * wb, a.y * wa + b.y * wb, a.z * wa + b.z * wb, a.w * wa + b.w * wb);
 		}
 
 		public static Quaternion operator *(Quaternion a, Quaternion b) => new Quaternion(
@@ -216,7 +198,6 @@ namespace UnityEngine
 			}
 		}
 
-		public static Matrix4x4 zero => new Matrix4x4();
 		public static Matrix4x4 identity => new Matrix4x4 { m00 = 1, m11 = 1, m22 = 1, m33 = 1 };
 
 		public static Matrix4x4 TRS(Vector3 pos, Quaternion q, Vector3 s)
@@ -232,13 +213,6 @@ namespace UnityEngine
 			return m;
 		}
 
-		public Vector3 MultiplyPoint(Vector3 p)
-		{
-			Vector3 r = MultiplyPoint3x4(p);
-			float w = m30 * p.x + m31 * p.y + m32 * p.z + m33;
-			return w == 0 || w == 1 ? r : r / w;
-		}
-
 		public Vector3 MultiplyPoint3x4(Vector3 p) => new Vector3(
 			m00 * p.x + m01 * p.y + m02 * p.z + m03,
 			m10 * p.x + m11 * p.y + m12 * p.z + m13,
@@ -248,34 +222,6 @@ namespace UnityEngine
 			m00 * v.x + m01 * v.y + m02 * v.z,
 			m10 * v.x + m11 * v.y + m12 * v.z,
 			m20 * v.x + m21 * v.y + m22 * v.z);
-
-		/// <summary>General inverse by Gauss-Jordan elimination; a singular matrix gives zero.</summary>
-		public Matrix4x4 inverse
-		{
-			get
-			{
-				double[,] a = new double[4, 8];
-				for (int r = 0; r < 4; r++) { for (int c = 0; c < 4; c++) a[r, c] = this[r, c]; a[r, r + 4] = 1; }
-				for (int c = 0; c < 4; c++)
-				{
-					int p = c;
-					for (int r = c + 1; r < 4; r++) if (Math.Abs(a[r, c]) > Math.Abs(a[p, c])) p = r;
-					if (Math.Abs(a[p, c]) < 1e-12) return zero;
-					for (int k = 0; k < 8; k++) { double t = a[c, k]; a[c, k] = a[p, k]; a[p, k] = t; }
-					double d = a[c, c];
-					for (int k = 0; k < 8; k++) a[c, k] /= d;
-					for (int r = 0; r < 4; r++)
-					{
-						if (r == c || a[r, c] == 0) continue;
-						double f = a[r, c];
-						for (int k = 0; k < 8; k++) a[r, k] -= f * a[c, k];
-					}
-				}
-				var m = new Matrix4x4();
-				for (int r = 0; r < 4; r++) for (int c = 0; c < 4; c++) m[r, c] = (float)a[r, c + 4];
-				return m;
-			}
-		}
 
 		public static Matrix4x4 operator *(Matrix4x4 a, Matrix4x4 b)
 		{

@@ -9,31 +9,18 @@ namespace UnityEngine
 		float m_x, m_y, m_w, m_h;
 
 		public Rect(float x, float y, float width, float height) { m_x = x; m_y = y; m_w = width; m_h = height; }
-		public Rect(Vector2 position, Vector2 size) : this(position.x, position.y, size.x, size.y) { }
 
 		public float x { get { return m_x; } set { m_x = value; } }
 		public float y { get { return m_y; } set { m_y = value; } }
 		public float width { get { return m_w; } set { m_w = value; } }
 		public float height { get { return m_h; } set { m_h = value; } }
-		public Vector2 position { get { return new Vector2(m_x, m_y); } set { m_x = value.x; m_y = value.y; } }
-		public Vector2 size { get { return new Vector2(m_w, m_h); } set { m_w = value.x; m_h = value.y; } }
-		public Vector2 center
-		{
-			get { return new Vector2(m_x + m_w / 2f, m_y + m_h / 2f); }
-			set { m_x = value.x - m_w / 2f; m_y = value.y - m_h / 2f; }
-		}
-		public Vector2 min { get { return new Vector2(xMin, yMin); } set { xMin = value.x; yMin = value.y; } }
-		public Vector2 max { get { return new Vector2(xMax, yMax); } set { xMax = value.x; yMax = value.y; } }
 		public float xMin { get { return m_x; } set { float xm = xMax; m_x = value; m_w = xm - m_x; } }
 		public float yMin { get { return m_y; } set { float ym = yMax; m_y = value; m_h = ym - m_y; } }
 		public float xMax { get { return m_x + m_w; } set { m_w = value - m_x; } }
 		public float yMax { get { return m_y + m_h; } set { m_h = value - m_y; } }
 
-		public void Set(float x, float y, float width, float height) { m_x = x; m_y = y; m_w = width; m_h = height; }
-
 		/// <summary>Min edges inclusive, max edges exclusive (Unity's rule).</summary>
 		public bool Contains(Vector2 p) => p.x >= xMin && p.x < xMax && p.y >= yMin && p.y < yMax;
-		public bool Contains(Vector3 p) => Contains(new Vector2(p.x, p.y));
 
 		public static bool operator ==(Rect a, Rect b) => a.m_x == b.m_x && a.m_y == b.m_y && a.m_w == b.m_w && a.m_h == b.m_h;
 		public static bool operator !=(Rect a, Rect b) => !(a == b);
@@ -52,28 +39,9 @@ namespace UnityEngine
 		public Vector3 center { get { return m_Center; } set { m_Center = value; } }
 		public Vector3 size { get { return m_Extents * 2f; } set { m_Extents = value * 0.5f; } }
 		public Vector3 extents { get { return m_Extents; } set { m_Extents = value; } }
-		public Vector3 min { get { return m_Center - m_Extents; } set { SetMinMax(value, max); } }
-		public Vector3 max { get { return m_Center + m_Extents; } set { SetMinMax(min, value); } }
+		public Vector3 min => m_Center - m_Extents;
+		public Vector3 max => m_Center + m_Extents;
 
-		public void SetMinMax(Vector3 min, Vector3 max) { m_Extents = (max - min) * 0.5f; m_Center = min + m_Extents; }
-
-		public bool Contains(Vector3 p)
-		{
-			Vector3 lo = min, hi = max;
-			return p.x >= lo.x && p.x <= hi.x && p.y >= lo.y && p.y <= hi.y && p.z >= lo.z && p.z <= hi.z;
-		}
-
-		public bool Intersects(Bounds o)
-		{
-			Vector3 lo = min, hi = max, olo = o.min, ohi = o.max;
-			return lo.x <= ohi.x && hi.x >= olo.x && lo.y <= ohi.y && hi.y >= olo.y && lo.z <= ohi.z && hi.z >= olo.z;
-		}
-
-		public void Encapsulate(Vector3 p) { SetMinMax(Vector3.Min(min, p), Vector3.Max(max, p)); }
-		public void Encapsulate(Bounds b) { Encapsulate(b.min); Encapsulate(b.max); }
-
-		public static bool operator ==(Bounds a, Bounds b) => a.m_Center == b.m_Center && a.m_Extents == b.m_Extents;
-		public static bool operator !=(Bounds a, Bounds b) => !(a == b);
 		public override bool Equals(object o) => o is Bounds b && m_Center.Equals(b.m_Center) && m_Extents.Equals(b.m_Extents);
 		public override int GetHashCode() => m_Center.GetHashCode() ^ (m_Extents.GetHashCode() << 2);
 		public override string ToString() => string.Format("Center: {0}, Extents: {1}", m_Center, m_Extents);

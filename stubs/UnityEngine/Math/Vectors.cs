@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's Vector2, Vector3 and Vector4 value types (plain float maths).
+// Stand-in for the Unity engine's Vector2 and Vector3 value types (plain float maths).
 using System;
 
 namespace UnityEngine
@@ -11,33 +11,17 @@ namespace UnityEngine
 
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
 
-		public float this[int i]
-		{
-			get { return i == 0 ? x : i == 1 ? y : throw new IndexOutOfRangeException(); }
-			set { if (i == 0) x = value; else if (i == 1) y = value; else throw new IndexOutOfRangeException(); }
-		}
-
 		public static Vector2 zero => new Vector2(0, 0);
 		public static Vector2 one => new Vector2(1, 1);
 		public static Vector2 up => new Vector2(0, 1);
-		public static Vector2 down => new Vector2(0, -1);
 		public static Vector2 right => new Vector2(1, 0);
-		public static Vector2 left => new Vector2(-1, 0);
 
 		public float sqrMagnitude => x * x + y * y;
 		public float magnitude => (float)Math.Sqrt(x * x + y * y);
-		public Vector2 normalized { get { Vector2 v = this; v.Normalize(); return v; } }
-
-		public void Set(float newX, float newY) { x = newX; y = newY; }
-		public void Normalize()
-		{
-			float m = magnitude;
-			if (m > kEpsilon) { x /= m; y /= m; } else { x = 0; y = 0; }
-		}
+		public Vector2 normalized { get { float m = magnitude; return m > kEpsilon ? this / m : zero; } }
 
 		public static float Dot(Vector2 a, Vector2 b) => a.x * b.x + a.y * b.y;
 		public static float Distance(Vector2 a, Vector2 b) => (a - b).magnitude;
-		public static Vector2 Lerp(Vector2 a, Vector2 b, float t) { t = Mathf.Clamp01(t); return new Vector2(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t); }
 		public static Vector2 Min(Vector2 a, Vector2 b) => new Vector2(Math.Min(a.x, b.x), Math.Min(a.y, b.y));
 		public static Vector2 Max(Vector2 a, Vector2 b) => new Vector2(Math.Max(a.x, b.x), Math.Max(a.y, b.y));
 
@@ -55,7 +39,6 @@ namespace UnityEngine
 		public override bool Equals(object o) => o is Vector2 v && x.Equals(v.x) && y.Equals(v.y);
 		public override int GetHashCode() => x.GetHashCode() ^ (y.GetHashCode() << 2);
 		public override string ToString() => string.Format("({0:F1}, {1:F1})", x, y);
-		public string ToString(string format) => string.Format("({0}, {1})", x.ToString(format), y.ToString(format));
 	}
 
 	[Serializable]
@@ -67,16 +50,9 @@ namespace UnityEngine
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
 		public Vector3(float x, float y) { this.x = x; this.y = y; z = 0; }
 
-		public float this[int i]
-		{
-			get { return i == 0 ? x : i == 1 ? y : i == 2 ? z : throw new IndexOutOfRangeException(); }
-			set { if (i == 0) x = value; else if (i == 1) y = value; else if (i == 2) z = value; else throw new IndexOutOfRangeException(); }
-		}
-
 		public static Vector3 zero => new Vector3(0, 0, 0);
 		public static Vector3 one => new Vector3(1, 1, 1);
 		public static Vector3 up => new Vector3(0, 1, 0);
-		public static Vector3 down => new Vector3(0, -1, 0);
 		public static Vector3 right => new Vector3(1, 0, 0);
 		public static Vector3 left => new Vector3(-1, 0, 0);
 		public static Vector3 forward => new Vector3(0, 0, 1);
@@ -84,21 +60,11 @@ namespace UnityEngine
 
 		public float sqrMagnitude => x * x + y * y + z * z;
 		public float magnitude => (float)Math.Sqrt(x * x + y * y + z * z);
-		public Vector3 normalized => Normalize(this);
-
-		public void Set(float newX, float newY, float newZ) { x = newX; y = newY; z = newZ; }
-		public void Normalize() { this = Normalize(this); }
-		public static Vector3 Normalize(Vector3 v)
-		{
-			float m = v.magnitude;
-			return m > kEpsilon ? v / m : zero;
-		}
+		public Vector3 normalized { get { float m = magnitude; return m > kEpsilon ? this / m : zero; } }
 
 		public static float Dot(Vector3 a, Vector3 b) => a.x * b.x + a.y * b.y + a.z * b.z;
 		public static Vector3 Cross(Vector3 a, Vector3 b) => new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
 		public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
-		public static float Magnitude(Vector3 v) => v.magnitude;
-		public static float SqrMagnitude(Vector3 v) => v.sqrMagnitude;
 		public static float Angle(Vector3 from, Vector3 to)
 		{
 			float d = (float)Math.Sqrt(from.sqrMagnitude * to.sqrMagnitude);
@@ -115,14 +81,7 @@ namespace UnityEngine
 			return current + d / m * maxDelta;
 		}
 		public static Vector3 Scale(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
-		public void Scale(Vector3 s) { x *= s.x; y *= s.y; z *= s.z; }
 		public static Vector3 ClampMagnitude(Vector3 v, float max) => v.sqrMagnitude > max * max ? v.normalized * max : v;
-		public static Vector3 Project(Vector3 v, Vector3 n)
-		{
-			float d = Dot(n, n);
-			return d < 1e-15f ? zero : n * (Dot(v, n) / d);
-		}
-		public static Vector3 Reflect(Vector3 dir, Vector3 n) => -2f * Dot(n, dir) * n + dir;
 		public static Vector3 Min(Vector3 a, Vector3 b) => new Vector3(Math.Min(a.x, b.x), Math.Min(a.y, b.y), Math.Min(a.z, b.z));
 		public static Vector3 Max(Vector3 a, Vector3 b) => new Vector3(Math.Max(a.x, b.x), Math.Max(a.y, b.y), Math.Max(a.z, b.z));
 
@@ -138,36 +97,5 @@ namespace UnityEngine
 		public override bool Equals(object o) => o is Vector3 v && x.Equals(v.x) && y.Equals(v.y) && z.Equals(v.z);
 		public override int GetHashCode() => x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2);
 		public override string ToString() => string.Format("({0:F1}, {1:F1}, {2:F1})", x, y, z);
-		public string ToString(string format) => string.Format("({0}, {1}, {2})", x.ToString(format), y.ToString(format), z.ToString(format));
-	}
-
-	[Serializable]
-	public struct Vector4
-	{
-		public const float kEpsilon = 1e-5f;
-		public float x, y, z, w;
-
-		public Vector4(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
-		public Vector4(float x, float y, float z) : this(x, y, z, 0) { }
-
-		public static Vector4 zero => new Vector4(0, 0, 0, 0);
-		public static Vector4 one => new Vector4(1, 1, 1, 1);
-		public float sqrMagnitude => x * x + y * y + z * z + w * w;
-		public float magnitude => (float)Math.Sqrt(sqrMagnitude);
-
-		public static Vector4 operator +(Vector4 a, Vector4 b) => new Vector4(a.x + b.x, a.y + b.y, a.z + b.z, a.w + b.w);
-		public static Vector4 operator -(Vector4 a, Vector4 b) => new Vector4(a.x - b.x, a.y - b.y, a.z - b.z, a.w - b.w);
-		public static Vector4 operator *(Vector4 a, float d) => new Vector4(a.x * d, a.y * d, a.z * d, a.w * d);
-		public static Vector4 operator /(Vector4 a, float d) => new Vector4(a.x / d, a.y / d, a.z / d, a.w / d);
-		public static bool operator ==(Vector4 a, Vector4 b) => (a - b).sqrMagnitude < kEpsilon * kEpsilon;
-		public static bool operator !=(Vector4 a, Vector4 b) => !(a == b);
-		public static implicit operator Vector4(Vector3 v) => new Vector4(v.x, v.y, v.z, 0);
-		public static implicit operator Vector3(Vector4 v) => new Vector3(v.x, v.y, v.z);
-		public static implicit operator Vector4(Vector2 v) => new Vector4(v.x, v.y, 0, 0);
-		public static implicit operator Vector2(Vector4 v) => new Vector2(v.x, v.y);
-
-		public override bool Equals(object o) => o is Vector4 v && x.Equals(v.x) && y.Equals(v.y) && z.Equals(v.z) && w.Equals(v.w);
-		public override int GetHashCode() => x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2) ^ (w.GetHashCode() >> 1);
-		public override string ToString() => string.Format("({0:F1}, {1:F1}, {2:F1}, {3:F1})", x, y, z, w);
 	}
 }

@@ -7,8 +7,6 @@ namespace UnityEngine
 	{
 		Material m_Material;
 
-		public bool enabled { get; set; } = true;
-
 		/// <summary>This renderer's own copy of its material (made on first read, as in Unity), so changes
 		/// don't reach other renderers or the renderer it was instantiated from.</summary>
 		public Material material
@@ -28,27 +26,12 @@ namespace UnityEngine
 
 	public class SpriteRenderer : Renderer
 	{
-		public Sprite sprite { get; set; }
 		public Color color { get; set; } = Color.white;
 	}
 
-	public class Sprite : Object
-	{
-		public Texture2D texture { get; set; }
-	}
+	public class Sprite : Object { }
 
-	public class Shader : Object
-	{
-		static readonly Dictionary<string, Shader> found = new Dictionary<string, Shader>();
-
-		/// <summary>Every name is found (one shader object per name).</summary>
-		public static Shader Find(string name)
-		{
-			Shader s;
-			if (!found.TryGetValue(name, out s)) found[name] = s = new Shader { name = name };
-			return s;
-		}
-	}
+	public class Shader : Object { }
 
 	public class Material : Object
 	{
@@ -78,31 +61,20 @@ namespace UnityEngine
 		public virtual int height { get; set; }
 	}
 
-	public class Texture2D : Texture
-	{
-		public Texture2D(int width, int height) { this.width = width; this.height = height; }
-	}
+	public class Texture2D : Texture { }
 
-	public class RenderTexture : Texture
-	{
-		public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; }
-	}
+	public class RenderTexture : Texture { }
 
 	public class Font : Object
 	{
-		public Font() { }
 		public Font(string name) { this.name = name; }
 	}
 
-	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
+	public enum TextAnchor { UpperRight }
 
 	public class TextMesh : Component
 	{
 		public string text { get; set; } = "Hello World";
-		public Color color { get; set; } = Color.white;
-		public Font font { get; set; }
-		public int fontSize { get; set; }
 	}
 
 	/// <summary>Editor gizmos: the settings are kept, nothing is drawn.</summary>
@@ -112,10 +84,7 @@ namespace UnityEngine
 		public static Matrix4x4 matrix { get; set; } = Matrix4x4.identity;
 
 		public static void DrawLine(Vector3 from, Vector3 to) { }
-		public static void DrawRay(Vector3 from, Vector3 direction) { }
 		public static void DrawWireCube(Vector3 center, Vector3 size) { }
-		public static void DrawCube(Vector3 center, Vector3 size) { }
 		public static void DrawWireSphere(Vector3 center, float radius) { }
-		public static void DrawSphere(Vector3 center, float radius) { }
 	}
 }

@@ -6,8 +6,7 @@ using UnityEngine.SocialPlatforms.Impl;
 
 namespace UnityEngine.SocialPlatforms
 {
-	public enum TimeScope { Today, Week, AllTime }
-	public enum UserScope { Global, FriendsOnly }
+	public enum TimeScope { AllTime }
 
 	public struct Range
 	{
@@ -19,40 +18,27 @@ namespace UnityEngine.SocialPlatforms
 	{
 		string userName { get; }
 		string id { get; }
-		bool isFriend { get; }
 	}
 
 	public interface ILocalUser : IUserProfile
 	{
 		void Authenticate(Action<bool> callback);
 		bool authenticated { get; }
-		IUserProfile[] friends { get; }
 	}
 
 	public interface IScore
 	{
-		void ReportScore(Action<bool> callback);
 		string leaderboardID { get; set; }
 		long value { get; set; }
-		DateTime date { get; }
-		string formattedValue { get; }
 		string userID { get; }
 		int rank { get; }
 	}
 
 	public interface ILeaderboard
 	{
-		void SetUserFilter(string[] userIDs);
 		void LoadScores(Action<bool> callback);
-		bool loading { get; }
 		string id { get; set; }
-		UserScope userScope { get; set; }
-		Range range { get; set; }
-		TimeScope timeScope { get; set; }
-		IScore localUserScore { get; }
-		uint maxRange { get; }
 		IScore[] scores { get; }
-		string title { get; }
 	}
 }
 
@@ -63,7 +49,6 @@ namespace UnityEngine.SocialPlatforms.Impl
 		public UserProfile(string id, string userName) { this.id = id; this.userName = userName; }
 		public string userName { get; internal set; }
 		public string id { get; }
-		public bool isFriend => false;
 		public override string ToString() => id + " - " + userName;
 	}
 
@@ -71,7 +56,6 @@ namespace UnityEngine.SocialPlatforms.Impl
 	{
 		public LocalUser() : base(Social.LocalUserId, Social.LocalUserName) { }
 		public bool authenticated { get; internal set; }
-		public IUserProfile[] friends => new IUserProfile[0];
 
 		/// <summary>Succeeds (at once) unless the host set Social.AuthenticationSucceeds to false.</summary>
 		public void Authenticate(Action<bool> callback)
@@ -83,22 +67,16 @@ namespace UnityEngine.SocialPlatforms.Impl
 
 	public class Score : IScore
 	{
-		public Score(string leaderboardID, long value) : this(leaderboardID, value, Social.LocalUserId, DateTime.Now, value.ToString(), 0) { }
-		public Score(string leaderboardID, long value, string userID, DateTime date, string formattedValue, int rank)
+		public Score(string leaderboardID, long value, string userID, int rank)
 		{
-			this.leaderboardID = leaderboardID; this.value = value; this.userID = userID;
-			this.date = date; this.formattedValue = formattedValue; this.rank = rank;
+			this.leaderboardID = leaderboardID; this.value = value; this.userID = userID; this.rank = rank;
 		}
 
 		public string leaderboardID { get; set; }
 		public long value { get; set; }
-		public DateTime date { get; }
-		public string formattedValue { get; }
 		public string userID { get; }
 		public int rank { get; }
 
-		/// <summary>Reports this value for the local user.</summary>
-		public void ReportScore(Action<bool> callback) { Social.ReportScore(value, leaderboardID, callback); }
 		public override string ToString() => "Rank: '" + rank + "' Value: '" + value + "' Category: '" + leaderboardID + "' PlayerID: '" + userID + "'";
 	}
 
@@ -106,22 +84,11 @@ namespace UnityEngine.SocialPlatforms.Impl
 	/// a real board's sort order is set on the platform and not knowable here), ties in report order.</summary>
 	public class Leaderboard : ILeaderboard
 	{
-		string[] userFilter;
-
 		public string id { get; set; } = "";
-		public UserScope userScope { get; set; } = UserScope.Global;
 		public Range range { get; set; } = new Range(1, 10);
-		public TimeScope timeScope { get; set; } = TimeScope.AllTime;
-		public bool loading => false;
-		public IScore localUserScore { get; private set; }
-		public uint maxRange { get; private set; }
 		public IScore[] scores { get; private set; } = new IScore[0];
-		public string title => id;
 
-		public void SetUserFilter(string[] userIDs) { userFilter = userIDs; }
-
-		/// <summary>Fills scores (the range's window of the ranked list; FriendsOnly = the local user only),
-		/// localUserScore and maxRange. Fails while the local user is not authenticated.</summary>
+		/// <summary>Fills scores (the range's window of the ranked list). Fails while the local user is not authenticated.</summary>
 		public void LoadScores(Action<bool> callback)
 		{
 			if (!Social.localUser.authenticated)
@@ -131,14 +98,10 @@ namespace UnityEngine.SocialPlatforms.Impl
 				return;
 			}
 			List<Score> ranked = Social.Ranked(id);
-			maxRange = (uint)ranked.Count;
-			localUserScore = ranked.Find(s => s.userID == Social.LocalUserId);
 			var list = new List<IScore>();
 			int from = Math.Max(1, range.from), count = range.count > 0 ? range.count : int.MaxValue;
 			foreach (Score s in ranked)
 			{
-				if (userFilter != null && Array.IndexOf(userFilter, s.userID) < 0) continue;
-				if (userScope == UserScope.FriendsOnly && s.userID != Social.LocalUserId) continue;
 				if (s.rank < from || list.Count >= count) continue;
 				list.Add(s);
 			}
@@ -154,7 +117,7 @@ namespace UnityEngine
 	/// the last reported progress. Members marked "host" are stand-in only, for tests.</summary>
 	public static class Social
 	{
-		class Entry { public string userId; public long value; public DateTime date; public int order; }
+		class Entry { public string userId; public long value; public int order; }
 
 		public const string LocalUserId = "local-player";
 		public const string LocalUserName = "Player";
@@ -239,7 +202,7 @@ namespace UnityEngine
 			List<Entry> list;
 			if (!boards.TryGetValue(board, out list)) boards[board] = list = new List<Entry>();
 			list.RemoveAll(x => x.userId == userId);
-			list.Add(new Entry { userId = userId, value = value, date = DateTime.Now, order = reportCount++ });
+			list.Add(new Entry { userId = userId, value = value, order = reportCount++ });
 		}
 
 		internal static List<Score> Ranked(string board)
@@ -249,7 +212,7 @@ namespace UnityEngine
 			entries.Sort((a, b) => a.value != b.value ? a.value.CompareTo(b.value) : a.order.CompareTo(b.order));
 			var ranked = new List<Score>();
 			for (int i = 0; i < entries.Count; i++)
-				ranked.Add(new Score(board, entries[i].value, entries[i].userId, entries[i].date, entries[i].value.ToString(), i + 1));
+				ranked.Add(new Score(board, entries[i].value, entries[i].userId, i + 1));
 			return ranked;
 		}
 	}

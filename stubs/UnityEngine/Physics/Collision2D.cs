@@ -3,11 +3,10 @@ namespace UnityEngine
 {
 	public class Collision2D
 	{
-		internal Collision2D(Collider2D other, Rigidbody2D otherBody, Vector2 relativeVelocity, ContactPoint2D[] contacts)
+		internal Collision2D(Collider2D other, Rigidbody2D otherBody, ContactPoint2D[] contacts)
 		{
 			collider = other;
 			rigidbody = otherBody;
-			this.relativeVelocity = relativeVelocity;
 			this.contacts = contacts;
 		}
 
@@ -18,8 +17,6 @@ namespace UnityEngine
 		public GameObject gameObject { get { return rigidbody != null ? rigidbody.gameObject : collider.gameObject; } }
 		public Transform transform { get { return rigidbody != null ? rigidbody.transform : collider.transform; } }
 		public ContactPoint2D[] contacts { get; private set; }
-		/// <summary>The other body's velocity minus this one's.</summary>
-		public Vector2 relativeVelocity { get; private set; }
 	}
 
 	public struct ContactPoint2D

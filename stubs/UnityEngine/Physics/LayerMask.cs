@@ -32,18 +32,5 @@ namespace UnityEngine
 			}
 		}
 
-		public static string LayerToName(int layer)
-		{
-			if (layer >= 0 && layer < names.Length) return names[layer] ?? "";
-			lock (added) foreach (var kv in added) if (kv.Value == layer) return kv.Key;
-			return "";
-		}
-
-		public static int GetMask(params string[] layerNames)
-		{
-			int m = 0;
-			foreach (string n in layerNames) { int l = NameToLayer(n); if (l >= 0) m |= 1 << l; }
-			return m;
-		}
 	}
 }

@@ -216,9 +216,8 @@ namespace UnityEngine
 				object arg = other.c;
 				if (!trigger)
 				{
-					Vector2 rel = (other.rb != null ? other.rb.velocity : Vector2.zero) - (self.rb != null ? self.rb.velocity : Vector2.zero);
 					var cp = new ContactPoint2D { point = point, normal = n };
-					arg = new Collision2D(other.c, other.rb, rel, new[] { cp });
+					arg = new Collision2D(other.c, other.rb, new[] { cp });
 				}
 				messages.Add(new Message { target = self.go, name = name, arg = arg });
 				if (self.body != null && !ReferenceEquals(self.body, self.go)) messages.Add(new Message { target = self.body, name = name, arg = arg });

@@ -6,10 +6,7 @@ namespace UnityEngine
 	public class Rigidbody2D : Component
 	{
 		public Vector2 velocity;
-		/// <summary>Degrees per second about z; ignored while fixedAngle.</summary>
-		public float angularVelocity;
 		public float gravityScale = 1f;
-		public float mass = 1f;
 		/// <summary>Kinematic bodies get no gravity, forces or velocity motion; only MovePosition or the transform moves them.</summary>
 		public bool isKinematic;
 		public bool fixedAngle;
@@ -23,11 +20,11 @@ namespace UnityEngine
 			set { transform.position = new Vector3(value.x, value.y, transform.position.z); }
 		}
 
-		/// <summary>Force: added as force / mass * dt at the next step. Impulse: velocity += impulse / mass now.</summary>
+		/// <summary>Force: added as force * dt at the next step. Impulse: velocity += impulse now.</summary>
 		public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force)
 		{
 			if (isKinematic) return;
-			if (mode == ForceMode2D.Impulse) velocity += force / mass;
+			if (mode == ForceMode2D.Impulse) velocity += force;
 			else this.force += force;
 		}
 
@@ -47,11 +44,9 @@ namespace UnityEngine
 				if (isKinematic) Physics2D.Carry(this, step);
 			}
 			if (isKinematic) { force = Vector2.zero; return; }
-			velocity += (Physics2D.gravity * gravityScale + force / mass) * dt;
+			velocity += (Physics2D.gravity * gravityScale + force) * dt;
 			force = Vector2.zero;
 			transform.position += (Vector3)(velocity * dt);
-			if (!fixedAngle && angularVelocity != 0f)
-				transform.rotation = Quaternion.Euler(0f, 0f, angularVelocity * dt) * transform.rotation;
 		}
 	}
 }
