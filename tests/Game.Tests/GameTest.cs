@@ -22,7 +22,7 @@ public abstract class GameTest : IDisposable
 		Scenes.Register();
 	}
 
-	/// <summary>Runs frames (with the host's animation events) for the given game-free real time.</summary>
+	/// <summary>Runs frames (with the host's animation events) for the given real time.</summary>
 	protected static void Run(float seconds)
 	{
 		for (int i = 0; i < Mathf.RoundToInt(seconds / 0.02f); i++)
