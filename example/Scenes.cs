@@ -16,8 +16,8 @@ public static class Scenes
 	public static void Register()
 	{
 		Host.RegisterScene("Map", () => CreateMap(6));
-		Host.RegisterScene("Level 1", CreateLevel1);
-		Host.RegisterScene("Level 2", CreateLevel2);
+		Host.RegisterScene("Level 1", () => CreateLevel(30, 12));
+		Host.RegisterScene("Level 2", () => CreateLevel(45, 12, 28));
 	}
 
 	/// <summary>
@@ -51,16 +51,6 @@ public static class Scenes
 	}
 
 	// ---- levels ----
-
-	public static void CreateLevel1()
-	{
-		CreateLevel(30, 12);
-	}
-
-	public static void CreateLevel2()
-	{
-		CreateLevel(45, 12, 28);
-	}
 
 	/// <summary>
 	/// A floor from x -10 to exitX + 10 with its top at y 0, the hero at x 0, a checkpoint there,
@@ -179,27 +169,34 @@ public static class Scenes
 	}
 
 	/// <summary>
-	/// A PatrollingEnemy prefab: a narrow 0.3 x 1 dynamic body (so the hero's dash gets close
-	/// enough before the bodies touch), the "Hit Box" the cursor hits, the "Ninja Damage Box", and a
-	/// "Spirit Pooler" child releasing 3 spirits when it has a spirit prefab.
+	/// A PatrollingEnemy prefab (see CreateEnemy) with a "Spirit Pooler" child releasing 3 spirits
+	/// when it has a spirit prefab.
 	/// </summary>
 	public static PatrollingEnemy CreateEnemyPrefab(Spirit spiritPrefab = null)
 	{
-		GameObject go = Host.Prefab("Patrolling Enemy");
-		go.layer = EnemyLayer;
-		go.AddComponent<Rigidbody2D>().fixedAngle = true;
-		Box(go, 0.3f, 1, false);
-		Box(Obj("Hit Box", go.transform, Vector3.zero, EnemyLayer), 1.2f, 1.2f, true);
-		Box(Obj("Ninja Damage Box", go.transform, Vector3.zero, EnemyLayer), 0.8f, 0.8f, true);
-		PatrollingEnemy enemy = go.AddComponent<PatrollingEnemy>();
+		PatrollingEnemy enemy = CreateEnemy<PatrollingEnemy>(Host.Prefab("Patrolling Enemy"));
 		if (spiritPrefab)
 		{
-			enemy.spiritPooler = Obj("Spirit Pooler", go.transform, Vector3.zero, EnemyLayer).AddComponent<Pooler>();
+			enemy.spiritPooler = Obj("Spirit Pooler", enemy.transform, Vector3.zero, EnemyLayer).AddComponent<Pooler>();
 			enemy.spiritPooler.poolPrefab = spiritPrefab.transform;
 			enemy.spiritCount = 3;
 			enemy.hasChildPoolers = true;
 		}
 		return enemy;
+	}
+
+	/// <summary>
+	/// Makes go an enemy on the enemy layer: a narrow 0.3 x 1 body (so the hero's dash gets close
+	/// enough before the bodies touch), the "Hit Box" the cursor hits and the "Ninja Damage Box".
+	/// </summary>
+	public static T CreateEnemy<T>(GameObject go, bool triggerBody = false) where T : Enemy
+	{
+		go.layer = EnemyLayer;
+		go.AddComponent<Rigidbody2D>().fixedAngle = true;
+		Box(go, 0.3f, 1, triggerBody);
+		Box(Obj("Hit Box", go.transform, Vector3.zero, EnemyLayer), 1.2f, 1.2f, true);
+		Box(Obj("Ninja Damage Box", go.transform, Vector3.zero, EnemyLayer), 0.8f, 0.8f, true);
+		return go.AddComponent<T>();
 	}
 
 	public static Spawner CreateSpawner(Vector3 position, Transform enemyPrefab)
@@ -348,7 +345,7 @@ public static class Scenes
 
 	// ---- helpers ----
 
-	static GameObject Obj(string name, Transform parent = null, Vector3 localPosition = default(Vector3), int layer = 0)
+	public static GameObject Obj(string name, Transform parent = null, Vector3 localPosition = default(Vector3), int layer = 0)
 	{
 		GameObject go = new GameObject(name);
 		go.layer = layer;
@@ -358,14 +355,15 @@ public static class Scenes
 		return go;
 	}
 
-	static GameObject Rect(string name, Transform parent, Vector3 localPosition)
+	/// <summary>A UI-layer object with a RectTransform.</summary>
+	public static GameObject Rect(string name, Transform parent, Vector3 localPosition)
 	{
 		GameObject go = Obj(name, parent, localPosition, UILayer);
 		go.AddComponent<RectTransform>();
 		return go;
 	}
 
-	static BoxCollider2D Box(GameObject go, float width, float height, bool trigger)
+	public static BoxCollider2D Box(GameObject go, float width, float height, bool trigger)
 	{
 		BoxCollider2D box = go.AddComponent<BoxCollider2D>();
 		box.size = new Vector2(width, height);
@@ -373,7 +371,8 @@ public static class Scenes
 		return box;
 	}
 
-	static CurveTicker Ticker(params Keyframe[] keys)
+	/// <summary>A non-looping motion through the keys.</summary>
+	public static CurveTicker Ticker(params Keyframe[] keys)
 	{
 		return new CurveTicker { curve = new AnimationCurve(keys), looping = false };
 	}

@@ -73,11 +73,7 @@ public class Bird : Enemy
 			return;
 
 		pointIndex %= movementPoints.Count;
-		Vector3 goal = movementPoints[pointIndex].transform.position;
-		goal.z = transform.position.z;
-		transform.position = Vector3.MoveTowards(transform.position, goal, speed * Time.fixedDeltaTime);
-
-		if (Vector3.Distance(transform.position, goal) <= 0.001f)
+		if (Helpers.StepTowards(transform, movementPoints[pointIndex].transform.position, speed))
 			pointIndex++;
 	}
 

@@ -37,7 +37,7 @@ public class Climber : Enemy
 			return;
 
 		Vector3 goal = PathPoint(pointIndex);
-		Vector3 direction = goal - transform.position;
+		Vector2 direction = goal - transform.position;
 		if (direction.sqrMagnitude > 0.000001f)
 		{
 			transform.rotation = Quaternion.Euler(0, 0, Mathf.Atan2(direction.y, direction.x) * Mathf.Rad2Deg);
@@ -47,9 +47,7 @@ public class Climber : Enemy
 				transform.Rotate(Vector3.right * 180);
 		}
 
-		transform.position = Vector3.MoveTowards(transform.position, goal, speed * Time.fixedDeltaTime);
-
-		if (Vector3.Distance(transform.position, goal) <= 0.001f)
+		if (Helpers.StepTowards(transform, goal, speed))
 			pointIndex = (pointIndex + 1) % path.pathObjects.Count;
 	}
 
@@ -64,7 +62,6 @@ public class Climber : Enemy
 		if (invertY)
 			point.y = 2 * center.y - point.y;
 
-		point.z = transform.position.z;
 		return point;
 	}
 }

@@ -31,10 +31,7 @@ public class ClimberPathMover : MonoBehaviour
 			return;
 
 		Vector3 goal = headingToFirstGoal ? firstGoal : path.pathObjects[pointIndex].position;
-		goal.z = transform.position.z;
-		transform.position = Vector3.MoveTowards(transform.position, goal, speed * Time.fixedDeltaTime);
-
-		if (Vector3.Distance(transform.position, goal) > 0.001f)
+		if (!Helpers.StepTowards(transform, goal, speed))
 			return;
 
 		if (headingToFirstGoal)

@@ -29,21 +29,16 @@ public class CollectableSpirit : Poolable
 		if(!hero)
 		   hero = GameObject.FindGameObjectWithTag("Player").transform;
 		
-		Vector3 target = new Vector3(hero.position.x, hero.position.y, transform.position.z);
-		
 		if(!launched)
 		{
-			if(Vector3.Distance(transform.position, target) > distanceForLaunch)
+			if(Vector2.Distance(transform.position, hero.position) > distanceForLaunch)
 			   return;
 			
 			launched = true;
 			SoundManager.PlayParentedSound(launchSound, gameObject);
 		}
 		
-		speed += acceleration * Time.fixedDeltaTime;
-		transform.position = Vector3.MoveTowards(transform.position, target, speed * Time.fixedDeltaTime);
-		
-		if(Vector3.Distance(transform.position, target) <= collectDistance)
+		if(Helpers.HomeIn(transform, hero, ref speed, acceleration, collectDistance))
 		   Collect();
 	}
 	
@@ -55,9 +50,6 @@ public class CollectableSpirit : Poolable
 		if(scoreManager)
 		   scoreManager.LargeSpiritCollected();
 		
-		if(pool)
-		   ResetForPool();
-		else
-		   gameObject.SetActive(false);
+		ResetForPool();
 	}
 }

@@ -51,17 +51,10 @@ public class CoreBlackSpirit : MonoBehaviour
 		{
 			transform.position += Vector3.up * riseSpeed * Time.fixedDeltaTime;
 		}
-		else if(mode == Mode.flying)
+		else if(mode == Mode.flying && Helpers.HomeIn(transform, hero, ref speed, acceleration, collectDistance))
 		{
-			Vector3 target = new Vector3(hero.position.x, hero.position.y, transform.position.z);
-			speed += acceleration * Time.fixedDeltaTime;
-			transform.position = Vector3.MoveTowards(transform.position, target, speed * Time.fixedDeltaTime);
-			
-			if(Vector3.Distance(transform.position, target) <= collectDistance)
-			{
-				SoundManager.PlaySound(collectSound);
-				gameObject.SetActive(false);
-			}
+			SoundManager.PlaySound(collectSound);
+			gameObject.SetActive(false);
 		}
 	}
 	

@@ -12,9 +12,6 @@ public static class DataManager
 	const string largeSpiritKey = "Large Spirit ";
 	const string bestTimeKey = "Best Time ";
 	const string karmaKey = "Karma";
-	/// <summary>
-	/// TranslationManager reads the saved language under the same key.
-	/// </summary>
 	const string languageKey = "Language";
 	const string promoKey = "SBR Promo Activated";
 	/// <summary>
@@ -84,6 +81,14 @@ public static class DataManager
 	{
 		PlayerPrefs.SetInt(karmaKey, karma);
 		PlayerPrefs.Save();
+	}
+
+	/// <summary>
+	/// Empty when no language has been saved.
+	/// </summary>
+	public static string GetLanguage()
+	{
+		return PlayerPrefs.GetString(languageKey);
 	}
 
 	public static void SetLanguage(string languageCode)

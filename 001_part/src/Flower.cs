@@ -69,7 +69,7 @@ public class Flower : Enemy
 		float angle = Mathf.Atan2(toHero.y, toHero.x) * Mathf.Rad2Deg - 90;
 		neck.rotation = Quaternion.Lerp(neck.rotation, Quaternion.Euler(0, 0, angle), turnSpeed * Time.fixedDeltaTime);
 
-		if (shootInterval > 0 && shootTimer != null && shootTimer.FixedTick())
+		if (shootInterval > 0 && shootTimer.FixedTick())
 			TryToShoot();
 	}
 

@@ -269,4 +269,24 @@ public static class Helpers {
 		
 		AddImpulseForce(projectile.rigidbody2D, projectile.transform.right * projectile.GetComponent<BasicProjectile>().launchForce);
 	}
+	
+	/// <summary>
+	/// Moves mover one physics step toward goal at speed on x and y, keeping its own z; true once
+	/// it is there.
+	/// </summary>
+	public static bool StepTowards(Transform mover, Vector3 goal, float speed) {
+		goal.z = mover.position.z;
+		mover.position = Vector3.MoveTowards(mover.position, goal, speed * Time.fixedDeltaTime);
+		return Vector3.Distance(mover.position, goal) <= 0.001f;
+	}
+	
+	/// <summary>
+	/// Homes mover in on target, its speed growing by acceleration every physics step; true once it
+	/// is within reach on x and y.
+	/// </summary>
+	public static bool HomeIn(Transform mover, Transform target, ref float speed, float acceleration, float reach) {
+		speed += acceleration * Time.fixedDeltaTime;
+		StepTowards(mover, target.position, speed);
+		return Vector2.Distance(mover.position, target.position) <= reach;
+	}
 }

@@ -7,10 +7,6 @@ using UnityEngine;
 public class LevelButton : MonoBehaviour 
 {
 	public string sceneName;
-	/// <summary>
-	/// In-game leaderboard id; sceneName is used when left empty.
-	/// </summary>
-	public string leaderboardId = "";
 	public Component leaderboardButton;
 	
 	public LevelPath path;
@@ -199,7 +195,7 @@ public class LevelButton : MonoBehaviour
 		{
 			return;
 		}
-		LeaderboardGateway.ShowLeaderboardUI (string.IsNullOrEmpty (leaderboardId) ? sceneName : leaderboardId);
+		LeaderboardGateway.ShowLeaderboardUI (sceneName);
 	}
 	
 	void SetBool (string parameter, bool value)

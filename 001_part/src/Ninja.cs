@@ -203,10 +203,7 @@ public class Ninja : MonoBehaviour
 	public void StopAttacking()
 	{
 		if (!target)
-		{
-			target = null;
 			return;
-		}
 
 		if (!hitLanded)
 			ReleaseTarget();

@@ -27,14 +27,11 @@ public class PathFlyer : Enemy
 			return;
 
 		Vector3 goal = path.pathObjects[pointIndex].position;
-		goal.z = transform.position.z;
 
 		if (Mathf.Abs(goal.x - transform.position.x) > 0.01f)
 			transform.rotation = Helpers.LookRotation(Vector3.up, goal.x > transform.position.x);
 
-		transform.position = Vector3.MoveTowards(transform.position, goal, speed * Time.fixedDeltaTime);
-
-		if (Vector3.Distance(transform.position, goal) <= 0.001f)
+		if (Helpers.StepTowards(transform, goal, speed))
 			pointIndex = (pointIndex + 1) % path.pathObjects.Count;
 	}
 }

@@ -68,7 +68,7 @@ public class PatrollingEnemy : Enemy
 		}
 	}
 
-	protected void Turn()
+	private void Turn()
 	{
 		transform.rotation = Helpers.LookRotation(Vector3.up, !FacingRight);
 		Walk();

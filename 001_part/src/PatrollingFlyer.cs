@@ -67,6 +67,6 @@ public class PatrollingFlyer : Enemy
 
 	private static bool HasCurve(CurveTicker motion)
 	{
-		return motion != null && motion.curve != null && motion.curve.length > 0;
+		return motion.curve != null && motion.curve.length > 0;
 	}
 }

@@ -17,8 +17,8 @@ public static class PersistingManager
 	static LoadWatcher loadWatcher;
 
 	/// <summary>
-	/// Number (build index) of the level last played, set by its ScoreManager when it loads and
-	/// again at its exit; below 1 when none has been played yet.
+	/// Number (build index) of the level last played, set by its ScoreManager when it loads; below
+	/// 1 when none has been played yet.
 	/// </summary>
 	public static int CurrentLevel
 	{

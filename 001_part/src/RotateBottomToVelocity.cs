@@ -6,20 +6,13 @@ using UnityEngine;
 /// </summary>
 public class RotateBottomToVelocity : MonoBehaviour 
 {
-	public Rigidbody2D body;
 	public float lerpSpeed = 10;
 	
 	private bool falling;
 	
-	void Awake()
-	{
-		if(!body)
-		   body = rigidbody2D;
-	}
-	
 	void FixedUpdate()
 	{
-		Vector2 velocity = body.velocity;
+		Vector2 velocity = rigidbody2D.velocity;
 		
 		if(velocity.y < 0)
 		{

@@ -98,7 +98,6 @@ public class ScoreManager : MonoBehaviour
 		if (newBestTime)
 			DataManager.SetBestTime(level, currentTime);
 
-		PersistingManager.CurrentLevel = level;
 		bool newHighestLevel = level > DataManager.GetHighestPassedLevel();
 		if (newHighestLevel)
 		{

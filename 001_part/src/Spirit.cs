@@ -52,11 +52,7 @@ public class Spirit : Poolable
 		   hero = GameObject.FindGameObjectWithTag("Player").transform;
 		
 		// Only x and y follow the hero; z keeps the spirit drawn in front.
-		Vector3 target = new Vector3(hero.position.x, hero.position.y, transform.position.z);
-		homingSpeed += homingAcceleration * Time.fixedDeltaTime;
-		transform.position = Vector3.MoveTowards(transform.position, target, homingSpeed * Time.fixedDeltaTime);
-		
-		if(Vector3.Distance(transform.position, target) <= collectDistance)
+		if(Helpers.HomeIn(transform, hero, ref homingSpeed, homingAcceleration, collectDistance))
 		   Collect();
 	}
 	
@@ -68,11 +64,6 @@ public class Spirit : Poolable
 		if(scoreManager)
 		   scoreManager.SpiritCollected();
 		
-		CancelInvoke();
-		
-		if(pool)
-		   ResetForPool();
-		else
-		   gameObject.SetActive(false);
+		ResetForPool();
 	}
 }

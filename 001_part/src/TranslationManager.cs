@@ -9,10 +9,6 @@ using SmartLocalization;
 public class TranslationManager : MonoBehaviour 
 {
 	private const string defaultLanguage = "en";
-	/// <summary>
-	/// DataManager.SetLanguage saves under this key.
-	/// </summary>
-	private const string languageKey = "Language";
 	
 	private static TranslationManager instance;
 	
@@ -81,7 +77,7 @@ public class TranslationManager : MonoBehaviour
 		instance = this;
 		DontDestroyOnLoad (gameObject);
 		
-		string saved = PlayerPrefs.GetString (languageKey, defaultLanguage);
+		string saved = DataManager.GetLanguage ();
 		ChangeLanguage (IsSupported (saved) ? saved : defaultLanguage);
 	}
 	

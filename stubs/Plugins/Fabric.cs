@@ -1,4 +1,4 @@
-// Stand-in for the Fabric audio middleware (no sound: posted events, actions and parameters are logged; groups keep Mute/Pitch).
+// Stand-in for the Fabric audio middleware (no sound: posted events and actions are logged; groups keep Mute/Pitch).
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -28,10 +28,6 @@ namespace Fabric
 		/// <summary>Stand-in only: every posted event in order (PostEvent without an action logs PlaySound).</summary>
 		public List<(string eventName, EventAction action, object value, GameObject parent)> PostedEvents =
 			new List<(string eventName, EventAction action, object value, GameObject parent)>();
-
-		/// <summary>Stand-in only: every SetParameter call in order.</summary>
-		public List<(string eventName, string parameter, float value, GameObject parent)> Parameters =
-			new List<(string eventName, string parameter, float value, GameObject parent)>();
 
 		void Awake()
 		{
@@ -66,9 +62,9 @@ namespace Fabric
 			return true;
 		}
 
+		/// <summary>No sound here: a parameter changes nothing.</summary>
 		public void SetParameter(string eventName, string parameterName, float value, GameObject parentGameObject)
 		{
-			Parameters.Add((eventName, parameterName, value, parentGameObject));
 		}
 	}
 

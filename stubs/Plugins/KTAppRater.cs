@@ -6,12 +6,9 @@ public class KTAppRater : MonoBehaviour
 {
 	/// <summary>The store's rating page.</summary>
 	public string rateURL = "";
-	/// <summary>Stand-in only: how often the rating page was asked for.</summary>
-	public int timesAsked;
 
 	public void OpenRateURLJS()
 	{
-		timesAsked++;
 		Application.OpenURL(rateURL);
 	}
 }

@@ -18,9 +18,8 @@ namespace SmartLocalization
 
 	public class LanguageManager
 	{
-		/// <summary>Stand-in only: the folder read for languages (the shipped Resources/Localization by default).</summary>
-		public static string LanguageFolder = ShippedFolder;
-		static string ShippedFolder
+		/// <summary>The folder read for languages: the shipped Resources/Localization.</summary>
+		static string LanguageFolder
 		{
 			get { return Path.Combine(AppContext.BaseDirectory, "Resources", "Localization"); }
 		}
@@ -31,7 +30,6 @@ namespace SmartLocalization
 		static void HostReset()
 		{
 			instance = null;
-			LanguageFolder = ShippedFolder;
 		}
 
 		Dictionary<string, string> texts = new Dictionary<string, string>();

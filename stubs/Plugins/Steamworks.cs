@@ -8,13 +8,11 @@ namespace Steamworks
 	public struct SteamAPICall_t
 	{
 		public ulong m_SteamAPICall;
-		public SteamAPICall_t(ulong value) { m_SteamAPICall = value; }
 	}
 
 	public struct SteamLeaderboard_t
 	{
 		public ulong m_SteamLeaderboard;
-		public SteamLeaderboard_t(ulong value) { m_SteamLeaderboard = value; }
 	}
 
 	public struct LeaderboardFindResult_t
@@ -26,13 +24,11 @@ namespace Steamworks
 	public struct SteamLeaderboardEntries_t
 	{
 		public ulong m_SteamLeaderboardEntries;
-		public SteamLeaderboardEntries_t(ulong value) { m_SteamLeaderboardEntries = value; }
 	}
 
 	public struct CSteamID
 	{
 		public ulong m_SteamID;
-		public CSteamID(ulong value) { m_SteamID = value; }
 	}
 
 	public struct LeaderboardScoresDownloaded_t
@@ -72,7 +68,7 @@ namespace Steamworks
 			lastCall++;
 			if (answer != null)
 				answers[lastCall] = answer;
-			return new SteamAPICall_t(lastCall);
+			return new SteamAPICall_t { m_SteamAPICall = lastCall };
 		}
 
 		internal static void SetHandler(ulong call, Action<object> handler)
@@ -105,12 +101,11 @@ namespace Steamworks
 		ulong call;
 
 		/// <summary>Replaces any earlier call; the handler runs in a later SteamAPI.RunCallbacks.</summary>
-		public void Set(SteamAPICall_t hAPICall, APIDispatchDelegate func = null)
+		public void Set(SteamAPICall_t hAPICall, APIDispatchDelegate func)
 		{
 			SteamAPI.SetHandler(call, null);
 			call = hAPICall.m_SteamAPICall;
-			if (func != null)
-				SteamAPI.SetHandler(call, answer => func((T)answer, false));
+			SteamAPI.SetHandler(call, answer => func((T)answer, false));
 		}
 	}
 
@@ -155,21 +150,20 @@ namespace Steamworks
 			if (!boards.Contains(pchLeaderboardName))
 				boards.Add(pchLeaderboardName);
 			LeaderboardFindResult_t result = new LeaderboardFindResult_t();
-			result.m_hSteamLeaderboard = new SteamLeaderboard_t((ulong)(boards.IndexOf(pchLeaderboardName) + 1));
+			result.m_hSteamLeaderboard = new SteamLeaderboard_t { m_SteamLeaderboard = (ulong)(boards.IndexOf(pchLeaderboardName) + 1) };
 			result.m_bLeaderboardFound = 1;
 			return SteamAPI.NewCall(result);
 		}
 
 		/// <summary>
-		/// Applied at once; details are ignored and no answer is queued. Steam's keep-best follows the
-		/// board's sort method; the boards here hold level times, so keep-best keeps the lowest.
+		/// Applied at once; details are ignored and no answer is queued. Steam's keep-best (the only
+		/// method here) follows the board's sort method; the boards here hold level times, so it keeps the lowest.
 		/// </summary>
 		public static SteamAPICall_t UploadLeaderboardScore(SteamLeaderboard_t hSteamLeaderboard, ELeaderboardUploadScoreMethod eLeaderboardUploadScoreMethod, int nScore, int[] pScoreDetails, int cScoreDetailsCount)
 		{
 			string board = boards[(int)hSteamLeaderboard.m_SteamLeaderboard - 1];
 			int kept;
-			if (eLeaderboardUploadScoreMethod != ELeaderboardUploadScoreMethod.k_ELeaderboardUploadScoreMethodKeepBest
-				|| !LeaderboardScores.TryGetValue(board, out kept) || nScore < kept)
+			if (!LeaderboardScores.TryGetValue(board, out kept) || nScore < kept)
 				LeaderboardScores[board] = nScore;
 			return SteamAPI.NewCall(null);
 		}
@@ -182,7 +176,7 @@ namespace Steamworks
 			if (LeaderboardScores.TryGetValue(boards[(int)hSteamLeaderboard.m_SteamLeaderboard - 1], out score) && nRangeStart <= 1 && nRangeEnd >= 1)
 			{
 				LeaderboardEntry_t entry = new LeaderboardEntry_t();
-				entry.m_steamIDUser = new CSteamID(1);
+				entry.m_steamIDUser = new CSteamID { m_SteamID = 1 };
 				entry.m_nGlobalRank = 1;
 				entry.m_nScore = score;
 				entries.Add(entry);
@@ -190,7 +184,7 @@ namespace Steamworks
 			downloads.Add(entries.ToArray());
 			LeaderboardScoresDownloaded_t result = new LeaderboardScoresDownloaded_t();
 			result.m_hSteamLeaderboard = hSteamLeaderboard;
-			result.m_hSteamLeaderboardEntries = new SteamLeaderboardEntries_t((ulong)downloads.Count);
+			result.m_hSteamLeaderboardEntries = new SteamLeaderboardEntries_t { m_SteamLeaderboardEntries = (ulong)downloads.Count };
 			result.m_cEntryCount = entries.Count;
 			return SteamAPI.NewCall(result);
 		}
@@ -199,34 +193,23 @@ namespace Steamworks
 		public static bool GetDownloadedLeaderboardEntry(SteamLeaderboardEntries_t hSteamLeaderboardEntries, int index, out LeaderboardEntry_t pLeaderboardEntry, int[] pDetails, int cDetailsMax)
 		{
 			LeaderboardEntry_t[] entries = downloads[(int)hSteamLeaderboardEntries.m_SteamLeaderboardEntries - 1];
-			pLeaderboardEntry = index >= 0 && index < entries.Length ? entries[index] : new LeaderboardEntry_t();
-			return index >= 0 && index < entries.Length;
+			bool found = index >= 0 && index < entries.Length;
+			pLeaderboardEntry = found ? entries[index] : new LeaderboardEntry_t();
+			return found;
 		}
 	}
 
 	public static class SteamFriends
 	{
-		/// <summary>Stand-in only: every page the overlay was asked to show.</summary>
-		public static List<string> OverlayPages = new List<string>();
-
-		/// <summary>Called by Host.Reset.</summary>
-		static void HostReset()
-		{
-			OverlayPages.Clear();
-			PersonaName = "Player";
-		}
-
-		/// <summary>Stand-in only: the local user's name (the only user known).</summary>
-		public static string PersonaName = "Player";
-
+		/// <summary>The local user ("Player") is the only user known.</summary>
 		public static string GetFriendPersonaName(CSteamID steamIDFriend)
 		{
-			return steamIDFriend.m_SteamID == 1 ? PersonaName : "";
+			return steamIDFriend.m_SteamID == 1 ? "Player" : "";
 		}
 
+		/// <summary>No overlay here: nothing is shown.</summary>
 		public static void ActivateGameOverlayToWebPage(string pchURL)
 		{
-			OverlayPages.Add(pchURL);
 		}
 	}
 }

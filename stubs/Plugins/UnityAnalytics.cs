@@ -1,25 +1,21 @@
-// Stand-in for Unity Cloud Analytics (nothing is sent: the start and the custom events are recorded).
+// Stand-in for Unity Cloud Analytics (nothing is sent: the custom events are recorded).
 using System.Collections.Generic;
 
 namespace UnityEngine.Cloud.Analytics
 {
 	public static class UnityAnalytics
 	{
-		/// <summary>Stand-in only: the id given to StartSDK (null before).</summary>
-		public static string ProjectId;
 		/// <summary>Stand-in only: every custom event in order, with a copy of its data (null when none given).</summary>
 		public static List<(string name, Dictionary<string, object> data)> Events = new List<(string name, Dictionary<string, object> data)>();
 
 		/// <summary>Called by Host.Reset.</summary>
 		static void HostReset()
 		{
-			ProjectId = null;
 			Events.Clear();
 		}
 
 		public static void StartSDK(string appId)
 		{
-			ProjectId = appId;
 		}
 
 		public static void CustomEvent(string customEventName, IDictionary<string, object> eventData)

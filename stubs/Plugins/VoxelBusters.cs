@@ -22,7 +22,6 @@ namespace VoxelBusters.NativePlugins
 		/// <summary>Called by Host.Reset.</summary>
 		static void HostReset()
 		{
-			UI.popoverAtLastTouch = false;
 			Sharing.shownSheets.Clear();
 		}
 	}
@@ -41,12 +40,9 @@ namespace VoxelBusters.NativePlugins.Internal
 
 	public class UI
 	{
-		/// <summary>Stand-in only: true once the popover was pointed at the last touch.</summary>
-		public bool popoverAtLastTouch;
-
+		/// <summary>No popover here: nothing to point.</summary>
 		public void SetPopoverPointAtLastTouchPosition()
 		{
-			popoverAtLastTouch = true;
 		}
 	}
 

@@ -31,7 +31,7 @@ public class AttackTests : GameTest
 	}
 
 	/// <summary>The hero at x 0 on a floor with the camera and live enemies of that hp at the given xs.</summary>
-	static Enemy[] Arena(int hp, params float[] xs)
+	internal static Enemy[] Arena(int hp, params float[] xs)
 	{
 		Scenes.CreateFloor(-10, 30);
 		Scenes.CreateHero(new Vector3(0, 0.5f, 0));
@@ -99,11 +99,8 @@ public class AttackTests : GameTest
 	[Fact]
 	public void BulletTimeSlowsTimeNearTheTargetAndEndsAtNormalSpeed()
 	{
-		GameObject fabric = new GameObject("Fabric");
-		fabric.AddComponent<FabricDestroyer>();
-		fabric.AddComponent<Fabric.EventManager>();
-		Fabric.GroupComponent sfx = new GameObject("SFX Group").AddComponent<Fabric.GroupComponent>();
-		sfx.transform.parent = fabric.transform;
+		Scenes.CreateSoundManager();
+		Fabric.GroupComponent sfx = GameObject.Find("SFX Group").GetComponent<Fabric.GroupComponent>();
 		BulletTime bulletTime = new GameObject("Bullet Time").AddComponent<BulletTime>();
 		bulletTime.soundEffectObjectName = "SFX Group";
 		bulletTime.distanceForActivation = 3;
@@ -147,10 +144,7 @@ public class AttackTests : GameTest
 	{
 		Enemy[] enemies = Arena(1, 2.5f, 6, 12, 16);
 		Ninja hero = Object.FindObjectOfType<Ninja>();
-		GameObject path = new GameObject("Attack Path");
-		path.transform.parent = hero.transform;
-		path.transform.localPosition = Vector3.zero;
-		path.AddComponent<BoxCollider2D>().isTrigger = true;
+		GameObject path = Scenes.Box(Scenes.Obj("Attack Path", hero.transform), 1, 1, true).gameObject;
 		AttackPathEnemyDestroyer destroyer = path.AddComponent<AttackPathEnemyDestroyer>();
 		destroyer.ninja = hero;
 		AttackSplash splash = new GameObject("Splash").AddComponent<AttackSplash>();

@@ -2,6 +2,7 @@ using System.Linq;
 using Fabric;
 using UnityEngine;
 using Xunit;
+using static Scenes;
 
 public class BossTests : GameTest
 {
@@ -113,36 +114,38 @@ public class BossTests : GameTest
 		CoreInputManager input = camera.gameObject.AddComponent<CoreInputManager>();
 		input.rayCastLayer = 1 << Scenes.EnemyLayer;
 		input.aimSwords = Object.FindObjectOfType<AimSwords>();
-		sounds = Obj("Fabric", Vector3.zero).AddComponent<EventManager>();
+		sounds = Obj("Fabric").AddComponent<EventManager>();
 
-		CoreOrb orb = Obj("Orb", new Vector3(10, 5, 0)).AddComponent<CoreOrb>();
-		orb.heightChangers = Obj("Height Changers", Vector3.zero);
-		secondForm = Obj("Second Form", Vector3.zero).AddComponent<Animator>();
+		CoreOrb orb = Obj("Orb", null, new Vector3(10, 5, 0)).AddComponent<CoreOrb>();
+		orb.heightChangers = Obj("Height Changers");
+		secondForm = Obj("Second Form").AddComponent<Animator>();
 		AnimationSignal start = secondForm.gameObject.AddComponent<AnimationSignal>();
 		start.animator = secondForm;
 		start.triggerName = "Start";
 		orb.deathSignals = new[] { new Signal { target = secondForm.gameObject, methodName = "TriggerAnimation" } };
-		input.muroShells = shells = shellPositions.Select(p => Enemy<MuroShell>("Shell", p, null)).ToArray();
+		input.muroShells = shells = shellPositions.Select(p => CreateEnemy<MuroShell>(Obj("Shell", null, p), true)).ToArray();
 		foreach (MuroShell shell in shells)
 		{
+			shell.rigidbody2D.isKinematic = true;
 			shell.coreOrb = orb;
 			shell.animator = shell.gameObject.AddComponent<Animator>();
 		}
-		CoreIncubatorMachine machine = Obj("Incubator", new Vector3(10, 2, 0)).AddComponent<CoreIncubatorMachine>();
+		CoreIncubatorMachine machine = Obj("Incubator", null, new Vector3(10, 2, 0)).AddComponent<CoreIncubatorMachine>();
 		machine.muroshells = shells;
 		machine.splitter = machine.gameObject.AddComponent<Splitter>();
 		machine.splitter.animator = incubator = machine.gameObject.AddComponent<Animator>();
 
-		GameObject cockpitObject = Obj("Cockpit", Vector3.zero);
+		GameObject cockpitObject = Obj("Cockpit");
 		cockpit = cockpitObject.AddComponent<CoreCockpit>();
 		cockpit.animator = cockpitObject.AddComponent<Animator>();
 		cockpit.rooms = new[] { Room(4), Room(8) };
-		weakPoint = Enemy<CoreDamageTarget>("Weak Point", Vector3.zero, cockpitObject.transform);
+		weakPoint = CreateEnemy<CoreDamageTarget>(Obj("Weak Point", cockpitObject.transform), true);
+		weakPoint.rigidbody2D.isKinematic = true;
 		weakPoint.hp = 2;
 		weakPoint.cockpit = cockpit;
 		weakPoint.damageFlasher = weakPoint.gameObject.AddComponent<SpriteFlasher>();
 		cockpit.damageTarget = weakPoint;
-		CoreFist coreFist = Obj("Fist", Vector3.zero).AddComponent<CoreFist>();
+		CoreFist coreFist = Obj("Fist").AddComponent<CoreFist>();
 		coreFist.cockpit = cockpit;
 		coreFist.fistAnimator = fist = coreFist.gameObject.AddComponent<Animator>();
 		cockpit.fist = coreFist;
@@ -153,9 +156,9 @@ public class BossTests : GameTest
 		cockpitEvents.splitToPieces = cockpitObject.AddComponent<SplitToPieces>();
 		cockpitObject.SetActive(false);
 
-		CoreBlackSpirit spirit = Obj("Black Spirit", new Vector3(12, 2, 0)).AddComponent<CoreBlackSpirit>();
+		CoreBlackSpirit spirit = Obj("Black Spirit", null, new Vector3(12, 2, 0)).AddComponent<CoreBlackSpirit>();
 		cockpitEvents.blackSpirit = spirit;
-		CoreWinSignals win = Obj("Win Signals", Vector3.zero).AddComponent<CoreWinSignals>();
+		CoreWinSignals win = Obj("Win Signals").AddComponent<CoreWinSignals>();
 		win.blackSpirit = spirit;
 		SignalSound winSound = win.gameObject.AddComponent<SignalSound>();
 		winSound.parentSound = false;
@@ -165,34 +168,14 @@ public class BossTests : GameTest
 
 	static CoreRoom Room(float x)
 	{
-		CoreRoom room = Obj("Room", new Vector3(x, 0.5f, 0)).AddComponent<CoreRoom>();
+		CoreRoom room = Obj("Room", null, new Vector3(x, 0.5f, 0)).AddComponent<CoreRoom>();
 		room.cockPitPoint = room.transform;
-		room.leftSideAttackPoint = Obj("Left", new Vector3(x - 2, 0.5f, 0)).transform;
-		room.rightSideAttackPoint = Obj("Right", new Vector3(x + 2, 0.5f, 0)).transform;
-		room.upAttackPoint = Obj("Up", new Vector3(x, 6, 0)).transform;
+		room.leftSideAttackPoint = Obj("Left", null, new Vector3(x - 2, 0.5f, 0)).transform;
+		room.rightSideAttackPoint = Obj("Right", null, new Vector3(x + 2, 0.5f, 0)).transform;
+		room.upAttackPoint = Obj("Up", null, new Vector3(x, 6, 0)).transform;
 		room.splitterCollider = room.gameObject.AddComponent<BoxCollider2D>();
 		room.splitterCollider.isTrigger = true;
 		room.gameObject.AddComponent<Splitter>();
 		return room;
-	}
-
-	/// <summary>A kinematic enemy with a trigger body, its "Hit Box" and "Ninja Damage Box".</summary>
-	static T Enemy<T>(string name, Vector3 position, Transform parent) where T : Enemy
-	{
-		GameObject go = Obj(name, position, parent, Scenes.EnemyLayer);
-		go.AddComponent<Rigidbody2D>().isKinematic = true;
-		go.AddComponent<BoxCollider2D>().isTrigger = true;
-		foreach (string box in new[] { "Hit Box", "Ninja Damage Box" })
-			Obj(box, Vector3.zero, go.transform, Scenes.EnemyLayer).AddComponent<BoxCollider2D>().isTrigger = true;
-		return go.AddComponent<T>();
-	}
-
-	static GameObject Obj(string name, Vector3 localPosition, Transform parent = null, int layer = 0)
-	{
-		GameObject go = new GameObject(name);
-		go.layer = layer;
-		go.transform.parent = parent;
-		go.transform.localPosition = localPosition;
-		return go;
 	}
 }

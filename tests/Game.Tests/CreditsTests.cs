@@ -35,38 +35,23 @@ public class CreditsTests : GameTest
 	}
 
 	/// <summary>
-	/// A CreditsMuro titled "Programming" and named "Second line", its body and boxes like the example's
-	/// patrolling enemy, with a pooler of credits lines (title text size 20).
+	/// A CreditsMuro enemy titled "Programming" and named "Second line", with a pooler of credits
+	/// lines (title text size 20).
 	/// </summary>
 	static Transform CreditsMuroPrefab()
 	{
-		GameObject go = Host.Prefab("Credits Muro");
-		go.layer = Scenes.EnemyLayer;
-		go.AddComponent<Rigidbody2D>().fixedAngle = true;
-		go.AddComponent<BoxCollider2D>().size = new Vector2(0.3f, 1);
-		foreach (string box in new[] { "Hit Box", "Ninja Damage Box" })
-			Child(box, go.transform).AddComponent<BoxCollider2D>().isTrigger = true;
-		CreditsMuro muro = go.AddComponent<CreditsMuro>();
+		CreditsMuro muro = Scenes.CreateEnemy<CreditsMuro>(Host.Prefab("Credits Muro"));
 		muro.titleText = "Programming";
 		muro.nameText = "Second line";
 		muro.hasChildPoolers = true;
-		muro.creditsTextPooler = Child("Credits Text Pooler", go.transform).AddComponent<Pooler>();
+		muro.creditsTextPooler = Scenes.Obj("Credits Text Pooler", muro.transform).AddComponent<Pooler>();
 
 		GameObject text = Host.Prefab("Credits Text");
 		CreditsText line = text.AddComponent<CreditsText>();
-		line.titleText = Child("Title", text.transform).AddComponent<Text>();
+		line.titleText = Scenes.Obj("Title", text.transform).AddComponent<Text>();
 		line.titleText.fontSize = 20;
-		line.nameText = Child("Name", text.transform).AddComponent<Text>();
+		line.nameText = Scenes.Obj("Name", text.transform).AddComponent<Text>();
 		muro.creditsTextPooler.poolPrefab = text.transform;
-		return go.transform;
-	}
-
-	static GameObject Child(string name, Transform parent)
-	{
-		GameObject go = new GameObject(name);
-		go.layer = parent.gameObject.layer;
-		go.transform.parent = parent;
-		go.transform.localPosition = Vector3.zero;
-		return go;
+		return muro.transform;
 	}
 }

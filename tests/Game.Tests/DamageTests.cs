@@ -15,7 +15,7 @@ public class DamageTests : GameTest
 	}
 
 	/// <summary>A BasicProjectile flying from a point at a velocity.</summary>
-	static BasicProjectile Shoot(Vector3 from, Vector2 velocity)
+	internal static BasicProjectile Shoot(Vector3 from, Vector2 velocity)
 	{
 		GameObject go = new GameObject("Projectile");
 		go.transform.position = from;
@@ -119,9 +119,7 @@ public class DamageTests : GameTest
 		hero.deathSpot.exitHole.transform.parent = spot.transform;
 		spot.transform.parent = hero.transform;
 		spot.SetActive(false);
-		GameObject spikes = new GameObject("Spikes");
-		spikes.transform.position = new Vector3(3, 0.2f, 0);
-		spikes.AddComponent<BoxCollider2D>().isTrigger = true;
+		GameObject spikes = Scenes.Box(Scenes.Obj("Spikes", null, new Vector3(3, 0.2f, 0)), 1, 1, true).gameObject;
 		spikes.AddComponent<Spikes>();
 
 		Host.SetAxis("Horizontal", 1);
@@ -140,10 +138,7 @@ public class DamageTests : GameTest
 		Application.LoadLevel("Level 1");
 		Ninja hero = Object.FindObjectOfType<Ninja>();
 		// The grab trigger sits above the hero's feet sensor, as the mouth of an enemy.
-		GameObject grabber = new GameObject("Grabber");
-		grabber.transform.position = new Vector3(3, 1, 0);
-		grabber.AddComponent<BoxCollider2D>().isTrigger = true;
-		EnemyGrabAttack grab = grabber.AddComponent<EnemyGrabAttack>();
+		EnemyGrabAttack grab = Scenes.Box(Scenes.Obj("Grabber", null, new Vector3(3, 1, 0)), 1, 1, true).gameObject.AddComponent<EnemyGrabAttack>();
 		grab.ninjaEater = new GameObject("Mouth").AddComponent<NinjaEater>();
 		grab.ninjaEater.transform.position = new Vector3(3, 2, 0);
 		InputManager input = Camera.main.GetComponent<InputManager>();

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Scenes;
 
 public class EnemyTests : GameTest
 {
@@ -9,9 +10,9 @@ public class EnemyTests : GameTest
 	public void FlowerInALevelTurnsToTheHeroAndShootsAProjectileThatKillsHim()
 	{
 		Ninja hero = Level();
-		Flower flower = NewEnemy<Flower>("Flower", new Vector3(6, 0.5f, 0));
-		flower.neck = Obj("Neck", new Vector3(0, 0.5f, 0), flower.transform).transform;
-		flower.projectilePooler = NewPooler(Obj("Mouth", new Vector3(0, 1.2f, 0), flower.neck).transform, Projectile<FlowerProjectile>());
+		Flower flower = CreateEnemy<Flower>(Obj("Flower", null, new Vector3(6, 0.5f, 0)));
+		flower.neck = Obj("Neck", flower.transform, new Vector3(0, 0.5f, 0)).transform;
+		flower.projectilePooler = NewPooler(Obj("Mouth", flower.neck, new Vector3(0, 1.2f, 0)).transform, Projectile<FlowerProjectile>());
 		Scenes.CreatePool();
 
 		Run(1.9f);
@@ -27,10 +28,10 @@ public class EnemyTests : GameTest
 	[Fact]
 	public void SignalsCallTheirTargetsPrivateSignalMethods()
 	{
-		FishPusher pusher = Obj("Pusher", Vector3.zero).AddComponent<FishPusher>();
+		FishPusher pusher = Obj("Pusher").AddComponent<FishPusher>();
 		Box(pusher.gameObject, 1, 1, true);
-		Spawner spawner = Obj("Spawner", Vector3.zero).AddComponent<ControlAreaShareSpawner>();
-		AnimationSignal animation = Obj("Door", Vector3.zero).AddComponent<AnimationSignal>();
+		Spawner spawner = Obj("Spawner").AddComponent<ControlAreaShareSpawner>();
+		AnimationSignal animation = Obj("Door").AddComponent<AnimationSignal>();
 		animation.animator = animation.gameObject.AddComponent<Animator>();
 		animation.triggerName = "Open";
 
@@ -46,9 +47,9 @@ public class EnemyTests : GameTest
 	public void PatrollingEnemyTurnsAtAWallAndWhereTheFloorEnds()
 	{
 		Scenes.CreateFloor(-4, 4);
-		Box(Obj("Wall", new Vector3(3.5f, 1.5f, 0), null, Scenes.FloorLayer), 1, 3, false);
-		PatrollingEnemy enemy = NewEnemy<PatrollingEnemy>("Walker", new Vector3(0, 0.5f, 0), false);
-		Box(Obj("Floor Sensor", new Vector3(0.4f, -0.55f, 0), enemy.transform), 0.1f, 0.1f, true).gameObject.AddComponent<FloorSensor>();
+		Box(Obj("Wall", null, new Vector3(3.5f, 1.5f, 0), Scenes.FloorLayer), 1, 3, false);
+		PatrollingEnemy enemy = CreateEnemy<PatrollingEnemy>(Obj("Walker", null, new Vector3(0, 0.5f, 0)));
+		Box(Obj("Floor Sensor", enemy.transform, new Vector3(0.4f, -0.55f, 0)), 0.1f, 0.1f, true).gameObject.AddComponent<FloorSensor>();
 
 		List<float> xs = new List<float>();
 		for (int i = 0; i < 400; i++)
@@ -66,7 +67,7 @@ public class EnemyTests : GameTest
 	public void ClimberRunsItsPathInOrderMirroredByItsInvertsAndTakesTheCrossroadsPrimaryPath()
 	{
 		ClimberPath square = Path(new Vector3(1, 1, 0), new Vector3(2, 0, 0), new Vector3(2, 2, 0), new Vector3(0, 2, 0), new Vector3(0, 0, 0));
-		Climber climber = NewEnemy<Climber>("Climber", Vector3.zero);
+		Climber climber = CreateEnemy<Climber>(Obj("Climber"));
 		climber.Embark(square);
 		Assert.Equal(new[] { new Vector2(2, 0), new Vector2(2, 2), new Vector2(0, 2), new Vector2(0, 0), new Vector2(2, 0) }, Corners(climber, 5));
 
@@ -74,7 +75,7 @@ public class EnemyTests : GameTest
 		Assert.Equal(new[] { new Vector2(0, 2), new Vector2(2, 2), new Vector2(2, 0), new Vector2(0, 0) }, Corners(climber, 4));
 
 		climber.SetInverts(false, false);
-		ClimberCrossRoad crossRoad = Obj("Cross Road", new Vector3(2, 0, 0)).AddComponent<ClimberCrossRoad>();
+		ClimberCrossRoad crossRoad = Obj("Cross Road", null, new Vector3(2, 0, 0)).AddComponent<ClimberCrossRoad>();
 		Box(crossRoad.gameObject, 0.2f, 0.2f, true);
 		crossRoad.primaryPath = Path(Vector3.zero, new Vector3(2, 0, 0), new Vector3(4, 0, 0));
 		Assert.Equal(new[] { new Vector2(2, 2), new Vector2(0, 2), new Vector2(0, 0), new Vector2(4, 0), new Vector2(2, 0) }, Corners(climber, 5));
@@ -83,23 +84,25 @@ public class EnemyTests : GameTest
 	[Fact]
 	public void BirdVisitsItsPointsInTurn()
 	{
-		Bird bird = NewEnemy<Bird>("Bird", Vector3.zero);
-		bird.model = Obj("Model", Vector3.zero, bird.transform).transform;
-		bird.head = Obj("Head", Vector3.zero, bird.model).transform;
-		bird.movementPoints = new[] { new Vector3(3, 0, 0), new Vector3(3, 3, 0) }.Select(p => Obj("Point", p).AddComponent<BirdTargetPoint>()).ToList();
+		Bird bird = CreateEnemy<Bird>(Obj("Bird"));
+		bird.model = Obj("Model", bird.transform).transform;
+		bird.head = Obj("Head", bird.model).transform;
+		bird.movementPoints = new[] { new Vector3(3, 0, 0), new Vector3(3, 3, 0) }.Select(p => Obj("Point", null, p).AddComponent<BirdTargetPoint>()).ToList();
 		Assert.Equal(new[] { new Vector2(3, 0), new Vector2(3, 3), new Vector2(3, 0), new Vector2(3, 3) }, Corners(bird, 4));
 	}
 
 	[Fact]
 	public void CannonProjectilesBreakADamageableWallWithItsHitsFromProjectiles()
 	{
-		Cannon cannon = Obj("Cannon", new Vector3(0, 1, 0)).AddComponent<Cannon>();
+		Cannon cannon = Obj("Cannon", null, new Vector3(0, 1, 0)).AddComponent<Cannon>();
 		cannon.firePosition = cannon.transform;
 		cannon.shootInterval = 0.5f;
 		cannon.shootForce = 500;
 		cannon.pooler = NewPooler(cannon.transform, Projectile<BasicProjectile>());
-		DamageableWall wall = NewEnemy<DamageableWall>("Wall", new Vector3(3, 1, 0));
+		DamageableWall wall = CreateEnemy<DamageableWall>(Obj("Wall", null, new Vector3(3, 1, 0)));
 		wall.rigidbody2D.isKinematic = true;
+		// Wider than its hit box, which would stop the projectiles first.
+		wall.GetComponent<BoxCollider2D>().size = new Vector2(1.4f, 2);
 		wall.hp = 2;
 		wall.colliders = new[] { wall.collider2D };
 		wall.flasher = wall.gameObject.AddComponent<SpriteFlasher>();
@@ -117,7 +120,7 @@ public class EnemyTests : GameTest
 	public void FishLeapsAlongItsVelocityAndFromTheWasteGoesBackToThePoolAndWakesTheConnectedSpawner()
 	{
 		Level();
-		Fish fishPrefab = NewEnemy<Fish>("Fish", Vector3.zero, true, true);
+		Fish fishPrefab = CreateEnemy<Fish>(Host.Prefab("Fish"), true);
 		fishPrefab.particlePosition = fishPrefab.transform;
 		FishSpawner spawner = NewFishSpawner(fishPrefab), connected = NewFishSpawner(fishPrefab);
 		spawner.connectedSpawners = new[] { connected };
@@ -146,15 +149,15 @@ public class EnemyTests : GameTest
 	{
 		Level();
 		Random.seed = 1;
-		FlyingEnemySpawner flyers = Obj("Flyers", new Vector3(-5, 5, 0)).AddComponent<FlyingEnemySpawner>();
-		flyers.poolPrefab = NewEnemy<PatrollingFlyer>("Flyer", Vector3.zero, true, true).transform;
+		FlyingEnemySpawner flyers = Obj("Flyers", null, new Vector3(-5, 5, 0)).AddComponent<FlyingEnemySpawner>();
+		flyers.poolPrefab = CreateEnemy<PatrollingFlyer>(Host.Prefab("Flyer"), true).transform;
 		flyers.xMotion.curve = Line(4);
 		flyers.spiritCount = 2;
 		ClimberPath path = Path(new Vector3(10, 8, 0), new Vector3(10, 8, 0), new Vector3(12, 8, 0), new Vector3(12, 10, 0));
-		PathFlyerSpawner pathFlyers = Obj("Path Flyers", new Vector3(10, 6, 0)).AddComponent<PathFlyerSpawner>();
-		pathFlyers.poolPrefab = NewEnemy<PathFlyer>("Path Flyer", Vector3.zero, true, true).transform;
+		PathFlyerSpawner pathFlyers = Obj("Path Flyers", null, new Vector3(10, 6, 0)).AddComponent<PathFlyerSpawner>();
+		pathFlyers.poolPrefab = CreateEnemy<PathFlyer>(Host.Prefab("Path Flyer"), true).transform;
 		pathFlyers.path = path;
-		ClimberPathMoverSpawner movers = Obj("Movers", new Vector3(9, 11, 0)).AddComponent<ClimberPathMoverSpawner>();
+		ClimberPathMoverSpawner movers = Obj("Movers", null, new Vector3(9, 11, 0)).AddComponent<ClimberPathMoverSpawner>();
 		movers.poolPrefab = Host.Prefab("Mover").AddComponent<ClimberPathMover>().transform;
 		movers.poolPrefab.gameObject.AddComponent<Poolable>();
 		movers.poolPrefab.GetComponent<ClimberPathMover>().speed = 10;
@@ -187,14 +190,14 @@ public class EnemyTests : GameTest
 	public void ShootingEnemyFiresEachIntervalAtOnceFromItsFireTriggerAndNotWhileHurt()
 	{
 		Level();
-		PatrollingShootingEnemy enemy = NewEnemy<PatrollingShootingEnemy>("Shooter", new Vector3(5, 0.5f, 0));
+		PatrollingShootingEnemy enemy = CreateEnemy<PatrollingShootingEnemy>(Obj("Shooter", null, new Vector3(5, 0.5f, 0)));
 		enemy.speed = 0;
 		enemy.shootInterval = 1;
 		enemy.hp = 2;
-		enemy.projectilePooler = NewPooler(Obj("Muzzle", new Vector3(0.8f, 0, 0), enemy.transform).transform, Projectile<BasicProjectile>());
+		enemy.projectilePooler = NewPooler(Obj("Muzzle", enemy.transform, new Vector3(0.8f, 0, 0)).transform, Projectile<BasicProjectile>());
 		enemy.animator = enemy.gameObject.AddComponent<Animator>();
 		enemy.gameObject.AddComponent<EnemyHurtAnimation>().recoverTime = 1.5f;
-		Box(Obj("Fire Trigger", new Vector3(0, 0.5f, 0)), 1, 1, true).gameObject.AddComponent<ShootingEnemyFireTrigger>().shooters = new[] { enemy };
+		Box(Obj("Fire Trigger", null, new Vector3(0, 0.5f, 0)), 1, 1, true).gameObject.AddComponent<ShootingEnemyFireTrigger>().shooters = new[] { enemy };
 		Scenes.CreatePool();
 		System.Func<int> shots = () => enemy.projectilePooler.pool.poolables.Count(p => !p.ReadyForPull);
 
@@ -217,19 +220,19 @@ public class EnemyTests : GameTest
 	public void LevelObjectsSwitchOnTriggersAndTheHerosDistanceStopCollisionsAndAlphaIntroGoes()
 	{
 		Level();
-		GameObject[] targets = Enumerable.Range(0, 3).Select(i => Obj("Target", Vector3.zero)).ToArray();
+		GameObject[] targets = Enumerable.Range(0, 3).Select(i => Obj("Target")).ToArray();
 		targets[0].SetActive(false);
 		targets[1].SetActive(false);
-		EnableByTrigger enabler = Box(Obj("Enabler", new Vector3(0, 0.5f, 0)), 1, 1, true).gameObject.AddComponent<EnableByTrigger>();
+		EnableByTrigger enabler = Box(Obj("Enabler", null, new Vector3(0, 0.5f, 0)), 1, 1, true).gameObject.AddComponent<EnableByTrigger>();
 		enabler.targets = new[] { targets[0] };
-		EnableDisableTrigger switcher = Box(Obj("Switcher", new Vector3(0, 0.5f, 0)), 1, 1, true).gameObject.AddComponent<EnableDisableTrigger>();
+		EnableDisableTrigger switcher = Box(Obj("Switcher", null, new Vector3(0, 0.5f, 0)), 1, 1, true).gameObject.AddComponent<EnableDisableTrigger>();
 		switcher.enablees = new[] { targets[1] };
 		switcher.disablees = new[] { targets[2] };
 		ColliderActivationController near = Activation(3), far = Activation(20);
-		Collider2D plank = Box(Obj("Plank", new Vector3(8, 3, 0)), 4, 0.2f, false);
+		Collider2D plank = Box(Obj("Plank", null, new Vector3(8, 3, 0)), 4, 0.2f, false);
 		Rigidbody2D falling = Crate(7), landing = Crate(9);
 		plank.gameObject.AddComponent<IgnoreCollisions>().ignoredColliders = new[] { falling.collider2D };
-		AlphaIntro intro = Obj("Intro", Vector3.zero).AddComponent<AlphaIntro>();
+		AlphaIntro intro = Obj("Intro").AddComponent<AlphaIntro>();
 		intro.activationDelay = 0.5f;
 
 		Run(0.4f);
@@ -251,32 +254,32 @@ public class EnemyTests : GameTest
 	[Fact]
 	public void FollowersCrateLasersAndClimberPlatformControllersApplyWhatTheyReadEachStep()
 	{
-		Transform target = Obj("Target", new Vector3(3, 4, 0)).transform;
+		Transform target = Obj("Target", null, new Vector3(3, 4, 0)).transform;
 		target.rotation = Quaternion.Euler(0, 0, 45);
-		FollowAndRotateToTarget follower = Obj("Follower", Vector3.zero).AddComponent<FollowAndRotateToTarget>();
+		FollowAndRotateToTarget follower = Obj("Follower").AddComponent<FollowAndRotateToTarget>();
 		follower.target = target;
-		ParticleStartColorAnimator colour = Obj("Colour", Vector3.zero).AddComponent<ParticleStartColorAnimator>();
+		ParticleStartColorAnimator colour = Obj("Colour").AddComponent<ParticleStartColorAnimator>();
 		colour.particles = colour.gameObject.AddComponent<ParticleSystem>();
 		colour.targetColor = Color.red;
-		CrateLaser crate = Obj("Crate Laser", Vector3.zero).AddComponent<CrateLaser>();
-		crate.crateEdge = Obj("Edge", new Vector3(8, 2, 0)).transform;
-		crate.laserStartPoint = Obj("Start", new Vector3(2, 0, 0)).transform;
-		crate.yThresholdPoint = Obj("Threshold", new Vector3(0, 1, 0)).transform;
-		crate.laser = Obj("Laser", new Vector3(0, 0.5f, 0)).AddComponent<Laser>();
-		PlatformMover platform = Obj("Platform", Vector3.zero).AddComponent<PlatformMover>();
+		CrateLaser crate = Obj("Crate Laser").AddComponent<CrateLaser>();
+		crate.crateEdge = Obj("Edge", null, new Vector3(8, 2, 0)).transform;
+		crate.laserStartPoint = Obj("Start", null, new Vector3(2, 0, 0)).transform;
+		crate.yThresholdPoint = Obj("Threshold", null, new Vector3(0, 1, 0)).transform;
+		crate.laser = Obj("Laser", null, new Vector3(0, 0.5f, 0)).AddComponent<Laser>();
+		PlatformMover platform = Obj("Platform").AddComponent<PlatformMover>();
 		platform.motion.curve = Line(4);
 		platform.offset = Vector3.up;
 		platform.enabled = false;
 		ClimberPathChangerWithMovingPlatform changer = platform.gameObject.AddComponent<ClimberPathChangerWithMovingPlatform>();
 		changer.heightObject = platform.transform;
-		changer.lowObject = Obj("Low", new Vector3(0, 1, 0)).transform;
-		changer.crossRoad = Obj("Cross Road", Vector3.zero).AddComponent<ClimberCrossRoad>();
+		changer.lowObject = Obj("Low", null, new Vector3(0, 1, 0)).transform;
+		changer.crossRoad = Obj("Cross Road").AddComponent<ClimberCrossRoad>();
 		changer.normalPath = Path(Vector3.zero);
 		changer.heightPath = Path(Vector3.up);
-		changer.movingPlatformTrigger = Box(Obj("Ride", Vector3.zero, platform.transform), 1, 1, true).gameObject.AddComponent<ClimberMovingPlatformTrigger>();
+		changer.movingPlatformTrigger = Box(Obj("Ride", platform.transform), 1, 1, true).gameObject.AddComponent<ClimberMovingPlatformTrigger>();
 		ClimberPlatformTriggerController controller = platform.gameObject.AddComponent<ClimberPlatformTriggerController>();
 		controller.platformMover = platform;
-		controller.targetCollider = Box(Obj("Stop", Vector3.zero), 1, 1, true);
+		controller.targetCollider = Box(Obj("Stop"), 1, 1, true);
 
 		Scenes.Frame();
 		Assert.True(follower.transform.position == target.position && follower.transform.rotation == target.rotation);
@@ -304,34 +307,6 @@ public class EnemyTests : GameTest
 		return hero;
 	}
 
-	internal static GameObject Obj(string name, Vector3 localPosition, Transform parent = null, int layer = 0)
-	{
-		GameObject go = new GameObject(name);
-		go.layer = layer;
-		go.transform.parent = parent;
-		go.transform.localPosition = localPosition;
-		return go;
-	}
-
-	internal static BoxCollider2D Box(GameObject go, float width, float height, bool trigger)
-	{
-		BoxCollider2D box = go.AddComponent<BoxCollider2D>();
-		box.size = new Vector2(width, height);
-		box.isTrigger = trigger;
-		return box;
-	}
-
-	/// <summary>A 0.8 x 1 body holding the "Hit Box" and "Ninja Damage Box" every enemy has.</summary>
-	internal static T NewEnemy<T>(string name, Vector3 position, bool trigger = false, bool prefab = false) where T : Enemy
-	{
-		GameObject go = prefab ? Host.Prefab(name) : Obj(name, position, null, Scenes.EnemyLayer);
-		go.AddComponent<Rigidbody2D>().fixedAngle = true;
-		Box(go, 0.8f, 1, trigger);
-		Box(Obj("Hit Box", Vector3.zero, go.transform, Scenes.EnemyLayer), 0.6f, 0.6f, true);
-		Box(Obj("Ninja Damage Box", Vector3.zero, go.transform, Scenes.EnemyLayer), 0.6f, 0.6f, true);
-		return go.AddComponent<T>();
-	}
-
 	static Transform Projectile<T>() where T : BasicProjectile
 	{
 		GameObject go = Host.Prefab(typeof(T).Name);
@@ -346,14 +321,14 @@ public class EnemyTests : GameTest
 
 	static Pooler NewPooler(Transform at, Transform prefab)
 	{
-		Pooler pooler = Obj("Pooler", Vector3.zero, at).AddComponent<Pooler>();
+		Pooler pooler = Obj("Pooler", at).AddComponent<Pooler>();
 		pooler.poolPrefab = prefab;
 		return pooler;
 	}
 
 	static FishSpawner NewFishSpawner(Fish prefab)
 	{
-		FishSpawner spawner = Obj("Fish Spawner", new Vector3(3, -3, 0)).AddComponent<FishSpawner>();
+		FishSpawner spawner = Obj("Fish Spawner", null, new Vector3(3, -3, 0)).AddComponent<FishSpawner>();
 		spawner.transform.rotation = Quaternion.Euler(0, 0, 90);
 		spawner.poolPrefab = prefab.transform;
 		spawner.jumpForce = 500;
@@ -363,8 +338,8 @@ public class EnemyTests : GameTest
 
 	internal static ClimberPath Path(Vector3 position, params Vector3[] points)
 	{
-		ClimberPath path = Obj("Path", position).AddComponent<ClimberPath>();
-		path.pathObjects = points.Select(p => Obj("Point", p).transform).ToList();
+		ClimberPath path = Obj("Path", null, position).AddComponent<ClimberPath>();
+		path.pathObjects = points.Select(p => Obj("Point", null, p).transform).ToList();
 		return path;
 	}
 
@@ -393,15 +368,15 @@ public class EnemyTests : GameTest
 
 	static ColliderActivationController Activation(float x)
 	{
-		ColliderActivationController controller = Obj("Activation", new Vector3(x, 0, 0)).AddComponent<ColliderActivationController>();
+		ColliderActivationController controller = Obj("Activation", null, new Vector3(x, 0, 0)).AddComponent<ColliderActivationController>();
 		controller.activationDistance = 5;
-		Box(Obj("Part", Vector3.zero, controller.transform), 1, 1, true);
+		Box(Obj("Part", controller.transform), 1, 1, true);
 		return controller;
 	}
 
 	static Rigidbody2D Crate(float x)
 	{
-		GameObject crate = Obj("Crate", new Vector3(x, 5, 0));
+		GameObject crate = Obj("Crate", null, new Vector3(x, 5, 0));
 		Box(crate, 1, 1, false);
 		return crate.AddComponent<Rigidbody2D>();
 	}

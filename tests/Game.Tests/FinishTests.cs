@@ -96,8 +96,7 @@ public class FinishTests : GameTest
 		clock.canvas = go.AddComponent<Canvas>();
 		clock.clockText = go.AddComponent<Text>();
 		clock.animator = go.AddComponent<Animator>();
-		clock.clockParent = new GameObject("Clock Parent").transform;
-		clock.clockParent.parent = go.transform;
+		clock.clockParent = Scenes.Obj("Clock Parent", go.transform).transform;
 		clock.ortographicReferenceSize = 5;
 		PlayerPrefs.SetInt("Clock On", 0);
 		Scenes.Frame();

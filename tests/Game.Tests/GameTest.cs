@@ -45,11 +45,6 @@ public abstract class GameTest : IDisposable
 		Host.PlayerPrefsPath = prefsPath;
 	}
 
-	protected static void AssertNoErrors()
-	{
-		Assert.Empty(Host.Log.Where(l => l.StartsWith("Error:")));
-	}
-
 	public void Dispose()
 	{
 		string[] errors = Host.Log.Where(l => l.StartsWith("Error:")).ToArray();

@@ -14,10 +14,8 @@ public class GamepadTests : GameTest
 	[Fact]
 	public void TheRightStickAimsTheCursorAtAnEnemyAndTheRightTriggerAttacksIt()
 	{
-		Scenes.CreateFloor(-10, 20);
-		Ninja hero = Scenes.CreateHero(new Vector3(0, 0.5f, 0));
-		Scenes.CreateCamera();
-		Enemy enemy = ((GameObject)Object.Instantiate(Scenes.CreateEnemyPrefab().gameObject, new Vector3(4, 0.5f, 0), Quaternion.identity)).GetComponent<Enemy>();
+		Enemy enemy = AttackTests.Arena(1, 4)[0];
+		Ninja hero = Object.FindObjectOfType<Ninja>();
 		Host.SetAxis("Gamepad Horizontal", 1);
 		Run(0.1f);
 		Host.SetAxis("Gamepad Horizontal", 0);
@@ -106,24 +104,16 @@ public class GamepadTests : GameTest
 	/// <summary>A trigger box on a child of the hero.</summary>
 	static BoxCollider2D Area(Ninja hero, float width, float height)
 	{
-		GameObject area = new GameObject("Gamepad Area");
-		area.transform.parent = hero.transform;
-		area.transform.localPosition = Vector3.zero;
-		BoxCollider2D box = area.AddComponent<BoxCollider2D>();
-		box.size = new Vector2(width, height);
-		box.isTrigger = true;
-		return box;
+		return Scenes.Box(Scenes.Obj("Gamepad Area", hero.transform), width, height, true);
 	}
 
 	[Fact]
 	public void TheGamepadAreasTargetTheClosestEnemyAndTheRotatorTurnsWithTheStick()
 	{
-		Scenes.CreateFloor(-10, 20);
-		Ninja hero = Scenes.CreateHero(new Vector3(0, 0.5f, 0));
-		Scenes.CreateCamera();
-		GameObject prefab = Scenes.CreateEnemyPrefab().gameObject;
-		prefab.rigidbody2D.isKinematic = true;
-		Enemy[] enemies = new[] { 7f, -5, 3 }.Select(x => ((GameObject)Object.Instantiate(prefab, new Vector3(x, 0.5f, 0), Quaternion.identity)).GetComponent<Enemy>()).ToArray();
+		Enemy[] enemies = AttackTests.Arena(1, 7, -5, 3);
+		foreach (Enemy enemy in enemies)
+			enemy.rigidbody2D.isKinematic = true;
+		Ninja hero = Object.FindObjectOfType<Ninja>();
 		GameObject fixedArea = Area(hero, 30, 10).gameObject, freeArea = Area(hero, 30, 10).gameObject;
 		fixedArea.AddComponent<GamepadEnemySelector>();
 		GamepadEnemyTargeter targeter = fixedArea.AddComponent<GamepadEnemyTargeter>();

@@ -24,22 +24,6 @@ public class MapTests : GameTest
 		return Object.FindObjectOfType<MapInitializer>();
 	}
 
-	static void Press(KeyCode key)
-	{
-		Host.SetKey(key, true);
-		Scenes.Frame();
-		Host.SetKey(key, false);
-		Scenes.Frame();
-	}
-
-	static GameObject Rect(string name, Vector3 position)
-	{
-		GameObject go = new GameObject(name);
-		go.AddComponent<RectTransform>();
-		go.transform.position = position;
-		return go;
-	}
-
 	[Fact]
 	public void SavedProgressOpensTheButtonsAndTheKeysMoveTheSelection()
 	{
@@ -54,8 +38,8 @@ public class MapTests : GameTest
 		Run(1.5f);
 		Assert.True(buttons[1].Selected);
 
-		Press(KeyCode.D);
-		Press(KeyCode.D);
+		PauseTests.Press(KeyCode.D);
+		PauseTests.Press(KeyCode.D);
 		Run(1.5f);
 		Assert.Equal(new[] { 3 }, Enumerable.Range(0, 6).Where(i => buttons[i].Selected));
 		Assert.Equal(0, buttons[3].transform.position.x, 1);
@@ -101,14 +85,12 @@ public class MapTests : GameTest
 		Map(2, 2, true, map =>
 		{
 			MapProgressionBlocker blocker = map.progressionBlocker;
-			area = Rect("Scroll Area", Vector3.zero);
-			content = Rect("Content", Vector3.zero);
-			content.transform.parent = area.transform;
+			area = Scenes.Rect("Scroll Area", null, Vector3.zero);
+			content = Scenes.Rect("Content", area.transform, Vector3.zero);
 			end = new GameObject("Scroll End");
 			turd = new GameObject("Barrier");
 			pieces = new GameObject("Barrier Pieces").AddComponent<SplitToPieces>();
-			part = new GameObject("Piece");
-			part.transform.parent = pieces.transform;
+			part = Scenes.Obj("Piece", pieces.transform);
 			part.AddComponent<Rigidbody2D>();
 			part.AddComponent<BodyPart>().useColliders = false;
 			blocker.scrollTransform = (RectTransform)area.transform;
@@ -117,7 +99,7 @@ public class MapTests : GameTest
 			blocker.progressionTurd = turd.transform;
 			blocker.unlockTurdPieces = pieces;
 			blocker.unlockDelay = 0.5f;
-			blocker.infos = new[] { 2, 5 }.Select(level => new ProgressionBlockerInfo { highestAllowedLevel = level, scrollTransformWidth = level * 100, target = Rect("Barrier " + level, new Vector3(level * 10, 0, 0)).transform }).ToArray();
+			blocker.infos = new[] { 2, 5 }.Select(level => new ProgressionBlockerInfo { highestAllowedLevel = level, scrollTransformWidth = level * 100, target = Scenes.Rect("Barrier " + level, null, new Vector3(level * 10, 0, 0)).transform }).ToArray();
 		});
 
 		Assert.Equal(500, ((RectTransform)area.transform).sizeDelta.x);
@@ -140,7 +122,7 @@ public class MapTests : GameTest
 			continueButton.mapScoller = m.mapScroller;
 			continueButton.mapInitializer = m;
 			continueButton.desktopMapScroller = m.desktopMapScroller;
-			continueButton.scrollMotion = new CurveTicker { curve = new AnimationCurve(new Keyframe(0, 0), new Keyframe(1, 1)), looping = false };
+			continueButton.scrollMotion = Scenes.Ticker(new Keyframe(0, 0), new Keyframe(1, 1));
 		});
 		Run(1.5f);
 		Assert.True(map.levelButtons[0].Selected);

@@ -5,7 +5,7 @@ using Xunit;
 
 public class PauseTests : GameTest
 {
-	static void Press(KeyCode key)
+	internal static void Press(KeyCode key)
 	{
 		Host.SetKey(key, true);
 		Scenes.Frame();
@@ -71,8 +71,7 @@ public class PauseTests : GameTest
 		screen.arts = new LoadingScreenArt[2];
 		for (int i = 0; i < 2; i++)
 		{
-			GameObject image = new GameObject("Art " + i);
-			image.transform.parent = screen.transform;
+			GameObject image = Scenes.Obj("Art " + i, screen.transform);
 			image.SetActive(false);
 			screen.arts[i] = new LoadingScreenArt { imageObject = image, minScene = i + 1, maxScene = i * 4 + 1, sceneNames = new[] { "Level " + (i + 1) } };
 		}

@@ -3,6 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 using static EnemyTests;
+using static Scenes;
 
 public class PoolTests : GameTest
 {
@@ -89,11 +90,8 @@ public class PoolTests : GameTest
 			s.spawnAtStart = false;
 			s.maxSpawns = 2;
 			s.activationDistance = 10;
-			GameObject area = new GameObject("Control Area");
-			area.transform.parent = s.transform;
+			GameObject area = Box(Obj("Control Area", s.transform), 4, 4, true).gameObject;
 			area.transform.position = new Vector3(6, 1, 0);
-			area.AddComponent<BoxCollider2D>().size = new Vector2(4, 4);
-			area.collider2D.isTrigger = true;
 			area.AddComponent<SpawnerControlArea>();
 		});
 		Application.LoadLevel("Control Area");
@@ -135,32 +133,32 @@ public class PoolTests : GameTest
 		Scenes.CreateFloor(-10, 60);
 		Scenes.CreateHero(new Vector3(0, 0.5f, 0));
 		Scenes.CreateCamera();
-		Flower flower = NewEnemy<Flower>("Flower", Vector3.zero, false, true);
-		flower.neck = Obj("Neck", Vector3.zero, flower.transform).transform;
+		Flower flower = CreateEnemy<Flower>(Host.Prefab("Flower"));
+		flower.neck = Obj("Neck", flower.transform).transform;
 		FlowerSpawner flowers = At<FlowerSpawner>(new Vector3(5, 0.5f, 0), flower);
-		flowers.neckRotator = Obj("Rotator", Vector3.zero).transform;
+		flowers.neckRotator = Obj("Rotator").transform;
 		flowers.neckRotator.rotation = Quaternion.Euler(0, 0, 30);
-		flowers.parentObject = Obj("Branch", new Vector3(5, 3, 0)).transform;
+		flowers.parentObject = Obj("Branch", null, new Vector3(5, 3, 0)).transform;
 		flowers.shootInterval = 7;
 		flowers.shootDistance = 3;
-		SpawnerTrigger trigger = Obj("Trigger", new Vector3(0, 0.9f, 0)).AddComponent<SpawnerTrigger>();
+		SpawnerTrigger trigger = Obj("Trigger", null, new Vector3(0, 0.9f, 0)).AddComponent<SpawnerTrigger>();
 		Box(trigger.gameObject, 0.2f, 0.2f, true);
 		trigger.spawners = new Spawner[] { flowers };
 
-		Bird bird = NewEnemy<Bird>("Bird", Vector3.zero, false, true);
-		bird.model = Obj("Model", Vector3.zero, bird.transform).transform;
-		bird.head = Obj("Head", Vector3.zero, bird.model).transform;
+		Bird bird = CreateEnemy<Bird>(Host.Prefab("Bird"));
+		bird.model = Obj("Model", bird.transform).transform;
+		bird.head = Obj("Head", bird.model).transform;
 		BirdSpawner birds = At<BirdSpawner>(new Vector3(-5, 3, 0), bird);
-		birds.movementPoints.Add(Obj("Point", new Vector3(-5, 8, 0)).AddComponent<BirdTargetPoint>());
+		birds.movementPoints.Add(Obj("Point", null, new Vector3(-5, 8, 0)).AddComponent<BirdTargetPoint>());
 		PatrollingEnemy walker = Scenes.CreateEnemyPrefab();
 		SpecialSpawner pipe = Animated<SpecialSpawner>(new Vector3(-8, 0.5f, 0), walker);
 		pipe.transform.parent.rotation = Quaternion.Euler(0, 180, 0);
 		pipe.pipeForce = 500;
-		ClimberSpawner climbers = Animated<ClimberSpawner>(new Vector3(-3, 6, 0), NewEnemy<Climber>("Climber", Vector3.zero, false, true));
+		ClimberSpawner climbers = Animated<ClimberSpawner>(new Vector3(-3, 6, 0), CreateEnemy<Climber>(Host.Prefab("Climber")));
 		climbers.path = Path(new Vector3(-3, 6, 0), new Vector3(-1, 6, 0), new Vector3(-3, 8, 0));
 		climbers.invertX = true;
 		ControlAreaShareSpawner shared = At<ControlAreaShareSpawner>(new Vector3(50, 0.5f, 0), walker);
-		shared.areas = new[] { Box(Obj("Area", new Vector3(1, 0.5f, 0)), 4, 2, true).gameObject.AddComponent<SpawnerControlArea>() };
+		shared.areas = new[] { Box(Obj("Area", null, new Vector3(1, 0.5f, 0)), 4, 2, true).gameObject.AddComponent<SpawnerControlArea>() };
 		CollectableSpiritSpawner spirits = At<CollectableSpiritSpawner>(new Vector3(10, 0, 0), Host.Prefab("Large Spirit").AddComponent<CollectableSpirit>());
 		spirits.spawnPositions = new List<Vector3> { new Vector3(2, 2, 0), new Vector3(20, 10, 0) };
 		Scenes.CreatePool();
@@ -199,8 +197,7 @@ public class PoolTests : GameTest
 
 	static Pooler NewPooler(Transform prefab, float x, int minimum)
 	{
-		Pooler pooler = new GameObject("Pooler").AddComponent<Pooler>();
-		pooler.transform.position = new Vector3(x, 0, 0);
+		Pooler pooler = Obj("Pooler", null, new Vector3(x, 0, 0)).AddComponent<Pooler>();
 		pooler.poolPrefab = prefab;
 		pooler.minimumObjects = minimum;
 		return pooler;
@@ -208,7 +205,7 @@ public class PoolTests : GameTest
 
 	static T At<T>(Vector3 localPosition, Component prefab, Transform parent = null) where T : Pooler
 	{
-		T spawner = Obj(typeof(T).Name, localPosition, parent).AddComponent<T>();
+		T spawner = Obj(typeof(T).Name, parent, localPosition).AddComponent<T>();
 		spawner.poolPrefab = prefab.transform;
 		return spawner;
 	}
@@ -216,9 +213,9 @@ public class PoolTests : GameTest
 	/// <summary>An animator spawner under a parent holding the Animator and the SpawnEvent its animation calls.</summary>
 	static T Animated<T>(Vector3 position, Component prefab) where T : AnimatorSpawner
 	{
-		GameObject parent = Obj("Spawn Animation", position);
+		GameObject parent = Obj("Spawn Animation", null, position);
 		parent.AddComponent<Animator>();
-		Obj("Spawn Event", Vector3.zero, parent.transform).AddComponent<SpawnEvent>();
+		Obj("Spawn Event", parent.transform).AddComponent<SpawnEvent>();
 		return At<T>(Vector3.zero, prefab, parent.transform);
 	}
 }

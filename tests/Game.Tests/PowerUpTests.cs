@@ -20,8 +20,7 @@ public class PowerUpTests : GameTest
 			PowerUpSymbols symbols = new GameObject("Power-Up Symbols").AddComponent<PowerUpSymbols>();
 			symbols.powerUpSymbols = owned.Select(o =>
 			{
-				GameObject go = new GameObject("Symbol");
-				go.transform.parent = symbols.transform;
+				GameObject go = Scenes.Obj("Symbol", symbols.transform);
 				go.SetActive(false);
 				PowerUpSymbol symbol = go.AddComponent<PowerUpSymbol>();
 				symbol.powerUpPrefab = o.prefab;
@@ -55,19 +54,6 @@ public class PowerUpTests : GameTest
 		});
 	}
 
-	static void Fire(Vector3 from, float speed)
-	{
-		GameObject go = new GameObject("Projectile");
-		go.transform.position = from;
-		Rigidbody2D body = go.AddComponent<Rigidbody2D>();
-		body.gravityScale = 0;
-		body.velocity = new Vector2(speed, 0);
-		CircleCollider2D circle = go.AddComponent<CircleCollider2D>();
-		circle.radius = 0.2f;
-		circle.isTrigger = true;
-		go.AddComponent<BasicProjectile>().particles = go.AddComponent<ParticleSystem>();
-	}
-
 	[Fact]
 	public void AnOwnedShieldComesIntoTheLevelAndTakesTheFirstProjectile()
 	{
@@ -81,13 +67,13 @@ public class PowerUpTests : GameTest
 		Assert.Equal(0, PlayerPrefs.GetInt("PowerUp Shield Amount", -1));
 
 		float x = hero.transform.position.x;
-		Fire(hero.transform.position + Vector3.right * 3, -10);
+		DamageTests.Shoot(hero.transform.position + Vector3.right * 3, new Vector2(-10, 0));
 		Run(0.5f);
 		Assert.False(hero.Dead);
 		Assert.False(shield.collider2D.enabled);
 		Assert.True(hero.transform.position.x < x - 0.2f);
 
-		Fire(hero.transform.position + Vector3.right * 3, -10);
+		DamageTests.Shoot(hero.transform.position + Vector3.right * 3, new Vector2(-10, 0));
 		Run(0.5f);
 		Assert.True(hero.Dead);
 	}

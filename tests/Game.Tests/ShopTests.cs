@@ -13,11 +13,11 @@ public class ShopTests : GameTest
 	{
 		PowerUpManager manager = new GameObject("Power-Up Manager").AddComponent<PowerUpManager>();
 		manager.ownedPowerUps = amounts.Select((a, i) => new OwnedPowerUp { powerUpPrefab = Host.Prefab("Power-Up " + i).transform, amountOwned = a }).ToArray();
-		GameObject strip = Rect("Selector", null, 0);
+		GameObject strip = Scenes.Rect("Selector", null, Vector3.zero);
 		ShopPowerUpSelector selector = strip.AddComponent<ShopPowerUpSelector>();
 		for (int i = 0; i < amounts.Length; i++)
 		{
-			GameObject go = Rect("Power-Up " + i, strip.transform, i * 200);
+			GameObject go = Scenes.Rect("Power-Up " + i, strip.transform, new Vector3(i * 200, 0, 0));
 			ShopPowerUp powerUp = go.AddComponent<ShopPowerUp>();
 			powerUp.price = 30;
 			powerUp.powerUpPrefab = manager.ownedPowerUps[i].powerUpPrefab;
@@ -28,14 +28,6 @@ public class ShopTests : GameTest
 			go.AddComponent<Button>().onClick.AddListener(powerUp.SelectPowerUp);
 		}
 		return selector;
-	}
-
-	static GameObject Rect(string name, Transform parent, float x)
-	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent;
-		go.AddComponent<RectTransform>().anchoredPosition = new Vector2(x, 0);
-		return go;
 	}
 
 	/// <summary>
@@ -64,7 +56,7 @@ public class ShopTests : GameTest
 			PlatformMover mover = hider.gameObject.AddComponent<PlatformMover>();
 			mover.moveAtStart = false;
 			mover.offset = Vector3.up;
-			mover.motion = new CurveTicker { curve = new AnimationCurve(new Keyframe(0, 0), new Keyframe(1, 1)), looping = false };
+			mover.motion = Scenes.Ticker(new Keyframe(0, 0), new Keyframe(1, 1));
 			hider.gameObject.AddComponent<MapHiderStateController>().openingTime = 0.5f;
 			blocker.gameObject.AddComponent<Image>();
 			blocker.mapPieceHider = hider;

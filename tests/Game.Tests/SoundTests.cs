@@ -136,10 +136,7 @@ public class SoundTests : GameTest
 		FootstepsSound footsteps = hero.gameObject.AddComponent<FootstepsSound>();
 		footsteps.footStepsSound = step.transform;
 		footsteps.interval = 0.3f;
-		GameObject water = new GameObject("Water");
-		water.transform.position = new Vector3(3, 1, 0);
-		water.AddComponent<BoxCollider2D>().isTrigger = true;
-		SoundTriggerArea area = water.AddComponent<SoundTriggerArea>();
+		SoundTriggerArea area = Scenes.Box(Scenes.Obj("Water", null, new Vector3(3, 1, 0)), 1, 1, true).gameObject.AddComponent<SoundTriggerArea>();
 		area.playEvent = "Water/Enter";
 		area.stopEvent = "Water/Exit";
 		Run(0.5f);
@@ -154,10 +151,7 @@ public class SoundTests : GameTest
 	/// <summary>A 1 x 1 trigger standing on the floor at x.</summary>
 	static GameObject Area(string name, float x)
 	{
-		GameObject go = new GameObject(name);
-		go.transform.position = new Vector3(x, 0.4f, 0);
-		go.AddComponent<BoxCollider2D>().isTrigger = true;
-		return go;
+		return Scenes.Box(Scenes.Obj(name, null, new Vector3(x, 0.4f, 0)), 1, 1, true).gameObject;
 	}
 
 	[Fact]
@@ -216,8 +210,7 @@ public class SoundTests : GameTest
 
 	static MovableBoxSounds Box(float x, float y)
 	{
-		GameObject go = new GameObject("Box");
-		go.transform.position = new Vector3(x, y, 0);
+		GameObject go = Scenes.Obj("Box", null, new Vector3(x, y, 0));
 		go.AddComponent<Rigidbody2D>().fixedAngle = true;
 		go.AddComponent<BoxCollider2D>();
 		MovableBoxSounds box = go.AddComponent<MovableBoxSounds>();

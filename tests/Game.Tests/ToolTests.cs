@@ -17,9 +17,7 @@ public class ToolTests : GameTest
 		menu.slider.wholeNumbers = true;
 		menu.text = new GameObject("Text").AddComponent<Text>();
 		Scenes.Frame();
-		Host.SetKey(KeyCode.M, true);
-		Scenes.Frame();
-		Host.SetKey(KeyCode.M, false);
+		PauseTests.Press(KeyCode.M);
 		Assert.True(menu.canvas.gameObject.activeSelf);
 		return menu;
 	}

@@ -111,16 +111,13 @@ public class WalkTests : GameTest
 		Roller cog = new GameObject("Cog").AddComponent<Roller>();
 		cog.rotation = new Vector3(0, 0, 90);
 		// Floor teeth stop the hero on its feet sensor, so only the trigger can catch it; others it touches.
-		GameObject teeth = new GameObject("Teeth") { layer = throughTrigger ? Scenes.FloorLayer : 0 };
-		teeth.transform.parent = cog.transform;
+		GameObject teeth = Scenes.Obj("Teeth", cog.transform, Vector3.zero, throughTrigger ? Scenes.FloorLayer : 0);
 		teeth.AddComponent<CircleCollider2D>().radius = 1;
 		Ninja hero = Hero();
 		hero.transform.position = new Vector3(0, 1.7f, 0);
 		if (throughTrigger)
 		{
-			GameObject trigger = new GameObject("Cog Trigger");
-			trigger.transform.parent = hero.transform;
-			trigger.transform.localPosition = Vector3.zero;
+			GameObject trigger = Scenes.Obj("Cog Trigger", hero.transform);
 			trigger.AddComponent<CircleCollider2D>().radius = 0.6f;
 			trigger.collider2D.isTrigger = true;
 			trigger.AddComponent<CogTrigger>();
@@ -145,12 +142,7 @@ public class WalkTests : GameTest
 
 	static T Zone<T>(float x, float width) where T : Component
 	{
-		GameObject zone = new GameObject(typeof(T).Name);
-		zone.transform.position = new Vector3(x, 1, 0);
-		BoxCollider2D box = zone.AddComponent<BoxCollider2D>();
-		box.size = new Vector2(width, 4);
-		box.isTrigger = true;
-		return zone.AddComponent<T>();
+		return Scenes.Box(Scenes.Obj(typeof(T).Name, null, new Vector3(x, 1, 0)), width, 4, true).gameObject.AddComponent<T>();
 	}
 
 	[Fact]

@@ -26,7 +26,7 @@ namespace UnityEngine
 		}
 
 		public static void OpenURL(string url) => Host.OpenedURLs.Add(url);
-		public static void CaptureScreenshot(string filename) => Host.Screenshots.Add(filename);
+		public static void CaptureScreenshot(string filename) { }
 	}
 
 	/// <summary>A real store kept in one file (Host.PlayerPrefsPath), written on Save.</summary>

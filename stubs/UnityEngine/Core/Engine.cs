@@ -46,10 +46,7 @@ namespace UnityEngine
 		internal static IEnumerable<Object> SceneObjects(Type type)
 		{
 			foreach (GameObject go in LiveObjects())
-			{
-				if (type.IsInstanceOfType(go)) yield return go;
 				foreach (Component c in go.components.ToArray()) if (!c.destroyed && type.IsInstanceOfType(c)) yield return c;
-			}
 		}
 
 		/// <summary>Behaviours that receive per-frame messages: enabled, awoken, on active scene objects.</summary>
@@ -84,13 +81,10 @@ namespace UnityEngine
 			else if (!should && b.live) { b.live = false; Call(b, "OnDisable"); }
 		}
 
-		/// <summary>Runs pending Awake/OnEnable for every scene object.</summary>
-		internal static void Flush()
+		/// <summary>Runs pending Awake/OnEnable for every scene object; callers set running, so objects these make wake at once.</summary>
+		static void Flush()
 		{
-			bool was = running;
-			running = true;
-			try { foreach (GameObject go in objects.ToArray()) if (go.transform.parentT == null) Refresh(go); }
-			finally { running = was; }
+			foreach (GameObject go in objects.ToArray()) if (go.transform.parentT == null) Refresh(go);
 		}
 
 		static void EnsureStarted(MonoBehaviour b)
@@ -143,7 +137,6 @@ namespace UnityEngine
 			if (b.awoken) Call(b, "OnDestroy");
 			b.destroyed = true;
 			invokes.RemoveAll(i => i.target == (object)b);
-			StopCoroutines(co => co.owner == (object)b);
 		}
 
 		static void RunDestroys()
@@ -189,11 +182,7 @@ namespace UnityEngine
 				Type pt = ps[0].ParameterType;
 				args = new[] { arg ?? (pt.IsValueType ? Activator.CreateInstance(pt) : null) };
 			}
-			try
-			{
-				object result = m.Invoke(b, args);
-				if (result is IEnumerator e) StartCoroutine(b, e);
-			}
+			try { m.Invoke(b, args); }
 			catch (TargetInvocationException ex) { LogException(ex.InnerException ?? ex); }
 			catch (ArgumentException ex) { LogException(ex); }
 			return true;
@@ -201,16 +190,13 @@ namespace UnityEngine
 
 		internal static void LogException(Exception ex) => Debug.LogError(ex.GetType().Name + ": " + ex.Message + "\n" + ex.StackTrace);
 
-		/// <summary>toDisabled: physics messages reach disabled behaviours too, as in Unity.</summary>
-		internal static void Message(IEnumerable<GameObject> targets, string name, object value, SendMessageOptions options, bool toDisabled = false)
+		/// <summary>To the enabled behaviours of an active scene object; toDisabled: physics messages reach disabled behaviours too, as in Unity.</summary>
+		internal static void Message(GameObject go, string name, object value, SendMessageOptions options, bool toDisabled = false)
 		{
 			bool received = false;
-			foreach (GameObject go in targets)
-			{
-				if (go.destroyed || !go.activeInHierarchy || go.IsAsset) continue;
+			if (go.activeInHierarchy && !go.IsAsset)
 				foreach (Component c in go.components.ToArray())
 					if (c is MonoBehaviour b && !b.destroyed && (b.isEnabled || toDisabled)) received |= Call(b, name, value, true);
-			}
 			if (!received && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + name + " has no receiver!");
 		}
 
@@ -241,7 +227,6 @@ namespace UnityEngine
 
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
-			if (routine == null) return null;
 			if (!owner.gameObject.activeInHierarchy)
 			{
 				Debug.LogError("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!");
@@ -253,57 +238,22 @@ namespace UnityEngine
 			return co;
 		}
 
-		internal static void StopCoroutines(Predicate<Coroutine> match)
-		{
-			foreach (Coroutine co in coroutines.FindAll(match)) co.done = true;
-			coroutines.RemoveAll(match);
-		}
-
+		/// <summary>Runs the routine to its next yield, which waits one frame; it ends when done or when its owner is gone or inactive.</summary>
 		static void Step(Coroutine co)
 		{
-			if (co.done) return;
 			bool more = false;
 			if (Object.Alive(co.owner) && co.owner.gameObject.activeInHierarchy)
 			{
 				try { more = co.routine.MoveNext(); }
 				catch (Exception ex) { LogException(ex); }
 			}
-			if (co.done) return;
-			if (!more) { Finish(co); return; }
-			co.frame = frameCount;
-			co.child = null;
-			switch (co.routine.Current)
-			{
-				case WaitForSeconds w: co.wait = Coroutine.Wait.Seconds; co.until = Now + w.seconds; break;
-				case WaitForEndOfFrame _: co.wait = Coroutine.Wait.EndOfFrame; break;
-				case WaitForFixedUpdate _: co.wait = Coroutine.Wait.FixedUpdate; break;
-				case Coroutine c: co.wait = c.done ? Coroutine.Wait.Frame : Coroutine.Wait.Routine; co.child = c; break;
-				case IEnumerator e:
-					Coroutine nested = StartCoroutine(co.owner, e);
-					co.wait = nested == null || nested.done ? Coroutine.Wait.Frame : Coroutine.Wait.Routine;
-					co.child = nested;
-					break;
-				default: co.wait = Coroutine.Wait.Frame; break;
-			}
+			if (more) co.frame = frameCount;
+			else coroutines.Remove(co);
 		}
 
-		static void Finish(Coroutine co)
+		static void RunCoroutines()
 		{
-			co.done = true;
-			coroutines.Remove(co);
-			foreach (Coroutine parent in coroutines.FindAll(p => p.child == co && p.wait == Coroutine.Wait.Routine)) Step(parent);
-		}
-
-		static void RunCoroutines(Coroutine.Wait phase)
-		{
-			foreach (Coroutine co in coroutines.ToArray())
-			{
-				if (co.done || co.wait != phase) continue;
-				bool ready = phase == Coroutine.Wait.Frame ? co.frame < frameCount
-					: phase == Coroutine.Wait.Seconds ? co.frame < frameCount && Reached(co.until)
-					: phase != Coroutine.Wait.Routine;
-				if (ready) Step(co);
-			}
+			foreach (Coroutine co in coroutines.ToArray()) if (co.frame < frameCount) Step(co);
 		}
 
 		// ---- the frame ----
@@ -332,18 +282,15 @@ namespace UnityEngine
 					{
 						Broadcast(LiveBehaviours(), "FixedUpdate", true);
 						Physics2D.Simulate(Time.fixedDeltaTime);
-						RunCoroutines(Coroutine.Wait.FixedUpdate);
 					}
 					finally { inFixed = false; }
 				}
 
 				Broadcast(LiveBehaviours(), "Update", true);
-				RunCoroutines(Coroutine.Wait.Frame);
-				RunCoroutines(Coroutine.Wait.Seconds);
+				RunCoroutines();
 				RunInvokes();
 				Broadcast(LiveBehaviours(), "LateUpdate", true);
 				Broadcast(LiveBehaviours(), "OnGUI", false);
-				RunCoroutines(Coroutine.Wait.EndOfFrame);
 				RunDestroys();
 				if (pendingLevel >= 0)
 				{
@@ -372,10 +319,13 @@ namespace UnityEngine
 			building = true;
 			try { scenes[index].build(); }
 			finally { building = false; }
-			Flush();
 			bool was = running;
 			running = true;
-			try { Broadcast(LiveBehaviours(), "OnLevelWasLoaded", false, index, true); }
+			try
+			{
+				Flush();
+				Broadcast(LiveBehaviours(), "OnLevelWasLoaded", false, index, true);
+			}
 			finally { running = was; }
 		}
 	}

@@ -17,10 +17,7 @@ namespace UnityEngine
 		public GameObject gameObject => this;
 
 		public GameObject() : this("New Game Object") { }
-		public GameObject(string name, params Type[] components) : this(name, false)
-		{
-			foreach (Type t in components) AddComponent(t);
-		}
+		public GameObject(string name) : this(name, false) { }
 		internal GameObject(string name, bool rect)
 		{
 			objName = name;
@@ -61,21 +58,20 @@ namespace UnityEngine
 		/// [Serializable] classes that are null become empty ones (nested up to Unity's depth of 7).</summary>
 		static void SerializedDefaults(object o, int depth)
 		{
-			for (Type t = o.GetType(); t != null && t != typeof(MonoBehaviour) && t != typeof(object); t = t.BaseType)
-				foreach (var f in t.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly))
+			foreach (var f in Cloner.SerializedFields(o.GetType()))
+			{
+				Type ft = f.FieldType;
+				if (f.GetValue(o) != null) continue;
+				if (ft == typeof(string)) f.SetValue(o, "");
+				else if (ft.IsArray) f.SetValue(o, Array.CreateInstance(ft.GetElementType(), 0));
+				else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(o, Activator.CreateInstance(ft));
+				else if (depth < 7 && ft.IsClass && ft.IsDefined(typeof(SerializableAttribute), false) && !typeof(Object).IsAssignableFrom(ft) && ft.GetConstructor(Type.EmptyTypes) != null)
 				{
-					Type ft = f.FieldType;
-					if (f.GetValue(o) != null || (f.Attributes & System.Reflection.FieldAttributes.NotSerialized) != 0 || !(f.IsPublic || f.IsDefined(typeof(SerializeField), false))) continue;
-					if (ft == typeof(string)) f.SetValue(o, "");
-					else if (ft.IsArray) f.SetValue(o, Array.CreateInstance(ft.GetElementType(), 0));
-					else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(o, Activator.CreateInstance(ft));
-					else if (depth < 7 && ft.IsClass && ft.IsDefined(typeof(SerializableAttribute), false) && !typeof(Object).IsAssignableFrom(ft) && ft.GetConstructor(Type.EmptyTypes) != null)
-					{
-						object v = Activator.CreateInstance(ft);
-						SerializedDefaults(v, depth + 1);
-						f.SetValue(o, v);
-					}
+					object v = Activator.CreateInstance(ft);
+					SerializedDefaults(v, depth + 1);
+					f.SetValue(o, v);
 				}
+			}
 		}
 
 		public Component GetComponent(Type type)
@@ -105,17 +101,10 @@ namespace UnityEngine
 		public Component GetComponentInChildren(Type type) { var all = GetComponentsInChildren(type); return all.Length > 0 ? all[0] : null; }
 		public T GetComponentInChildren<T>() => (T)(object)GetComponentInChildren(typeof(T));
 
-		/// <summary>Active object by name; "a/b" finds child b of an object named a.</summary>
+		/// <summary>Active object by name.</summary>
 		public static GameObject Find(string name)
 		{
-			string[] path = name.Trim('/').Split(new[] { '/' }, 2);
-			foreach (GameObject go in Engine.LiveObjects())
-			{
-				if (go.objName != path[0]) continue;
-				if (path.Length == 1) return go;
-				Transform t = go.transform.Find(path[1]);
-				if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
-			}
+			foreach (GameObject go in Engine.LiveObjects()) if (go.objName == name) return go;
 			return null;
 		}
 		public static GameObject FindGameObjectWithTag(string tag)
@@ -126,7 +115,7 @@ namespace UnityEngine
 
 		public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
 		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-			=> Engine.Message(new[] { this }, methodName, value, options);
+			=> Engine.Message(this, methodName, value, options);
 
 		// Unity 4 shortcut properties.
 		public Rigidbody2D rigidbody2D => GetComponent<Rigidbody2D>();

@@ -10,7 +10,6 @@ namespace UnityEngine
 	{
 		public static List<string> Log { get; } = new List<string>();
 		public static List<string> OpenedURLs { get; } = new List<string>();
-		public static List<string> Screenshots { get; } = new List<string>();
 
 		/// <summary>Setting it loads that file (a missing file is an empty store).</summary>
 		public static string PlayerPrefsPath
@@ -35,7 +34,6 @@ namespace UnityEngine
 			Application.loadedLevelName = "";
 			Log.Clear();
 			OpenedURLs.Clear();
-			Screenshots.Clear();
 			PlayerPrefs.Load();
 			Physics2D.Reset();
 			if (resetHooks == null)

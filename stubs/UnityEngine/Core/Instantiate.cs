@@ -31,11 +31,10 @@ namespace UnityEngine
 			}
 			GameObject root = CloneTree(source, null, map);
 			foreach (var pair in new List<KeyValuePair<object, object>>(map))
-				if (pair.Key is Component c && !(c is Transform && c.GetType() == typeof(Transform))) CopyFields(c, pair.Value, map, 0);
+				if (pair.Key is Component c) CopyFields(c, pair.Value, map, 0);
 			root.objName = source.objName + "(Clone)";
 			root.transform.lpos = position ?? source.transform.position;
 			root.transform.lrot = rotation ?? source.transform.rotation;
-			root.transform.lscale = source.transform.lscale;
 			Engine.Changed(root);
 			return (Object)map[original];
 		}
@@ -66,18 +65,21 @@ namespace UnityEngine
 		static bool IsEngineBase(Type t) => t == typeof(object) || t == typeof(Object) || t == typeof(Component) || t == typeof(Behaviour)
 			|| t == typeof(MonoBehaviour) || t == typeof(Transform);
 
-		static void CopyFields(object src, object dst, Dictionary<object, object> map, int depth)
+		/// <summary>The fields of the rule above, class by class down to the engine's base classes; AddComponent also fills their defaults from it.</summary>
+		internal static IEnumerable<FieldInfo> SerializedFields(Type type)
 		{
-			for (Type t = src.GetType(); t != null && !IsEngineBase(t); t = t.BaseType)
-			{
-				bool engine = t.Assembly == stubs;
+			for (Type t = type; t != null && !IsEngineBase(t); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(Fields))
 				{
 					if (f.IsDefined(typeof(NonSerializedAttribute), false)) continue;
-					if (!engine && (f.IsInitOnly || !(f.IsPublic || f.IsDefined(typeof(SerializeField))))) continue;
-					if (Copy(f.GetValue(src), f.FieldType, engine, map, depth, out object value)) f.SetValue(dst, value);
+					if (t.Assembly == stubs || !f.IsInitOnly && (f.IsPublic || f.IsDefined(typeof(SerializeField)))) yield return f;
 				}
-			}
+		}
+
+		static void CopyFields(object src, object dst, Dictionary<object, object> map, int depth)
+		{
+			foreach (FieldInfo f in SerializedFields(src.GetType()))
+				if (Copy(f.GetValue(src), f.FieldType, f.DeclaringType.Assembly == stubs, map, depth, out object value)) f.SetValue(dst, value);
 		}
 
 		/// <summary>False when the value is not copied (a game field of a type Unity does not serialize).</summary>

@@ -4,8 +4,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum Space { World, Self }
-
 	public class Transform : Component, IEnumerable
 	{
 		internal Vector3 lpos, lscale = Vector3.one;
@@ -57,38 +55,26 @@ namespace UnityEngine
 		}
 		static Vector3 Divide(Vector3 v, Vector3 s) => new Vector3(s.x == 0 ? 0 : v.x / s.x, s.y == 0 ? 0 : v.y / s.y, s.z == 0 ? 0 : v.z / s.z);
 
-		public void Rotate(Vector3 eulerAngles, Space relativeTo = Space.Self)
-		{
-			Quaternion q = Quaternion.Euler(eulerAngles);
-			if (relativeTo == Space.Self) lrot = lrot * q;
-			else rotation = q * rotation;
-		}
-		public void Rotate(float xAngle, float yAngle, float zAngle, Space relativeTo = Space.Self) => Rotate(new Vector3(xAngle, yAngle, zAngle), relativeTo);
-		public void Rotate(Vector3 axis, float angle, Space relativeTo = Space.Self)
-		{
-			Quaternion q = Quaternion.AngleAxis(angle, axis);
-			if (relativeTo == Space.Self) lrot = lrot * q;
-			else rotation = q * rotation;
-		}
+		/// <summary>Rotates about the object's own axes.</summary>
+		public void Rotate(Vector3 eulerAngles) => lrot = lrot * Quaternion.Euler(eulerAngles);
 
-		public Transform parent { get { return parentT; } set { SetParent(value); } }
-
-		/// <summary>Keeps the world pose unless <paramref name="worldPositionStays"/> is false.</summary>
-		public void SetParent(Transform newParent, bool worldPositionStays = true)
+		/// <summary>Setting it keeps the world pose.</summary>
+		public Transform parent
 		{
-			if (newParent == (object)parentT) return;
-			Vector3 pos = position, scale = lossyScale;
-			Quaternion rot = rotation;
-			parentT?.children.Remove(this);
-			parentT = newParent;
-			newParent?.children.Add(this);
-			if (worldPositionStays)
+			get { return parentT; }
+			set
 			{
+				if (value == (object)parentT) return;
+				Vector3 pos = position, scale = lossyScale;
+				Quaternion rot = rotation;
+				parentT?.children.Remove(this);
+				parentT = value;
+				value?.children.Add(this);
 				position = pos;
 				rotation = rot;
-				lscale = newParent == null ? scale : Divide(scale, newParent.lossyScale);
+				lscale = value == null ? scale : Divide(scale, value.lossyScale);
+				Engine.Changed(gameObject);
 			}
-			Engine.Changed(gameObject);
 		}
 
 		public Transform root { get { Transform t = this; while (t.parentT != null) t = t.parentT; return t; } }
@@ -97,17 +83,8 @@ namespace UnityEngine
 		public Transform GetChild(int index) => children[index];
 		public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
 
-		/// <summary>Child by name (inactive ones too); "a/b" walks down the path.</summary>
-		public Transform Find(string name)
-		{
-			Transform t = this;
-			foreach (string part in name.Split('/'))
-			{
-				t = t.children.Find(c => c.name == part);
-				if (t == null) return null;
-			}
-			return t;
-		}
+		/// <summary>Child by name (inactive ones too).</summary>
+		public Transform Find(string name) => children.Find(c => c.name == name);
 		public Transform FindChild(string name) => Find(name);
 
 		internal void MakeRect()

@@ -39,29 +39,22 @@ namespace UnityEngine
 			return d;
 		}
 
+		/// <summary>Critically damped spring towards target over Time.deltaTime (Unity's formula; never overshoots).</summary>
 		public static float SmoothDamp(float current, float target, ref float currentVelocity, float smoothTime)
-			=> SmoothDamp(current, target, ref currentVelocity, smoothTime, Infinity, Time.deltaTime);
-		public static float SmoothDamp(float current, float target, ref float currentVelocity, float smoothTime, float maxSpeed)
-			=> SmoothDamp(current, target, ref currentVelocity, smoothTime, maxSpeed, Time.deltaTime);
-		/// <summary>Critically damped spring towards target (Unity's formula; never overshoots).</summary>
-		public static float SmoothDamp(float current, float target, ref float currentVelocity, float smoothTime, float maxSpeed, float deltaTime)
 		{
+			float deltaTime = Time.deltaTime;
 			smoothTime = Math.Max(0.0001f, smoothTime);
 			float omega = 2f / smoothTime;
 			float x = omega * deltaTime;
 			float exp = 1f / (1f + x + 0.48f * x * x + 0.235f * x * x * x);
 			float change = current - target;
-			float originalTo = target;
-			float maxChange = maxSpeed * smoothTime;
-			change = Clamp(change, -maxChange, maxChange);
-			target = current - change;
 			float temp = (currentVelocity + omega * change) * deltaTime;
 			currentVelocity = (currentVelocity - omega * temp) * exp;
 			float output = target + (change + temp) * exp;
-			if (originalTo - current > 0f == output > originalTo)
+			if (target - current > 0f == output > target)
 			{
-				output = originalTo;
-				currentVelocity = deltaTime > 0 ? (output - originalTo) / deltaTime : 0;
+				output = target;
+				currentVelocity = 0;
 			}
 			return output;
 		}

@@ -66,40 +66,11 @@ namespace UnityEngine
 		{
 			Vector3 f = forward.normalized;
 			if (f.sqrMagnitude == 0) return identity;
-			Vector3 r = Vector3.Cross(upwards, f);
-			if (r.sqrMagnitude < 1e-12f) return FromToRotation(Vector3.forward, f);
-			r = r.normalized;
-			Vector3 u = Vector3.Cross(f, r);
-			return FromBasis(r, u, f);
-		}
-
-		/// <summary>Quaternion from the columns of a rotation matrix.</summary>
-		internal static Quaternion FromBasis(Vector3 c0, Vector3 c1, Vector3 c2)
-		{
-			float m00 = c0.x, m10 = c0.y, m20 = c0.z, m01 = c1.x, m11 = c1.y, m21 = c1.z, m02 = c2.x, m12 = c2.y, m22 = c2.z;
-			float t = m00 + m11 + m22;
-			Quaternion q;
-			if (t > 0)
-			{
-				float s = (float)Math.Sqrt(t + 1) * 2;
-				q = new Quaternion((m21 - m12) / s, (m02 - m20) / s, (m10 - m01) / s, 0.25f * s);
-			}
-			else if (m00 > m11 && m00 > m22)
-			{
-				float s = (float)Math.Sqrt(1 + m00 - m11 - m22) * 2;
-				q = new Quaternion(0.25f * s, (m01 + m10) / s, (m02 + m20) / s, (m21 - m12) / s);
-			}
-			else if (m11 > m22)
-			{
-				float s = (float)Math.Sqrt(1 + m11 - m00 - m22) * 2;
-				q = new Quaternion((m01 + m10) / s, 0.25f * s, (m12 + m21) / s, (m02 - m20) / s);
-			}
-			else
-			{
-				float s = (float)Math.Sqrt(1 + m22 - m00 - m11) * 2;
-				q = new Quaternion((m02 + m20) / s, (m12 + m21) / s, 0.25f * s, (m10 - m01) / s);
-			}
-			return Normalize(q);
+			// Turn z onto f, then roll about f until y meets the part of upwards across f (no roll when upwards lies along f).
+			Quaternion q = FromToRotation(Vector3.forward, f);
+			Vector3 up = q * Vector3.up, want = upwards - Vector3.Dot(upwards, f) * f;
+			float roll = (float)Math.Atan2(Vector3.Dot(Vector3.Cross(up, want), f), Vector3.Dot(up, want));
+			return AngleAxis(roll * Mathf.Rad2Deg, f) * q;
 		}
 
 		public static Quaternion FromToRotation(Vector3 from, Vector3 to)
@@ -131,9 +102,9 @@ namespace UnityEngine
 			return m < Mathf.Epsilon ? identity : new Quaternion(q.x / m, q.y / m, q.z / m, q.w / m);
 		}
 
-		public static Quaternion Lerp(Quaternion a, Quaternion b, float t) => LerpUnclamped(a, b, Mathf.Clamp01(t));
-		public static Quaternion LerpUnclamped(Quaternion a, Quaternion b, float t)
+		public static Quaternion Lerp(Quaternion a, Quaternion b, float t)
 		{
+			t = Mathf.Clamp01(t);
 			if (Dot(a, b) < 0) b = new Quaternion(-b.x, -b.y, -b.z, -b.w);
 			return Normalize(new Quaternion(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t, a.w + (b.w - a.w) * t));
 		}
@@ -157,7 +128,6 @@ namespace UnityEngine
 
 		public override bool Equals(object o) => o is Quaternion q && x.Equals(q.x) && y.Equals(q.y) && z.Equals(q.z) && w.Equals(q.w);
 		public override int GetHashCode() => x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2) ^ (w.GetHashCode() >> 1);
-		public override string ToString() => string.Format("({0:F1}, {1:F1}, {2:F1}, {3:F1})", x, y, z, w);
 	}
 
 	/// <summary>Column-major 4x4 matrix: mRC is row R, column C.</summary>
@@ -230,21 +200,6 @@ namespace UnityEngine
 				for (int c = 0; c < 4; c++)
 					m[r, c] = a[r, 0] * b[0, c] + a[r, 1] * b[1, c] + a[r, 2] * b[2, c] + a[r, 3] * b[3, c];
 			return m;
-		}
-
-		public static bool operator ==(Matrix4x4 a, Matrix4x4 b)
-		{
-			for (int i = 0; i < 16; i++) if (a[i] != b[i]) return false;
-			return true;
-		}
-		public static bool operator !=(Matrix4x4 a, Matrix4x4 b) => !(a == b);
-		public override bool Equals(object o) => o is Matrix4x4 m && this == m;
-		public override int GetHashCode() { int h = 0; for (int i = 0; i < 16; i++) h = h * 31 + this[i].GetHashCode(); return h; }
-		public override string ToString()
-		{
-			var sb = new System.Text.StringBuilder();
-			for (int r = 0; r < 4; r++) sb.AppendFormat("{0:F5}\t{1:F5}\t{2:F5}\t{3:F5}\n", this[r, 0], this[r, 1], this[r, 2], this[r, 3]);
-			return sb.ToString();
 		}
 	}
 }

@@ -10,9 +10,6 @@ namespace UnityEngine
 
 		public float speed { get; set; } = 1f;
 
-		/// <summary>Stand-in only: the state last started by Play (null before any).</summary>
-		public string currentState { get; private set; }
-
 		public void SetBool(string name, bool value) { parameters[name] = value; }
 		/// <summary>Also true for a trigger that is set.</summary>
 		public bool GetBool(string name) { object v; return triggers.Contains(name) || (parameters.TryGetValue(name, out v) && v is bool b && b); }
@@ -24,9 +21,8 @@ namespace UnityEngine
 		/// <summary>Stand-in only: whether the trigger is set (not yet reset or consumed).</summary>
 		public bool IsTriggerSet(string name) => triggers.Contains(name);
 
-		public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity)
+		public void Play(string stateName, int layer, float normalizedTime)
 		{
-			currentState = stateName;
 			triggers.Clear();
 		}
 	}

@@ -3,8 +3,8 @@ namespace UnityEngine
 {
 	public class AudioClip : Object { }
 
-	/// <summary>Plays until stopped (clip lengths are not timed). With playOnAwake and a clip it counts as
-	/// started from the first time it is seen enabled on an active object (Unity plays it on awake).</summary>
+	/// <summary>Plays until stopped (clip lengths are not timed). With a clip it counts as started from the
+	/// first time it is seen enabled on an active object (Unity's play on awake, on by default).</summary>
 	public class AudioSource : Behaviour
 	{
 		bool playing, awakePlayDone;
@@ -12,12 +12,11 @@ namespace UnityEngine
 		public AudioClip clip { get; set; }
 		public float volume { get; set; } = 1f;
 		public float pitch { get; set; } = 1f;
-		public bool playOnAwake { get; set; } = true;
 		public bool isPlaying { get { PlayOnAwake(); return playing; } }
 
 		void PlayOnAwake()
 		{
-			if (awakePlayDone || !playOnAwake || clip == null || !enabled || gameObject == null || !gameObject.activeInHierarchy) return;
+			if (awakePlayDone || clip == null || !enabled || gameObject == null || !gameObject.activeInHierarchy) return;
 			awakePlayDone = true;
 			playing = true;
 		}

@@ -1,9 +1,8 @@
 // Stand-in for the Unity engine's UnityEngine.EventSystems (handler interfaces, event data, UIBehaviour): no input module; tests call the handlers directly.
 namespace UnityEngine.EventSystems
 {
-	public interface IEventSystemHandler { }
-	public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
-	public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
+	public interface IPointerDownHandler { void OnPointerDown(PointerEventData eventData); }
+	public interface IPointerUpHandler { void OnPointerUp(PointerEventData eventData); }
 
 	public abstract class UIBehaviour : MonoBehaviour
 	{

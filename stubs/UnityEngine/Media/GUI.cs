@@ -4,7 +4,6 @@ namespace UnityEngine
 	public static class GUI
 	{
 		public static Color color { get; set; } = Color.white;
-		public static bool enabled { get; set; } = true;
 
 		/// <summary>Host: the text of every label drawn since Host.Reset, oldest first.</summary>
 		public static readonly System.Collections.Generic.List<string> Labels = new System.Collections.Generic.List<string>();
@@ -13,9 +12,7 @@ namespace UnityEngine
 		public static void Label(Rect position, string text, GUIStyle style) { Labels.Add(text); }
 
 		/// <summary>True when the host's click for this frame (Host.ClickGUI, read through Host.GUIClick) lies inside position.</summary>
-		public static bool Button(Rect position, string text) { return Clicked(position); }
-
-		static bool Clicked(Rect position) => enabled && Host.GUIClick.HasValue && position.Contains(Host.GUIClick.Value);
+		public static bool Button(Rect position, string text) => Host.GUIClick.HasValue && position.Contains(Host.GUIClick.Value);
 	}
 
 	public class GUIStyleState

@@ -1,6 +1,4 @@
-// Stand-in for the Unity engine's rendering types (Renderer, SpriteRenderer, Sprite, Material, Shader, Texture, Texture2D, RenderTexture, Font, TextMesh, Gizmos): they keep what is set on them and draw nothing.
-using System.Collections.Generic;
-
+// Stand-in for the Unity engine's rendering types (Renderer, SpriteRenderer, Sprite, Material, Texture, Texture2D, RenderTexture, Font, TextMesh, Gizmos): they keep what is set on them and draw nothing.
 namespace UnityEngine
 {
 	public class Renderer : Component
@@ -15,7 +13,7 @@ namespace UnityEngine
 			{
 				if (m_Material == null || m_Material.instanceOwner != this)
 				{
-					m_Material = m_Material != null ? new Material(m_Material) : new Material((Shader)null);
+					m_Material = m_Material != null ? new Material(m_Material) : new Material();
 					m_Material.instanceOwner = this;
 				}
 				return m_Material;
@@ -31,28 +29,19 @@ namespace UnityEngine
 
 	public class Sprite : Object { }
 
-	public class Shader : Object { }
-
 	public class Material : Object
 	{
-		readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
 		internal Renderer instanceOwner;
 
-		public Shader shader { get; set; }
-
-		public Material(Shader shader) { this.shader = shader; }
+		internal Material() { }
 		public Material(Material source)
 		{
 			name = source.name;
-			shader = source.shader;
-			colors = new Dictionary<string, Color>(source.colors);
+			color = source.color;
 		}
 
-		/// <summary>"_Color"; white until set.</summary>
-		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
-
-		public void SetColor(string property, Color value) { colors[property] = value; }
-		public Color GetColor(string property) { Color c; return colors.TryGetValue(property, out c) ? c : Color.white; }
+		/// <summary>White until set.</summary>
+		public Color color { get; set; } = Color.white;
 	}
 
 	public class Texture : Object

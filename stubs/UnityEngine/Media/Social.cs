@@ -1,18 +1,13 @@
 // Stand-in for the Unity engine's Social API with UnityEngine.SocialPlatforms (+ .GameCenter): a local, in-memory platform service; callbacks answer at once.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine.SocialPlatforms;
 using UnityEngine.SocialPlatforms.Impl;
 
 namespace UnityEngine.SocialPlatforms
 {
 	public enum TimeScope { AllTime }
-
-	public struct Range
-	{
-		public int from, count;
-		public Range(int fromValue, int valueCount) { from = fromValue; count = valueCount; }
-	}
 
 	public interface IUserProfile
 	{
@@ -28,8 +23,8 @@ namespace UnityEngine.SocialPlatforms
 
 	public interface IScore
 	{
-		string leaderboardID { get; set; }
-		long value { get; set; }
+		string leaderboardID { get; }
+		long value { get; }
 		string userID { get; }
 		int rank { get; }
 	}
@@ -47,21 +42,20 @@ namespace UnityEngine.SocialPlatforms.Impl
 	public class UserProfile : IUserProfile
 	{
 		public UserProfile(string id, string userName) { this.id = id; this.userName = userName; }
-		public string userName { get; internal set; }
+		public string userName { get; }
 		public string id { get; }
-		public override string ToString() => id + " - " + userName;
 	}
 
 	public class LocalUser : UserProfile, ILocalUser
 	{
-		public LocalUser() : base(Social.LocalUserId, Social.LocalUserName) { }
-		public bool authenticated { get; internal set; }
+		public LocalUser() : base(Social.LocalUserId, "Player") { }
+		public bool authenticated { get; private set; }
 
-		/// <summary>Succeeds (at once) unless the host set Social.AuthenticationSucceeds to false.</summary>
+		/// <summary>Succeeds at once.</summary>
 		public void Authenticate(Action<bool> callback)
 		{
-			authenticated = Social.AuthenticationSucceeds;
-			callback?.Invoke(authenticated);
+			authenticated = true;
+			callback?.Invoke(true);
 		}
 	}
 
@@ -72,12 +66,10 @@ namespace UnityEngine.SocialPlatforms.Impl
 			this.leaderboardID = leaderboardID; this.value = value; this.userID = userID; this.rank = rank;
 		}
 
-		public string leaderboardID { get; set; }
-		public long value { get; set; }
+		public string leaderboardID { get; }
+		public long value { get; }
 		public string userID { get; }
 		public int rank { get; }
-
-		public override string ToString() => "Rank: '" + rank + "' Value: '" + value + "' Category: '" + leaderboardID + "' PlayerID: '" + userID + "'";
 	}
 
 	/// <summary>Scores come back ranked ascending by value (rank 1 = lowest, as fits the game's time boards;
@@ -85,10 +77,9 @@ namespace UnityEngine.SocialPlatforms.Impl
 	public class Leaderboard : ILeaderboard
 	{
 		public string id { get; set; } = "";
-		public Range range { get; set; } = new Range(1, 10);
 		public IScore[] scores { get; private set; } = new IScore[0];
 
-		/// <summary>Fills scores (the range's window of the ranked list). Fails while the local user is not authenticated.</summary>
+		/// <summary>Fills scores with ranks 1-10 (Unity's default range). Fails while the local user is not authenticated.</summary>
 		public void LoadScores(Action<bool> callback)
 		{
 			if (!Social.localUser.authenticated)
@@ -97,15 +88,7 @@ namespace UnityEngine.SocialPlatforms.Impl
 				callback?.Invoke(false);
 				return;
 			}
-			List<Score> ranked = Social.Ranked(id);
-			var list = new List<IScore>();
-			int from = Math.Max(1, range.from), count = range.count > 0 ? range.count : int.MaxValue;
-			foreach (Score s in ranked)
-			{
-				if (s.rank < from || list.Count >= count) continue;
-				list.Add(s);
-			}
-			scores = list.ToArray();
+			scores = Social.Ranked(id).Take(10).ToArray();
 			callback?.Invoke(true);
 		}
 	}
@@ -117,19 +100,16 @@ namespace UnityEngine
 	/// the last reported progress. Members marked "host" are stand-in only, for tests.</summary>
 	public static class Social
 	{
-		class Entry { public string userId; public long value; public int order; }
+		class Entry { public string userId; public long value; }
 
 		public const string LocalUserId = "local-player";
-		public const string LocalUserName = "Player";
 
 		static LocalUser user = new LocalUser();
+		/// <summary>Each board's entries in report order.</summary>
 		static readonly Dictionary<string, List<Entry>> boards = new Dictionary<string, List<Entry>>();
 		static readonly Dictionary<string, string> userNames = new Dictionary<string, string>();
 		static readonly Dictionary<string, double> achievements = new Dictionary<string, double>();
-		static int reportCount;
 
-		/// <summary>Host: whether Authenticate succeeds (default true).</summary>
-		public static bool AuthenticationSucceeds = true;
 		/// <summary>Host: how many times ShowAchievementsUI was called.</summary>
 		public static int AchievementsUIShown { get; private set; }
 
@@ -140,7 +120,7 @@ namespace UnityEngine
 		{
 			user = new LocalUser();
 			boards.Clear(); userNames.Clear(); achievements.Clear();
-			reportCount = 0; AchievementsUIShown = 0; AuthenticationSucceeds = true;
+			AchievementsUIShown = 0;
 		}
 
 		/// <summary>Host: records another user's score (their last reported value on that board).</summary>
@@ -202,18 +182,15 @@ namespace UnityEngine
 			List<Entry> list;
 			if (!boards.TryGetValue(board, out list)) boards[board] = list = new List<Entry>();
 			list.RemoveAll(x => x.userId == userId);
-			list.Add(new Entry { userId = userId, value = value, order = reportCount++ });
+			list.Add(new Entry { userId = userId, value = value });
 		}
 
-		internal static List<Score> Ranked(string board)
+		/// <summary>The board's scores ranked lowest first; ties keep report order (a stable sort).</summary>
+		internal static IEnumerable<Score> Ranked(string board)
 		{
 			List<Entry> list;
-			var entries = boards.TryGetValue(board ?? "", out list) ? new List<Entry>(list) : new List<Entry>();
-			entries.Sort((a, b) => a.value != b.value ? a.value.CompareTo(b.value) : a.order.CompareTo(b.order));
-			var ranked = new List<Score>();
-			for (int i = 0; i < entries.Count; i++)
-				ranked.Add(new Score(board, entries[i].value, entries[i].userId, i + 1));
-			return ranked;
+			if (!boards.TryGetValue(board ?? "", out list)) return new Score[0];
+			return list.OrderBy(e => e.value).Select((e, i) => new Score(board, e.value, e.userId, i + 1));
 		}
 	}
 }

@@ -35,41 +35,32 @@ namespace UnityEngine.UI
 		public Color color { get; set; } = Color.white;
 	}
 
-	public abstract class MaskableGraphic : Graphic { }
-
-	public class Text : MaskableGraphic
+	public class Text : Graphic
 	{
 		public string text { get; set; } = "";
 		public Font font { get; set; }
 		public int fontSize { get; set; } = 14;
 	}
 
-	public class Image : MaskableGraphic
+	public class Image : Graphic
 	{
 		public Sprite sprite { get; set; }
 	}
 
-	public class Selectable : UIBehaviour
-	{
-		public bool interactable { get; set; } = true;
-
-		public bool IsInteractable() => interactable && IsActive();
-	}
-
-	public class Button : Selectable
+	public class Button : UIBehaviour
 	{
 		[Serializable] public class ButtonClickedEvent : UnityEvent { }
 
 		public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
 
-		/// <summary>A click: onClick runs when the button is active, enabled and interactable.</summary>
+		/// <summary>A click: onClick runs when the button is active and enabled.</summary>
 		public virtual void OnPointerClick(PointerEventData eventData)
 		{
-			if (IsInteractable()) onClick.Invoke();
+			if (IsActive()) onClick.Invoke();
 		}
 	}
 
-	public class Slider : Selectable
+	public class Slider : UIBehaviour
 	{
 		float m_Value, m_Max = 1f;
 		bool m_Whole;

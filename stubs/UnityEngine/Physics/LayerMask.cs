@@ -22,15 +22,11 @@ namespace UnityEngine
 			if (string.IsNullOrEmpty(name)) return -1;
 			int i = Array.IndexOf(names, name);
 			if (i >= 0) return i;
-			lock (added)
-			{
-				if (added.TryGetValue(name, out i)) return i;
-				if (8 + added.Count > 31) return -1;
-				i = 8 + added.Count;
-				added[name] = i;
-				return i;
-			}
+			if (added.TryGetValue(name, out i)) return i;
+			if (8 + added.Count > 31) return -1;
+			i = 8 + added.Count;
+			added[name] = i;
+			return i;
 		}
-
 	}
 }

@@ -9,16 +9,13 @@ namespace UnityEngine
 		public Vector2 point { get; internal set; }
 		public Vector2 normal { get; internal set; }
 		public float distance { get; internal set; }
-		/// <summary>distance / the ray's length (0 for an unlimited ray).</summary>
-		public float fraction { get; internal set; }
 		public Collider2D collider { get; internal set; }
-		public Rigidbody2D rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
 		/// <summary>As in Unity: the hit collider's rigidbody transform if it has one, else the collider's.</summary>
 		public Transform transform
 		{
 			get
 			{
-				Rigidbody2D rb = rigidbody;
+				Rigidbody2D rb = collider != null ? collider.attachedRigidbody : null;
 				return rb != null ? rb.transform : collider != null ? collider.transform : null;
 			}
 		}
@@ -29,9 +26,7 @@ namespace UnityEngine
 	public static class Physics2D
 	{
 		public const int DefaultRaycastLayers = ~(1 << 2);
-		public static Vector2 gravity = new Vector2(0f, -9.81f);
-		/// <summary>Unity 4 default: raycasts hit triggers.</summary>
-		public static bool queriesHitTriggers = true;
+		internal static readonly Vector2 gravity = new Vector2(0f, -9.81f);
 
 		/// <summary>Colliders this close (or overlapping) count as touching.</summary>
 		const float Skin = 0.01f;
@@ -39,7 +34,7 @@ namespace UnityEngine
 		static Dictionary<Pair, Contact> touching = new Dictionary<Pair, Contact>();
 		static List<Contact> touchingOrder = new List<Contact>();
 
-		/// <summary>Nearest hit along the ray; a ray starting inside a collider hits it at distance 0. A zero direction returns the first collider containing the origin.</summary>
+		/// <summary>Nearest hit along the ray, triggers included (Unity 4); a ray starting inside a collider hits it at distance 0. A zero direction returns the first collider containing the origin.</summary>
 		public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
 		{
 			bool atPoint = direction.sqrMagnitude < 1e-12f;
@@ -48,7 +43,7 @@ namespace UnityEngine
 			float best = float.MaxValue;
 			foreach (Collider2D c in LiveColliders())
 			{
-				if ((layerMask & (1 << c.gameObject.layer)) == 0 || (c.isTrigger && !queriesHitTriggers)) continue;
+				if ((layerMask & (1 << c.gameObject.layer)) == 0) continue;
 				Shape2D s = c.WorldShape();
 				if (s == null) continue;
 				float t;
@@ -57,8 +52,7 @@ namespace UnityEngine
 				else if (!s.Ray(origin, d, distance, out t, out n)) continue;
 				if (t >= best) continue;
 				best = t;
-				float fraction = float.IsInfinity(distance) || distance <= 0f ? 0f : t / distance;
-				hit = new RaycastHit2D { point = origin + d * t, normal = n, distance = t, fraction = fraction, collider = c };
+				hit = new RaycastHit2D { point = origin + d * t, normal = n, distance = t, collider = c };
 				if (atPoint) break;
 			}
 			return hit;
@@ -70,11 +64,9 @@ namespace UnityEngine
 			if (ignore) ignored.Add(p); else ignored.Remove(p);
 		}
 
-		/// <summary>Back to defaults and forget ignored pairs and contacts (for Host.Reset).</summary>
+		/// <summary>Forget ignored pairs and contacts (for Host.Reset).</summary>
 		internal static void Reset()
 		{
-			gravity = new Vector2(0f, -9.81f);
-			queriesHitTriggers = true;
 			ignored.Clear();
 			touching = new Dictionary<Pair, Contact>();
 			touchingOrder = new List<Contact>();
@@ -83,22 +75,14 @@ namespace UnityEngine
 		static List<Collider2D> LiveColliders()
 		{
 			var list = new List<Collider2D>();
-			foreach (Object o in Object.FindObjectsOfType(typeof(Collider2D)))
-			{
-				var c = (Collider2D)o;
-				if (c != null && c.enabled && c.gameObject.activeInHierarchy) list.Add(c);
-			}
+			foreach (Collider2D c in Object.FindObjectsOfType<Collider2D>()) if (c.enabled) list.Add(c);
 			return list;
 		}
 
 		/// <summary>One physics step, run by the frame loop after each FixedUpdate step: move bodies, push dynamic bodies out of solid colliders, then send trigger and collision messages.</summary>
 		internal static void Simulate(float dt)
 		{
-			foreach (Object o in Object.FindObjectsOfType(typeof(Rigidbody2D)))
-			{
-				var rb = (Rigidbody2D)o;
-				if (rb != null && rb.gameObject.activeInHierarchy) rb.Step(dt);
-			}
+			foreach (Rigidbody2D rb in Object.FindObjectsOfType<Rigidbody2D>()) rb.Step(dt);
 
 			var e = new List<Entry>();
 			foreach (Collider2D c in LiveColliders())
@@ -151,8 +135,7 @@ namespace UnityEngine
 			}
 			touching = now;
 			touchingOrder = nowOrder;
-			foreach (Message m in messages)
-				if (m.target != null) Engine.Message(new[] { m.target }, m.name, m.arg, SendMessageOptions.DontRequireReceiver, true);
+			foreach (Message m in messages) Engine.Message(m.target, m.name, m.arg, SendMessageOptions.DontRequireReceiver, true);
 		}
 
 		/// <summary>Moves the dynamic bodies resting on rb (touching it from above last step) by its step, as friction would.</summary>
