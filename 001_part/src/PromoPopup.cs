@@ -53,6 +53,7 @@ public class PromoPopup : MonoBehaviour
     {
         // Close restores normal time, so every exit path must go through it or the game stays
         // frozen.
+        CancelInvoke("FreezeTime");
         Time.timeScale = 1.0f;
         gameObject.SetActive(false);
     }

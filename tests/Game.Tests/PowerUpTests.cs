@@ -43,6 +43,7 @@ public class PowerUpTests : GameTest
 	{
 		return Prefab<Shield>("Shield", shield =>
 		{
+			shield.gameObject.AddComponent<Rigidbody2D>().isKinematic = true;
 			CircleCollider2D circle = shield.gameObject.AddComponent<CircleCollider2D>();
 			circle.radius = 1;
 			circle.isTrigger = true;
@@ -98,6 +99,24 @@ public class PowerUpTests : GameTest
 		Application.LoadLevel("Power-Up Level");
 		Assert.NotNull(Object.FindObjectOfType<Shield>());
 		Assert.Equal(0, PowerUpManager.PowerUpAmount(prefab));
+
+		// That shield takes a laser's touch and pushes the hero back along the beam's up; the next touch kills.
+		Ninja hero = Object.FindObjectOfType<Ninja>();
+		Shield shield = Object.FindObjectOfType<Shield>();
+		GameObject laser = Scenes.Box(Scenes.Obj("Laser", null, hero.transform.position + new Vector3(3, 0, 0)), 3, 0.2f, true).gameObject;
+		laser.transform.rotation = Quaternion.Euler(0, 0, 90);
+		laser.AddComponent<Laser>();
+		Host.SetAxis("Horizontal", 1);
+		while (shield.collider2D.enabled && !hero.Dead)
+			Scenes.Frame();
+		Host.SetAxis("Horizontal", 0);
+		float x = hero.transform.position.x;
+		Run(0.2f);
+		Assert.False(hero.Dead);
+		Assert.True(hero.transform.position.x < x - 0.2f);
+		Host.SetAxis("Horizontal", 1);
+		Run(1.5f);
+		Assert.True(hero.Dead);
 	}
 
 	[Fact]

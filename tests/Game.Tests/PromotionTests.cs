@@ -61,6 +61,13 @@ public class PromotionTests : GameTest
 		Assert.False(popup.gameObject.activeSelf);
 		Assert.True(DataManager.SBRPromoPopup());
 
+		// Closed before its second, the popup's freeze never comes.
+		popup = Popup();
+		Run(0.6f);
+		popup.Close();
+		Run(1f);
+		Assert.Equal(1, Time.timeScale);
+
 		popup = Popup();
 		Run(1.1f);
 		popup.Promote();
