@@ -8,11 +8,18 @@ public class BoulderSounds : MonoBehaviour
 {
 	public string impactSound = "";
 	public float minImpactSpeed = 1;
+	Vector2 oldVelocity;
+	
+	void FixedUpdate()
+	{
+		oldVelocity = rigidbody2D.velocity;
+	}
 	
 	void OnCollisionEnter2D(Collision2D collision)
 	{
-		// Collision messages reach disabled components too, so the flag is checked here.
-		if(!enabled || rigidbody2D.velocity.magnitude < minImpactSpeed)
+		// Collision messages reach disabled components too, so the flag is checked here. The speed is
+		// the previous physics step's, as the contact has already cancelled part of the current one.
+		if(!enabled || oldVelocity.magnitude < minImpactSpeed)
 		   return;
 		
 		SoundManager.PlayParentedSound(impactSound, gameObject);

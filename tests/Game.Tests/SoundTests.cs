@@ -271,5 +271,21 @@ public class SoundTests : GameTest
 		At(-5);
 		drop.PlayDropSound();
 		Assert.Equal(new[] { "Drop 3", "Drop 1", "Drop 6" }, Posted(EventAction.PlaySound, drop.gameObject));
+
+		// Boulders: a straight drop posts its impact once, a slow touch or a disabler's boulder none.
+		Scenes.CreateFloor(100, 110);
+		BoulderSounds Boulder(float x, float y)
+		{
+			BoulderSounds boulder = Scenes.Box(Scenes.Obj("Boulder", null, new Vector3(x, y, 0)), 1, 1, false).gameObject.AddComponent<BoulderSounds>();
+			boulder.gameObject.AddComponent<Rigidbody2D>().fixedAngle = true;
+			boulder.impactSound = "Impact";
+			return boulder;
+		}
+		BoulderSounds dropped = Boulder(101, 5.5f), slow = Boulder(104, 0.52f), passed = Boulder(107, 5.5f);
+		Scenes.Box(Scenes.Obj("Disabler", null, passed.transform.position), 2, 2, true).gameObject.AddComponent<BoulderSoundDisabler>().delay = 0;
+		Run(2);
+		Assert.Equal(new[] { "Impact" }, Posted(EventAction.PlaySound, dropped.gameObject));
+		Assert.Empty(Posted(EventAction.PlaySound, slow.gameObject));
+		Assert.Empty(Posted(EventAction.PlaySound, passed.gameObject));
 	}
 }
