@@ -27,6 +27,10 @@ public class PatrollingEnemy : Enemy
 	{
 		base.WakeUp();
 		floorWasAhead = false;
+		// A walker launched from a pipe plays its intro on every spawn.
+		PipeIntro pipeIntro = GetComponent<PipeIntro>();
+		if (pipeIntro)
+			pipeIntro.Reset();
 	}
 
 	protected virtual void FixedUpdate()

@@ -151,7 +151,12 @@ public class PoolTests : GameTest
 		BirdSpawner birds = At<BirdSpawner>(new Vector3(-5, 3, 0), bird);
 		birds.movementPoints.Add(Obj("Point", null, new Vector3(-5, 8, 0)).AddComponent<BirdTargetPoint>());
 		PatrollingEnemy walker = Scenes.CreateEnemyPrefab();
-		SpecialSpawner pipe = Animated<SpecialSpawner>(new Vector3(-8, 0.5f, 0), walker);
+		// The pipe's walker walks through a Mover and comes out through its PipeIntro.
+		PatrollingEnemy piped = Scenes.CreateEnemyPrefab();
+		GameObject feet = Box(Obj("Floor Detector", piped.transform, new Vector3(0, -0.5f, 0)), 0.3f, 0.1f, true).gameObject;
+		piped.gameObject.AddComponent<Mover>().floorDetector = feet.AddComponent<FloorDetector>();
+		piped.gameObject.AddComponent<PipeIntro>().rotateBottomToVelocity = piped.gameObject.AddComponent<RotateBottomToVelocity>();
+		SpecialSpawner pipe = Animated<SpecialSpawner>(new Vector3(-8, 0.5f, 0), piped);
 		pipe.transform.parent.rotation = Quaternion.Euler(0, 180, 0);
 		pipe.pipeForce = 500;
 		ClimberSpawner climbers = Animated<ClimberSpawner>(new Vector3(-3, 6, 0), CreateEnemy<Climber>(Host.Prefab("Climber")));
@@ -183,16 +188,33 @@ public class PoolTests : GameTest
 			spawner.transform.parent.GetComponentInChildren<SpawnEvent>().Spawn();
 		}
 		Enemy fromPipe = pipe.Spawns.Single();
+		void AssertIntro(bool running)
+		{
+			Assert.Equal(running ? new Vector3(0.7f, 0.9f, 1) : Vector3.one, fromPipe.transform.localScale);
+			Assert.Equal(!running, fromPipe.collider2D.enabled && fromPipe.GetComponent<Mover>().enabled && fromPipe.transform.Find("Floor Detector").gameObject.activeSelf);
+		}
+		AssertIntro(true);
 		Scenes.Frame();
 		Assert.Single(shared.Spawns);
 		Assert.True(fromPipe.transform.right.x < 0 && fromPipe.rigidbody2D.velocity.y > 5);
 		Run(0.48f);
+		AssertIntro(false);
 		Assert.True(Vector3.Distance(climbers.Spawns.Single().transform.position, new Vector3(-4, 6, 0)) < 0.01f);
 		Assert.True(Vector3.Distance(spawnedBird.transform.position, new Vector3(-5, 4.5f, 0)) < 0.01f);
 		Run(0.5f);
 		Assert.True(Camera.main.GetComponent<ScoreManager>().IsLargeSpiritFound);
 		Assert.Equal(new[] { true, false }, spirits.pool.poolables.Select(p => p.ReadyForPull));
 		Assert.Equal(new Vector3(20, 10, 0), spirits.pool.poolables[1].transform.position);
+
+		// After landing and a checkpoint reset the pipe's walker comes out again through its intro.
+		Run(1.5f);
+		pipe.ResetForCheckpoint();
+		pipe.transform.parent.GetComponentInChildren<SpawnEvent>().Spawn();
+		Assert.Same(fromPipe, pipe.Spawns.Single());
+		AssertIntro(true);
+		Assert.True(fromPipe.GetComponent<RotateBottomToVelocity>().enabled);
+		Run(0.5f);
+		AssertIntro(false);
 	}
 
 	static Pooler NewPooler(Transform prefab, float x, int minimum)
