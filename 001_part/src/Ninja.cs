@@ -37,6 +37,7 @@ public class Ninja : MonoBehaviour
 	bool hitLanded;
 	float attackTime;
 	bool targetWasKinematic;
+	Vector3 dashDirection;
 	bool dead;
 	DamageShield shield;
 	Transform deathSpotParent;
@@ -107,10 +108,14 @@ public class Ninja : MonoBehaviour
 
 		if (hitLanded)
 		{
-			// The Mover ends the dash once the killed target is dead; a target pooled away before
-			// that never dies.
+			// The Mover ends the dash once the killed target is dead, launching the hero along its
+			// last step, which may have swung back past the target meanwhile: the launch keeps the
+			// Mover's speed along the dash. A target pooled away before that never dies.
 			if (!mover.MovingFreely)
+			{
+				rigidbody2D.velocity = dashDirection * rigidbody2D.velocity.magnitude;
 				target = null;
+			}
 			else if (!target.gameObject.activeInHierarchy && !target.Dead)
 				StopAttacking();
 			return;
@@ -155,6 +160,7 @@ public class Ninja : MonoBehaviour
 		hitLanded = false;
 		attackTime = 0;
 		targetWasKinematic = enemy.rigidbody2D.isKinematic;
+		dashDirection = (enemy.AttackTarget.position - transform.position).normalized;
 		enemy.GetAttacked();
 		mover.Move(enemy);
 	}

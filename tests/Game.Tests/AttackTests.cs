@@ -78,9 +78,13 @@ public class AttackTests : GameTest
 		Assert.Equal(Enemy.HealthState.healthy, enemies[1].StateOfHealth);
 	}
 
-	[Fact]
-	public void AKillInTheAirLaunchesTheHeroOnAlongItsDash()
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void AKillInTheAirLaunchesTheHeroOnAlongItsDash(bool bulletTime)
 	{
+		if (bulletTime)
+			CreateBulletTime();
 		Enemy enemy = Arena(1, 3)[0];
 		enemy.rigidbody2D.isKinematic = true;
 		enemy.transform.position = new Vector3(3, 3.5f, 0);
@@ -92,19 +96,25 @@ public class AttackTests : GameTest
 		Vector2 launch = hero.rigidbody2D.velocity;
 
 		Assert.True(enemy.Dead);
-		// Mover's post-dash launch: 20 times the last dash step's unit direction.
-		Assert.InRange(launch.magnitude, 19.5f, 20.5f);
+		// Mover's post-dash launch: 20 times the dash's unit direction, up and to the right.
+		Assert.True(Vector2.Distance(launch, new Vector2(1, 1).normalized * 20) < 0.5f, launch.ToString());
+	}
+
+	static BulletTime CreateBulletTime()
+	{
+		Scenes.CreateSoundManager();
+		BulletTime bulletTime = new GameObject("Bullet Time").AddComponent<BulletTime>();
+		bulletTime.soundEffectObjectName = "SFX Group";
+		bulletTime.distanceForActivation = 3;
+		bulletTime.timeMotion = new CurveTicker { curve = new AnimationCurve(new Keyframe(0, 0.25f), new Keyframe(0.1f, 0.25f)), looping = false, allowNegativeTime = true };
+		return bulletTime;
 	}
 
 	[Fact]
 	public void BulletTimeSlowsTimeNearTheTargetAndEndsAtNormalSpeed()
 	{
-		Scenes.CreateSoundManager();
+		CreateBulletTime();
 		Fabric.GroupComponent sfx = GameObject.Find("SFX Group").GetComponent<Fabric.GroupComponent>();
-		BulletTime bulletTime = new GameObject("Bullet Time").AddComponent<BulletTime>();
-		bulletTime.soundEffectObjectName = "SFX Group";
-		bulletTime.distanceForActivation = 3;
-		bulletTime.timeMotion = new CurveTicker { curve = new AnimationCurve(new Keyframe(0, 0.25f), new Keyframe(0.1f, 0.25f)), looping = false, allowNegativeTime = true };
 		Enemy enemy = Arena(1, 8)[0];
 
 		ClickAt(enemy.transform.position);
