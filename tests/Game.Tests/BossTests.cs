@@ -68,6 +68,30 @@ public class BossTests : GameTest
 	}
 
 	[Fact]
+	public void AWeakPointThatOutlastsTheRoomsIsStruckAgainInTheLastRoomUntilTheCockpitDies()
+	{
+		Host.RegisterScene("Boss", () => Boss(new Vector3(3, 0.5f, 0)));
+		Application.LoadLevel("Boss");
+		weakPoint.hp = 3;
+		cockpit.gameObject.SetActive(true);
+		for (int hit = 0; hit < 3; hit++)
+		{
+			Run(2.1f);
+			Assert.True(fist.IsTriggerSet("Hit"));
+			fist.ResetTrigger("Hit");
+			fistEvents.SpawnFromPipes();
+			Assert.True(weakPoint.gameObject.activeSelf);
+			ClickAt(weakPoint.transform.position);
+			Run(1.5f);
+			if (hit == 0)
+				fistEvents.EndSideAttack();
+		}
+		Assert.True(weakPoint.Dead);
+		Assert.True(cockpit.animator.IsTriggerSet("Die"));
+		Assert.True(cockpit.rooms.All(room => room.Dead));
+	}
+
+	[Fact]
 	public void EachLoadOfTheBossLevelCountsItsOwnShells()
 	{
 		Host.RegisterScene("Boss", () => Boss(new Vector3(3, 0.5f, 0), new Vector3(5, 0.5f, 0)));
