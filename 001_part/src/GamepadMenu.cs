@@ -22,6 +22,11 @@ public class GamepadMenu : MonoBehaviour
 	/// meanwhile.
 	/// </summary>
 	protected static GamepadMenu overlayMenu;
+	/// <summary>
+	/// The frame whose trigger press a menu took: one press acts in one menu only, whichever
+	/// updates first.
+	/// </summary>
+	private static int pressFrame = -1;
 	
 	private Button active;
 	public Button activeButton 
@@ -60,8 +65,9 @@ public class GamepadMenu : MonoBehaviour
 		{
 			return;
 		}
-		if(GamepadInputManager.RightTriggerDown)
+		if(GamepadInputManager.RightTriggerDown && pressFrame != Time.frameCount)
 		{
+			pressFrame = Time.frameCount;
 			active.onClick.Invoke ();
 		}
 	}

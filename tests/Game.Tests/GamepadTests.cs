@@ -74,21 +74,46 @@ public class GamepadTests : GameTest
 		Assert.False(GamepadInputManager.GetGamepadOnSetting());
 	}
 
-	[Fact]
-	public void OnTheMapTheStickMovesDownTheMenuAndRightOffItsEdgeBackToTheMap()
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void OnTheMapTheStickMovesDownTheMenuAndRightOffItsEdgeBackToTheMap(bool settingsMenuMadeFirst)
 	{
 		PlayerPrefs.SetInt("GamepadOn", 1);
 		Application.LoadLevel("Map");
 		DesktopMapScroller scroller = Object.FindObjectOfType<DesktopMapScroller>();
+		// The settings menu, an overlay whose Back button closes it; Unity may update either menu first.
+		GamepadMenuWithUpAndDown settings = null;
+		void MakeSettingsMenu()
+		{
+			settings = new GameObject("Settings Menu").AddComponent<GamepadMenuWithUpAndDown>();
+			settings.buttons = new[] { new GameObject("Back").AddComponent<Button>() };
+			settings.buttons[0].onClick.AddListener(settings.Close);
+		}
+		if (settingsMenuMadeFirst)
+			MakeSettingsMenu();
 		GamepadMenu menu = new GameObject("Start Menu Buttons").AddComponent<GamepadMenu>();
+		if (!settingsMenuMadeFirst)
+			MakeSettingsMenu();
 		menu.buttons = Enumerable.Range(0, 3).Select(i => new GameObject("Menu Button " + i).AddComponent<Button>()).ToArray();
 		for (int i = 0; i < 3; i++)
 			menu.buttons[i].transform.position = new Vector3(-4, 1 - i, 0);
+		menu.buttons[0].onClick.AddListener(settings.Open);
 		menu.mapScroller = scroller;
 		scroller.gamepadMenuNavigator = menu.gameObject.AddComponent<GamepadMenuNavigator>();
 		scroller.gamepadMenuNavigator.menu = menu;
 		Run(0.1f);
 		Assert.True(scroller.MenuModeOn);
+
+		// Each trigger press acts in one menu: open, Back, open again, Back.
+		foreach (bool open in new[] { true, false, true, false })
+		{
+			Pad.SetButton("Right Trigger", true);
+			Scenes.Frame();
+			Pad.SetButton("Right Trigger", false);
+			Scenes.Frame();
+			Assert.Equal(open, settings.enabled);
+		}
 
 		Host.SetAxis("Vertical", -1);
 		Run(0.1f);
