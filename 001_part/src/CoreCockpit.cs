@@ -97,7 +97,8 @@ public class CoreCockpit : MonoBehaviour
 		room.splitterCollider.enabled = false;
 		
 		CoreRoom next = FirstLivingRoom();
-		// With no room left the cockpit stays put, and the fist strikes there again until the lethal hit.
+		// With no room left the cockpit stays put, and the fist strikes there again until the
+		// lethal hit.
 		if(!next)
 		{
 			fist.StartAiming(room);

@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Laser beam that kills the hero on touch, or pops a Shield that takes the touch instead; CrateLaser stretches it between two points.
+/// Laser beam that kills the hero on touch, or pops a Shield that takes the touch instead;
+/// CrateLaser stretches it between two points.
 /// </summary>
 public class Laser : MonoBehaviour 
 {

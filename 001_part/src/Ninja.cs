@@ -110,7 +110,8 @@ public class Ninja : MonoBehaviour
 		{
 			// The Mover ends the dash once the killed target is dead, launching the hero along its
 			// last step, which may have swung back past the target meanwhile: the launch keeps the
-			// Mover's speed along the dash. A target pooled away before that never dies.
+			// Mover's speed (its x and y scales are equal) along the dash. A target pooled away
+			// before that never dies.
 			if (!mover.MovingFreely)
 			{
 				rigidbody2D.velocity = dashDirection * rigidbody2D.velocity.magnitude;
