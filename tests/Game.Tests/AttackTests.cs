@@ -100,14 +100,13 @@ public class AttackTests : GameTest
 		Assert.True(Vector2.Distance(launch, new Vector2(1, 1).normalized * 20) < 0.5f, launch.ToString());
 	}
 
-	static BulletTime CreateBulletTime()
+	static void CreateBulletTime()
 	{
 		Scenes.CreateSoundManager();
 		BulletTime bulletTime = new GameObject("Bullet Time").AddComponent<BulletTime>();
 		bulletTime.soundEffectObjectName = "SFX Group";
 		bulletTime.distanceForActivation = 3;
 		bulletTime.timeMotion = new CurveTicker { curve = new AnimationCurve(new Keyframe(0, 0.25f), new Keyframe(0.1f, 0.25f)), looping = false, allowNegativeTime = true };
-		return bulletTime;
 	}
 
 	[Fact]
