@@ -17,6 +17,9 @@ public abstract class GameTest : IDisposable
 
 	protected GameTest()
 	{
+		// The level results the game carries in memory start empty, as in a new process.
+		PersistingManager.CurrentLevel = -1;
+		PersistingManager.newHighestLevel = PersistingManager.newStarScore = PersistingManager.newLargeSpirit = false;
 		Host.Reset();
 		Host.PlayerPrefsPath = prefsPath;
 		Scenes.Register();
