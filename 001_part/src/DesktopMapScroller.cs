@@ -375,9 +375,9 @@ public class DesktopMapScroller : MonoBehaviour
     void HandleLevelSelection()
     {
         float vertical = Input.GetAxis("Vertical");
-        // Up selects the current level's leaderboard button, down clears it; buttonToMoveTo must
-        // be non-null and carry a LevelButton here.
-        if (vertical > verticalJoysticThreshold && !leaderboardButton)
+        // Up selects the current level's leaderboard button, down clears it; with no target yet, or
+        // on the menu button, which has no LevelButton, up selects nothing.
+        if (vertical > verticalJoysticThreshold && !leaderboardButton && buttonToMoveTo && buttonToMoveTo.GetComponent<LevelButton>())
         {
             leaderboardButton = buttonToMoveTo.GetComponent<LevelButton>().leaderboardButton.transform;
             return;

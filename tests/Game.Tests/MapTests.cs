@@ -30,7 +30,8 @@ public class MapTests : GameTest
 		DataManager.SetLevelStars("Level 1", 3);
 		DataManager.SetLevelStars("Level 2", 1);
 		DataManager.SetLevelStars("Level 3", 2);
-		List<LevelButton> buttons = Map(3, 2).levelButtons;
+		MapInitializer map = Map(3, 2);
+		List<LevelButton> buttons = map.levelButtons;
 
 		Assert.Equal(new[] { false, false, false, false, true }, buttons.Take(5).Select(b => b.Locked));
 		Assert.False(buttons[5].gameObject.activeSelf);
@@ -43,6 +44,17 @@ public class MapTests : GameTest
 		Run(1.5f);
 		Assert.Equal(new[] { 3 }, Enumerable.Range(0, 6).Where(i => buttons[i].Selected));
 		Assert.Equal(0, buttons[3].transform.position.x, 1);
+
+		// Up on the menu button, which has no level and no leaderboard, selects nothing.
+		for (int i = 0; i < 4; i++)
+		{
+			PauseTests.Press(KeyCode.A);
+			Run(1);
+		}
+		Assert.Same(map.desktopMapScroller.menuHackButton, map.desktopMapScroller.ButtonToMoveTo);
+		Host.SetAxis("Vertical", 1);
+		Run(0.1f);
+		Assert.Null(map.desktopMapScroller.LeaderboardButton);
 	}
 
 	[Fact]
