@@ -17,6 +17,7 @@ public class AttackSplash : MonoBehaviour {
 		transform.position = position;
 		collider2D.enabled = true;
 		// The splash hurts enemies only for lifeTime seconds after each activation.
+		CancelInvoke("Deactivate");
 		Invoke("Deactivate", lifeTime);
 	}
 

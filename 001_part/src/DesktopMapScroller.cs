@@ -248,11 +248,14 @@ public class DesktopMapScroller : MonoBehaviour
     void ReadKeyboardInput()
     {
         // Pending repeat unlocks are cancelled so held input does not resume stepping once the
-        // blocker or unlock animation ends.
+        // blocker or unlock animation ends; a release is not seen here, so the visited buttons are
+        // forgotten as it would forget them.
         if (inputBlocker.activeSelf || unlocker.Unlocking)
         {
             CancelInvoke("UnlockLeftInput");
             CancelInvoke("UnlockRightInput");
+            lockedButtonsLeft.Clear();
+            lockedButtonsRight.Clear();
             return;
         }
 

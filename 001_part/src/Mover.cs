@@ -387,7 +387,7 @@ public class Mover : MonoBehaviour
 
 	private void HandleRotatingAlongSurface()
 	{
-		if (rigidbody2D.velocity.magnitude < 0f) return;
+		if (rigidbody2D.velocity.magnitude <= 0f) return;
 		transform.right = rigidbody2D.velocity;
 		// Flips the hero upright when following the surface would leave it upside down.
 		if (transform.up.y < 0f) transform.Rotate(Vector3.right * 180f);

@@ -14,7 +14,7 @@ public class SoundManager : MonoBehaviour
 	private static bool soundMuted = false;
 	public static bool SoundEffectsMuted
 	{
-		get { return soundManager.sfxGroup.Mute; }
+		get { return soundManager.sfxGroup && soundManager.sfxGroup.Mute; }
 	}
 	private GroupComponent sfxGroup;
 	private GroupComponent musicGroup;
@@ -35,7 +35,7 @@ public class SoundManager : MonoBehaviour
 
 	public static bool MusicMuted
 	{
-		get { return soundManager.musicGroup.Mute; }
+		get { return soundManager.musicGroup && soundManager.musicGroup.Mute; }
 	}
 
 	void Awake()
@@ -200,6 +200,8 @@ public class SoundManager : MonoBehaviour
 
 	private void ToggleInstanceMusic()
 	{
+		if (!musicGroup)
+			return;
 		musicGroup.Mute = !musicGroup.Mute;
 	}
 

@@ -276,8 +276,7 @@ public class Spawner : Pooler, ResettableForCheckpoint
 
 		Gizmos.color = Color.magenta;
 		Gizmos.matrix = transform.localToWorldMatrix;
-		// The collider offset is halved in this preview.
-		Gizmos.DrawWireCube(Vector3.zero + new Vector3(col.center.x, col.center.y) * 0.5f, col.size);
+		Gizmos.DrawWireCube(Vector3.zero + new Vector3(col.center.x, col.center.y), col.size);
 
 		if (ninjaTooCloseDistance <= 0)
 			return;
