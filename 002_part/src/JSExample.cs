@@ -1,4 +1,6 @@
 using System;
+using System.Collections;
+using System.IO;
 using UnityEngine;
 
 [Serializable]
@@ -64,7 +66,7 @@ public class JSExample : MonoBehaviour
 				// The full path to the captured file is handed to the plugin, while the capture
 				// call itself was given only the short name.
 				string path = EasySocial.CompletePathForScreenshot(screenshotname);
-				EasySocial.PostToTwitter("EasySocial post to twitter with screenshot.", path, "http://socialsample.example");
+				this.StartCoroutine(this.PostWhenSaved(path, delegate { EasySocial.PostToTwitter("EasySocial post to twitter with screenshot.", path, "http://socialsample.example"); }));
 			}
 			else
 			{
@@ -89,7 +91,7 @@ public class JSExample : MonoBehaviour
 				string screenshotname = "SS";
 				Application.CaptureScreenshot(screenshotname);
 				string path = EasySocial.CompletePathForScreenshot(screenshotname);
-				EasySocial.PostToFacebook("EasySocial post to facebook with screenshot.", path, "http://socialsample.example");
+				this.StartCoroutine(this.PostWhenSaved(path, delegate { EasySocial.PostToFacebook("EasySocial post to facebook with screenshot.", path, "http://socialsample.example"); }));
 			}
 			else
 			{
@@ -115,7 +117,7 @@ public class JSExample : MonoBehaviour
 				string screenshotname = "SS";
 				Application.CaptureScreenshot(screenshotname);
 				string path = EasySocial.CompletePathForScreenshot(screenshotname);
-				EasySocial.PostToSinaWeibo("EasySocial post to SinaWeibo with screenshot.", path, "http://socialsample.example");
+				this.StartCoroutine(this.PostWhenSaved(path, delegate { EasySocial.PostToSinaWeibo("EasySocial post to SinaWeibo with screenshot.", path, "http://socialsample.example"); }));
 			}
 			else
 			{
@@ -141,13 +143,27 @@ public class JSExample : MonoBehaviour
 				string screenshotname = "SS";
 				Application.CaptureScreenshot(screenshotname);
 				string path = EasySocial.CompletePathForScreenshot(screenshotname);
-				EasySocial.PostToTencentWeibo("EasySocial post to TencentWeibo with screenshot.", path, "http://socialsample.example");
+				this.StartCoroutine(this.PostWhenSaved(path, delegate { EasySocial.PostToTencentWeibo("EasySocial post to TencentWeibo with screenshot.", path, "http://socialsample.example"); }));
 			}
 			else
 			{
 				Debug.Log("Cannot post to TencentWeibo. Check device settings");
 			}
 		}
+	}
+
+	/// <summary>
+	/// The capture is written only at the end of the frame, so the previous file is removed and the
+	/// post waits until the new one is there.
+	/// </summary>
+	public virtual IEnumerator PostWhenSaved(string path, Action post)
+	{
+		File.Delete(path);
+		while (!File.Exists(path))
+		{
+			yield return null;
+		}
+		post();
 	}
 
 	/// <summary>

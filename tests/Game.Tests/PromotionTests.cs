@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.Cloud.Analytics;
@@ -139,6 +141,15 @@ public class PromotionTests : GameTest
 		Assert.Equal(new[] { "https://store.example/rate" }, Host.OpenedURLs);
 		Assert.Equal(("Twitter", "EasySocial post to twitter.", (string)null, (string)null), EasySocial.Posts.Single());
 		Assert.Contains("twitter event result: Success", Host.Log);
+
+		// The screenshot post goes out once this capture is written, not before.
+		string screenshot = EasySocial.CompletePathForScreenshot("SS");
+		File.Delete(screenshot);
+		var sentWithFile = new List<bool>();
+		EasySocial.twitterPostEvent += r => sentWithFile.Add(File.Exists(screenshot));
+		Host.ClickGUI(new Vector2(Screen.width / 2 + 10, 10));
+		Run(0.1f);
+		Assert.Equal(new[] { true }, sentWithFile);
 		var e = UnityAnalytics.Events.Single();
 		Assert.Equal("Level Passed", e.name);
 		Assert.Equal("3", e.data["Level"]);

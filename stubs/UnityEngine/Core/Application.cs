@@ -26,7 +26,8 @@ namespace UnityEngine
 		}
 
 		public static void OpenURL(string url) => Host.OpenedURLs.Add(url);
-		public static void CaptureScreenshot(string filename) { }
+		/// <summary>The frame's end writes a blank file of this name to the temp folder, as Unity writes the capture then.</summary>
+		public static void CaptureScreenshot(string filename) => Engine.pendingScreenshot = filename;
 	}
 
 	/// <summary>A real store kept in one file (Host.PlayerPrefsPath), written on Save.</summary>

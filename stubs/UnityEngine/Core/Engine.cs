@@ -2,6 +2,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.IO;
 using System.Reflection;
 
 namespace UnityEngine
@@ -18,6 +19,7 @@ namespace UnityEngine
 		internal static bool running, building, inFrame, inFixed;
 		internal static double time, fixedTime, realTime, levelLoadTime;
 		internal static int frameCount, pendingLevel = -1;
+		internal static string pendingScreenshot;
 		/// <summary>Game code is running (a frame or a flush, not a scene builder): Awake/OnEnable happen at once, else at the next flush.</summary>
 		static bool Immediate => running && !building;
 		internal static double Now => inFixed ? fixedTime : time;
@@ -32,7 +34,7 @@ namespace UnityEngine
 			objects.Clear(); destroyQueue.Clear(); invokes.Clear(); coroutines.Clear(); scenes.Clear();
 			running = building = inFrame = inFixed = false;
 			time = fixedTime = realTime = levelLoadTime = 0;
-			frameCount = 0; pendingLevel = -1;
+			frameCount = 0; pendingLevel = -1; pendingScreenshot = null;
 		}
 
 		// ---- queries ----
@@ -291,6 +293,8 @@ namespace UnityEngine
 				RunInvokes();
 				Broadcast(LiveBehaviours(), "LateUpdate", true);
 				Broadcast(LiveBehaviours(), "OnGUI", false);
+				if (pendingScreenshot != null) File.WriteAllBytes(Path.Combine(Path.GetTempPath(), pendingScreenshot), new byte[0]);
+				pendingScreenshot = null;
 				RunDestroys();
 				if (pendingLevel >= 0)
 				{
