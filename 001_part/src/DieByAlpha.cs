@@ -20,12 +20,13 @@ public class DieByAlpha : MonoBehaviour {
 			return;
 		}
 
-		// Alpha falls by fadeSpeed per second after startDelay, and fading stops once alpha
-		// reaches zero.
+		// Alpha falls by fadeSpeed per second after startDelay; once alpha reaches zero fading
+		// stops and the object is destroyed.
 		float newAlpha = spriteRenderer.color.a - fadeSpeed * Time.fixedDeltaTime;
 		if (newAlpha <= 0) {
 			fading = false;
 			enabled = false;
+			Destroy(gameObject);
 		}
 
 		// The last step still writes the non-positive alpha, which leaves the sprite fully
