@@ -141,6 +141,9 @@ public class PromotionTests : GameTest
 		Assert.Equal(new[] { "https://store.example/rate" }, Host.OpenedURLs);
 		Assert.Equal(("Twitter", "EasySocial post to twitter.", (string)null, (string)null), EasySocial.Posts.Single());
 		Assert.Contains("twitter event result: Success", Host.Log);
+		var e = UnityAnalytics.Events.Single();
+		Assert.Equal("Level Passed", e.name);
+		Assert.Equal("3", e.data["Level"]);
 
 		// The screenshot post goes out once this capture is written, not before.
 		string screenshot = EasySocial.CompletePathForScreenshot("SS");
@@ -150,8 +153,5 @@ public class PromotionTests : GameTest
 		Host.ClickGUI(new Vector2(Screen.width / 2 + 10, 10));
 		Run(0.1f);
 		Assert.Equal(new[] { true }, sentWithFile);
-		var e = UnityAnalytics.Events.Single();
-		Assert.Equal("Level Passed", e.name);
-		Assert.Equal("3", e.data["Level"]);
 	}
 }
