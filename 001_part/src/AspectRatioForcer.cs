@@ -4,16 +4,16 @@ public class AspectRatioForcer : MonoBehaviour {
 	public int width;
 	public int height;
 
-	float maxWidth;
+	float maxRatio;
 
 	void Start() {
 		// Widest allowed ratio, compared against the screen's rounded ratio.
-		maxWidth = ResolutionManager.GetRoundedWidth(width, height);
+		maxRatio = ResolutionManager.GetRoundedRatio(width, height);
 		DontDestroyOnLoad (gameObject);
 	}
 
 	void OnLevelWasLoaded() {
-		if (ResolutionManager.GetRoundedWidth(Screen.width, Screen.height) > maxWidth) {
+		if (ResolutionManager.GetRoundedRatio(Screen.width, Screen.height) > maxRatio) {
 			// Example: 16:9 target on a 2400x1080 screen gives 1920 expected, diff 0.8, offset
 			// 0.1, leaving 10% bars each side.
 			float expectedScreenWidth = (float)width / height * Screen.height;

@@ -30,12 +30,12 @@ public class BasicProjectile : Poolable
 	
 		protected virtual void OnTriggerEnter2D (Collider2D other)
 		{
-				string fuckShit = hitSound;
+				string soundToPlay = hitSound;
 				Ninja n = other.GetComponent<Ninja> ();
 				if (n) {
 						// The ninja sound replaces the hit sound only when it is not empty.
 						if (ninjaHitSound != null && ninjaHitSound.Length > 0) {
-								fuckShit = ninjaHitSound;
+								soundToPlay = ninjaHitSound;
 						}
 						n.TakeDamage (transform, true);
 				}
@@ -52,7 +52,7 @@ public class BasicProjectile : Poolable
 				}
 		
 				BlowUp ();
-				SoundManager.PlayParentedSound (fuckShit, gameObject);
+				SoundManager.PlayParentedSound (soundToPlay, gameObject);
 		}
 	
 		protected void BlowUp ()

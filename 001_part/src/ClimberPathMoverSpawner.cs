@@ -9,10 +9,10 @@ public class ClimberPathMoverSpawner : TimedPooler
 	public override Poolable SpawnFromPool ()
 	{
 		Poolable poolable = base.SpawnFromPool();
-		ClimberPathMover climber = poolable.GetComponent<ClimberPathMover>();
-		climber.Embark(path);
+		ClimberPathMover mover = poolable.GetComponent<ClimberPathMover>();
+		mover.Embark(path);
 		// The first goal is the last path point, not the first.
-		climber.firstGoal = path.pathObjects[path.pathObjects.Count - 1].position;
+		mover.firstGoal = path.pathObjects[path.pathObjects.Count - 1].position;
 		return poolable;
 	}
 }

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// Turns off every Collider2D under this object until the Ninja-tagged player is within
+/// Turns off every Collider2D under this object until the Player-tagged ninja is within
 /// activationDistance.
 /// </summary>
 public class ColliderActivationController : MonoBehaviour {

@@ -29,9 +29,9 @@ public class DeathSpot : MonoBehaviour {
 		// Z is flattened to zero so the marker sits on the play plane wherever it came from.
 		transform.position = new Vector3(transform.position.x, transform.position.y, 0f);
 		gameObject.SetActive(true);
-		var camera = Camera.main.GetComponent<CameraFollow>();
-		camera.ChangeTarget(transform, true);
+		var cameraFollow = Camera.main.GetComponent<CameraFollow>();
+		cameraFollow.ChangeTarget(transform, true);
 		// The camera centres on the marker without its usual vertical offset.
-		camera.yOffset = 0f;
+		cameraFollow.yOffset = 0f;
 	}
 }

@@ -571,11 +571,11 @@ public class DesktopMapScroller : MonoBehaviour
                 continue;
             }
 
-            float myValue = Mathf.Abs(positionX);
+            float distanceFromCentre = Mathf.Abs(positionX);
             if (result != null)
             {
                 // Only a strictly closer button may replace the current best.
-                if (Mathf.Abs(result.position.x) <= myValue)
+                if (Mathf.Abs(result.position.x) <= distanceFromCentre)
                 {
                     continue;
                 }

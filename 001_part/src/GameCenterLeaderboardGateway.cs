@@ -8,8 +8,7 @@ public class GameCenterLeaderboardGateway : LeaderboardGateway {
 	public static string GetRealLeaderboardID(string leaderboardId) {
 
 		// Builds the platform id from the in-game name, e.g. "level one" becomes "LEVEL_ONE_LIVE".
-		string realId = leaderboardId.Replace(" ","_").ToUpper() + "_LIVE";
-		return realId;
+		return leaderboardId.Replace(" ","_").ToUpper() + "_LIVE";
 	}
 	
 	public override void HandleReportScore(string leaderboardId, long time, SuccessCallBack callback) {
@@ -32,17 +31,17 @@ public class GameCenterLeaderboardGateway : LeaderboardGateway {
             {
                 Debug.Log("Gateway received " + leaderboard.scores.Length + " scores from " +
                     leaderboard.scores[0].leaderboardID);
-                int entrycount = 0;
+                int scoreIndex = 0;
                 foreach (IScore score in leaderboard.scores)
                 {
-                    print(score.rank + " rank, value " + score.value +  ", i: "+entrycount);
+                    print(score.rank + " rank, value " + score.value +  ", i: "+scoreIndex);
                     // Only the first entryCount scores are listed, but the whole list is scanned
                     // to find the local player's entry.
-                    if (entrycount < entryCount) {
+                    if (scoreIndex < entryCount) {
 						print ("Adding entry");
                         info.AddLeaderBoardEntry(score.rank, score.userID, score.value);
 					}
-                    entrycount++;
+                    scoreIndex++;
                     if (score.userID == currentUserId)
                     {
                         info.SetPlayerEntry(new LeaderboardEntry(score.rank, Social.localUser.userName, score.value));

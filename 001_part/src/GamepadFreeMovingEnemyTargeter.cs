@@ -96,11 +96,11 @@ public class GamepadFreeMovingEnemyTargeter : MonoBehaviour {
         }
 
         // Step is stick deflection times curve value times moveScale in world units per frame.
-        Vector3 normalizedPosition = transform.position + axisMovement * acceleration.Evaluate(accelerationTime) * moveScale;
+        Vector3 newPosition = transform.position + axisMovement * acceleration.Evaluate(accelerationTime) * moveScale;
         Vector3 screenPosition = Camera.main.WorldToScreenPoint(transform.position);
 
-        float newY = normalizedPosition.y;
-        float newX = normalizedPosition.x;
+        float newY = newPosition.y;
+        float newX = newPosition.x;
 
         // At or past a screen edge the point is nudged moveMargin back inward on that axis,
         // replacing the stick step so it cannot leave the screen.
@@ -122,9 +122,9 @@ public class GamepadFreeMovingEnemyTargeter : MonoBehaviour {
             newX = transform.position.x + moveMargin;
         }
 
-        normalizedPosition = new Vector3(newX, newY, normalizedPosition.z);
+        newPosition = new Vector3(newX, newY, newPosition.z);
 
-        transform.position = normalizedPosition;
+        transform.position = newPosition;
 
         if (transform.localPosition != previousLocalPos)
         {

@@ -18,7 +18,7 @@ public class GooglePlayAchievementsGateway : AchievementGateway {
 		}
 	}
 
-	static string GetRealLeaderboardID(string achievementId) {
+	static string GetRealAchievementID(string achievementId) {
 		// Throws KeyNotFoundException for an ID missing from achievementIds.
 		return ids[achievementId.ToUpper()];
 	}
@@ -31,7 +31,7 @@ public class GooglePlayAchievementsGateway : AchievementGateway {
 	/// Progress is ignored; 100 is always reported, which unlocks the achievement outright.
 	/// </summary>
 	public override void HandleReportProgress(string achievementID, double progress) {
-		achievementID = GetRealLeaderboardID(achievementID);
+		achievementID = GetRealAchievementID(achievementID);
 
 				// report the goal progess to the server (will override it)
 		Social.ReportProgress(achievementID, 100, result => {

@@ -43,17 +43,17 @@ public class GooglePlayLeaderboardGateway : LeaderboardGateway {
             {
                 Debug.Log("Gateway received " + leaderboard.scores.Length + " scores from " +
                     leaderboard.scores[0].leaderboardID);
-                int entrycount = 0;
+                int scoreIndex = 0;
                 foreach (IScore score in leaderboard.scores)
                 {
-                    print(score.rank + " rank, value " + score.value +  ", i: "+entrycount);
+                    print(score.rank + " rank, value " + score.value +  ", i: "+scoreIndex);
                     // Only the first entryCount scores are listed; scanning continues to find the
                     // local player's entry.
-                    if (entrycount < entryCount) {
+                    if (scoreIndex < entryCount) {
 						print ("Adding entry");
                         info.AddLeaderBoardEntry(score.rank, score.userID, score.value);
 					}
-                    entrycount++;
+                    scoreIndex++;
                     if (score.userID == currentUserId)
                     {
                         info.SetPlayerEntry(new LeaderboardEntry(score.rank, Social.localUser.userName, score.value));
@@ -63,12 +63,12 @@ public class GooglePlayLeaderboardGateway : LeaderboardGateway {
             else
                 Debug.Log("No scores have been loaded.");
 				// Runs even when no scores loaded, giving an empty user list.
-				List<string> ids = new List<string>();
+				List<string> userIds = new List<string>();
 				for (int i = 0;i < info.Entries.Count;i++) {
-					ids.Add(info.Entries[i].PlayerName);
+					userIds.Add(info.Entries[i].PlayerName);
 				}
 				LeaderboardInfo realInfo = new LeaderboardInfo();
-				Social.LoadUsers(ids.ToArray(), result => {
+				Social.LoadUsers(userIds.ToArray(), result => {
 					for (int i = 0;i < result.Length;i++) {
 						// Relies on LoadUsers returning users in the same order as the ids
 						// requested.

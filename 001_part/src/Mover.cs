@@ -248,8 +248,8 @@ public class Mover : MonoBehaviour
 		var directionFromCenter = transform.position - rotatingPlatform.transform.position;
 		// Degrees turned this step; rotating the hero's offset from the centre by the same angle
 		// carries the hero round with the cog.
-		var rotationSpeed = rotatingPlatform.rotation.z * Time.fixedDeltaTime;
-		var nextDirectionFromCenter = Quaternion.Euler(Vector3.forward * rotationSpeed) * directionFromCenter;
+		var stepAngle = rotatingPlatform.rotation.z * Time.fixedDeltaTime;
+		var nextDirectionFromCenter = Quaternion.Euler(Vector3.forward * stepAngle) * directionFromCenter;
 		var diff = nextDirectionFromCenter - directionFromCenter;
 		transform.position += diff;
 		rigidbody2D.gravityScale = 0f;
@@ -395,18 +395,18 @@ public class Mover : MonoBehaviour
 	
 	protected virtual void CalculateSurfaceDirection()
 	{
-		Vector2? pred = null;
+		Vector2? firstHit = null;
 		// Scans rightwards from just left of the hero in 0.025 steps, up to 0.25, for the first
 		// ray that hits the current floor; a second hit further right gives the slope.
 		var i = -floorRayCastStep;
-		while (pred == null && i <= floorRayCastMaxRange) {
-			pred = HitPoint(Vector3.right * i);
+		while (firstHit == null && i <= floorRayCastMaxRange) {
+			firstHit = HitPoint(Vector3.right * i);
 			i += floorRayCastStep;
 		}
 		// If no ray hits, the previous surface direction is kept.
-		if (pred == null) return;
-		var prev = HitPoint(Vector3.right * (i + floorRayCastStep));
-		if (prev != null) surfaceDirection = (prev.Value - pred.Value).normalized;
+		if (firstHit == null) return;
+		var nextHit = HitPoint(Vector3.right * (i + floorRayCastStep));
+		if (nextHit != null) surfaceDirection = (nextHit.Value - firstHit.Value).normalized;
 	}
 	
 	private void CalculateSurfaceDirectionForBox(BoxCollider2D box)

@@ -83,9 +83,9 @@ public class Pool : MonoBehaviour
 				// Poolers inside pooled objects are rewired to the subpool for their own prefab,
 				// looked up by name.
 				foreach (Transform child in transform) {
-						foreach (Transform child2 in child) {
+						foreach (Transform pooledObject in child) {
 								List<Pooler> poolers = new List<Pooler> ();
-								AddChildPoolersToList (child2, poolers);
+								AddChildPoolersToList (pooledObject, poolers);
 
 								foreach (Pooler pooler in poolers) {
 										pooler.pool = FindSubPool (pooler.poolPrefab);
@@ -113,13 +113,13 @@ public class Pool : MonoBehaviour
 		
 				if (additions < 0) {
 						int index = 0;
-						int deleteIndex = Mathf.Abs (additions);
+						int deleteCount = Mathf.Abs (additions);
 						// Collect all the ones to delete
 						List<Transform> childrenToDelete = new List<Transform> ();
 						foreach (Transform child in spiritSubPool.transform) {
 								childrenToDelete.Add (child);
 								index++;
-								if (index >= deleteIndex) {
+								if (index >= deleteCount) {
 										break;
 								}
 						}

@@ -53,20 +53,19 @@ public class PowerUpSymbols : MonoBehaviour
 		// at -1, 0 and +1.
 		xOffset = ((powerUpCount - 1) * 0.5f) * interval;
 
-		Transform t = (GameObject.FindGameObjectWithTag ("Player")).transform;
-		transform.position = t.position;
+		transform.position = GameObject.FindGameObjectWithTag ("Player").transform.position;
 
 		LaunchPowerUp ();
 	}
 
 	void LaunchPowerUp ()
 	{
-		OwnedPowerUp o = powerUps.Dequeue ();
+		OwnedPowerUp powerUp = powerUps.Dequeue ();
 
 		// Returns null when no symbol matches the prefab, and the next line would then throw.
-		PowerUpSymbol symbol = FindPowerUpSymbol (o.powerUpPrefab);
+		PowerUpSymbol symbol = FindPowerUpSymbol (powerUp.powerUpPrefab);
 		// Shows amountOwned + 1.
-		symbol.SetText ((o.amountOwned + 1).ToString ());
+		symbol.SetText ((powerUp.amountOwned + 1).ToString ());
 
 		// The slot index is the number already dequeued minus one, counted left to right.
 		symbol.transform.position = transform.position + (Vector3.up * height) - (Vector3.right * xOffset) + (Vector3.right * interval * (powerUpCount - powerUps.Count - 1));

@@ -12,8 +12,8 @@ public class PromoPopup : MonoBehaviour
     public LanguageAndSprite[] appstoreImages;
     void Awake()
     {
-        bool shown = DataManager.SBRPromoPopup();
-        if (!shown)
+        bool show = DataManager.SBRPromoPopup();
+        if (!show)
         {
             Close();
             return;

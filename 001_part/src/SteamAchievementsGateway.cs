@@ -2,16 +2,16 @@ using UnityEngine;
 using Steamworks;
 
 public class SteamAchievementsGateway : AchievementGateway {
-	public static string GetLeaderboardId(string leaderboardId) {
+	public static string GetAchievementId(string achievementId) {
 		// "first win" becomes "FIRST_WIN"; the API name must match this form.
-		return leaderboardId.Replace(" ", "_").ToUpper();
+		return achievementId.Replace(" ", "_").ToUpper();
 	}
 
 	/// <summary>
 	/// Progress is ignored; the achievement is set outright and stored at once.
 	/// </summary>
 	public override void HandleReportProgress(string achievementID, double progress) {
-		SteamUserStats.SetAchievement(GetLeaderboardId(achievementID));
+		SteamUserStats.SetAchievement(GetAchievementId(achievementID));
 		SteamUserStats.StoreStats();
 	}
 

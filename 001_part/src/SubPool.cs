@@ -15,9 +15,9 @@ public class SubPool : MonoBehaviour
 		Poolable target = null;
 			
 		for (int i = 0; i < poolables.Count; ++i) {
-			Poolable testing = poolables [i];
-			if (testing.ReadyForPull) {
-				target = testing;
+			Poolable candidate = poolables [i];
+			if (candidate.ReadyForPull) {
+				target = candidate;
 				break;
 			}
 		}
@@ -67,9 +67,9 @@ public class SubPool : MonoBehaviour
 	
 	public void AddObject (Pool.PoolObjectCreator poolObjectCreator)
 	{
-		Poolable poolablez = poolObjectCreator (prefab, this);
-		poolablez.transform.parent = transform;
-		if (!poolables.Contains (poolablez))
-			poolables.Add (poolablez);
+		Poolable poolable = poolObjectCreator (prefab, this);
+		poolable.transform.parent = transform;
+		if (!poolables.Contains (poolable))
+			poolables.Add (poolable);
 	}
 }

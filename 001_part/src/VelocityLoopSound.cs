@@ -58,10 +58,10 @@ public class VelocityLoopSound : MonoBehaviour
 
 		foreach (Transform child in target)
 		{
-			AudioComponent son = FindAudioComponent(child);
+			AudioComponent found = FindAudioComponent(child);
 			
-			if (son)
-				return son;
+			if (found)
+				return found;
 		}
 		
 		return null;
