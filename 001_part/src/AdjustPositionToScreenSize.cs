@@ -23,7 +23,7 @@ public class AdjustPositionToScreenSize : MonoBehaviour
 			startPosition = rectTransform.anchoredPosition;
 			startPositionRead = true;
 		}
-		float ratio = (float)Screen.width / (float)Screen.height;
+		float ratio = (float)Screen.width / Screen.height;
 		rectTransform.anchoredPosition = startPosition + Vector2.right * ((ratio - referenceRatio) * moveScale);
 	}
 }

@@ -42,8 +42,7 @@ public class Clock : MonoBehaviour {
 		HandleClockParentPosition();
 		HandleClockParentScale();
 
-		string timeStr = Helpers.TimeToStringForClock(scoreManager.CurrentTime);
-		clockText.text = timeStr;
+		clockText.text = Helpers.TimeToStringForClock(scoreManager.CurrentTime);
 	}
 
 	/// <summary>

@@ -11,6 +11,6 @@ public class DrawBounds : MonoBehaviour {
 
 		Gizmos.DrawWireCube (boxCollider2d.bounds.center, boxCollider2d.bounds.size);
 		// Draws a second box with the half-size, a smaller box around the same centre.
-		Gizmos.DrawWireCube (boxCollider2d.bounds.center, boxCollider2d.collider2D.bounds.extents);
+		Gizmos.DrawWireCube (boxCollider2d.bounds.center, boxCollider2d.bounds.extents);
 	}
 }

@@ -81,7 +81,6 @@ public class Flower : Enemy
 		if (!HeroInRange)
 			return;
 
-		Vector3 direction = neck.up;
-		Helpers.ShootProjectile(projectilePooler, direction, collider2D);
+		Helpers.ShootProjectile(projectilePooler, neck.up, collider2D);
 	}
 }

@@ -22,8 +22,8 @@ public class InputManager : MonoBehaviour {
 				return Input.mousePosition;
 			// Scales screen-space mouse coordinates into render-texture pixels, e.g. x 960 on a
 			// 1920-wide screen with a 640-wide texture gives 320.
-			float x = Input.mousePosition.x / (float)Screen.width * renderTextureSize.Value.x;
-			float y = Input.mousePosition.y / (float)Screen.height * renderTextureSize.Value.y;
+			float x = Input.mousePosition.x / Screen.width * renderTextureSize.Value.x;
+			float y = Input.mousePosition.y / Screen.height * renderTextureSize.Value.y;
 			return new Vector3(x, y, Input.mousePosition.z);
 		}
 	}
@@ -128,7 +128,7 @@ public class InputManager : MonoBehaviour {
 			Manager.GameManager.FastRestart();
 		}
 	}
-	bool NinjaCloseEnoughToHit(float hitX) {
+	bool HitFarEnoughToMove(float hitX) {
 		return Mathf.Abs(hitX - ninja.transform.position.x) >= minDistanceForMove;
 	}
 	public void NinjaDeath() {

@@ -130,7 +130,6 @@ public class LanguageButton : MonoBehaviour
 		}
 		else
 		{
-			Font font = (TranslationManager.Instance.FontSettings != null) ? TranslationManager.Instance.FontSettings.font : defaultFont;
 			text.font = TranslationManager.Instance.FontSettings.font;
 			// The base size is passed through the language's font settings.
 			text.fontSize = TranslationManager.GetFontSize(text.fontSize);

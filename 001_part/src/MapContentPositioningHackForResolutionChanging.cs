@@ -23,13 +23,13 @@ public class MapContentPositioningHackForResolutionChanging : MonoBehaviour
 			moveScale = setter.moveScale;
 			continueButtonAdjuster = setter.continueButtonAdjuster;
 		}
-		ratio = (float)Screen.width / (float)Screen.height;
+		ratio = (float)Screen.width / Screen.height;
 		initialized = true;
 	}
 	
 	void Update ()
 	{
-		float newRatio = (float)Screen.width / (float)Screen.height;
+		float newRatio = (float)Screen.width / Screen.height;
 		if(!initialized || newRatio == ratio)
 		{
 			return;

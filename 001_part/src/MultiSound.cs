@@ -8,9 +8,7 @@ public class MultiSound : MonoBehaviour
 	{
 		// The integer overload excludes the upper bound, so any clip index can be picked; an empty
 		// array throws.
-		int random = Random.Range(0,sounds.Length);
-
-		audio.clip = sounds[random];
+		audio.clip = sounds[Random.Range(0,sounds.Length)];
 		audio.Play();
 	}
 }

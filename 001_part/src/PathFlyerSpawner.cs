@@ -8,8 +8,7 @@ public class PathFlyerSpawner : Spawner
 	{
 		Enemy enemy = base.Spawn();
 		// Spawned prefab must carry a PathFlyer or this throws.
-		var pf = enemy.GetComponent<PathFlyer>();
-		pf.Embark(path);
+		enemy.GetComponent<PathFlyer>().Embark(path);
 		return enemy;
 	}
 }

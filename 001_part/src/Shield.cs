@@ -37,13 +37,13 @@ public class Shield : MonoBehaviour
 						// against it, so it never stacks onto motion in the same direction. Each
 						// step it decays by slowDown.
 						if (force != Vector2.zero) {
-								float xForce = ninja.rigidbody2D.velocity.x;
+								float xVelocity = ninja.rigidbody2D.velocity.x;
 				
-								if (ninja.rigidbody2D.velocity.x == 0 || Mathf.Sign (xForce) != Mathf.Sign (force.x)) {
-										xForce += force.x;
+								if (ninja.rigidbody2D.velocity.x == 0 || Mathf.Sign (xVelocity) != Mathf.Sign (force.x)) {
+										xVelocity += force.x;
 								} 
 				
-								ninja.rigidbody2D.velocity = new Vector2 (xForce, ninja.rigidbody2D.velocity.y);
+								ninja.rigidbody2D.velocity = new Vector2 (xVelocity, ninja.rigidbody2D.velocity.y);
 				
 								force *= slowDown;
 						}
@@ -62,9 +62,9 @@ public class Shield : MonoBehaviour
 				// Circle colliders push the player radially away; other colliders push along their
 				// up direction.
 				if (hitCollider.GetComponent<CircleCollider2D> ()) {
-						force = (Vector2)(transform.position - hitCollider.transform.position).normalized * pushForce;
+						force = (transform.position - hitCollider.transform.position).normalized * pushForce;
 				} else {
-						force = (Vector2)(hitCollider.transform.up * pushForce);
+						force = hitCollider.transform.up * pushForce;
 				}
 		
 				// A hit during an attack cancels the push, except for spikes, which also stop the

@@ -40,14 +40,14 @@ public class SoundTriggerArea : MonoBehaviour {
 	[Signal]
 	void Enable()
 	{
-		((Behaviour)collider2D).enabled = true;
+		collider2D.enabled = true;
 		enabled = true;
 	}
 
 	[Signal]
 	void Disable()
 	{
-		((Behaviour)collider2D).enabled = false;
+		collider2D.enabled = false;
 		enabled = false;
 	}
 }

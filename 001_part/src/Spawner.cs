@@ -276,7 +276,7 @@ public class Spawner : Pooler, ResettableForCheckpoint
 
 		Gizmos.color = Color.magenta;
 		Gizmos.matrix = transform.localToWorldMatrix;
-		Gizmos.DrawWireCube(Vector3.zero + new Vector3(col.center.x, col.center.y), col.size);
+		Gizmos.DrawWireCube(new Vector3(col.center.x, col.center.y), col.size);
 
 		if (ninjaTooCloseDistance <= 0)
 			return;

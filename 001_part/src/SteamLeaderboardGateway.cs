@@ -30,10 +30,6 @@ public class SteamLeaderboardGateway : LeaderboardGateway
 				break;
 			}
 		}
-		if (realLeaderboardId == null)
-		{
-			return null;
-		}
 		return realLeaderboardId;
 	}
 	

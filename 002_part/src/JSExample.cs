@@ -3,7 +3,6 @@ using System.Collections;
 using System.IO;
 using UnityEngine;
 
-[Serializable]
 public class JSExample : MonoBehaviour
 {
 	public virtual void Start()
@@ -19,20 +18,20 @@ public class JSExample : MonoBehaviour
 		// Subscribing here and unsubscribing in OnDisable keeps the static events from holding
 		// this component after it is disabled or destroyed, so a later post result never calls
 		// into a dead object.
-		EasySocial.facebookPostEvent += new FacebookPostEventHandler(this.FacebookEvent);
-		EasySocial.twitterPostEvent += new TwitterPostEventHandler(this.TwitterEvent);
-		EasySocial.sinaWeiboPostEvent += new SinaWeiboPostEventHandler(this.SWEvent);
-		EasySocial.tencentWeiboPostEvent += new TencentWeiboPostEventHandler(this.TWEvent);
+		EasySocial.facebookPostEvent += FacebookEvent;
+		EasySocial.twitterPostEvent += TwitterEvent;
+		EasySocial.sinaWeiboPostEvent += SWEvent;
+		EasySocial.tencentWeiboPostEvent += TWEvent;
 	}
 
 	public virtual void OnDisable()
 	{
 		// A new delegate for the same method on the same instance compares equal to the one added
 		// in OnEnable, so this removes that subscription.
-		EasySocial.facebookPostEvent -= new FacebookPostEventHandler(this.FacebookEvent);
-		EasySocial.twitterPostEvent -= new TwitterPostEventHandler(this.TwitterEvent);
-		EasySocial.sinaWeiboPostEvent -= new SinaWeiboPostEventHandler(this.SWEvent);
-		EasySocial.tencentWeiboPostEvent -= new TencentWeiboPostEventHandler(this.TWEvent);
+		EasySocial.facebookPostEvent -= FacebookEvent;
+		EasySocial.twitterPostEvent -= TwitterEvent;
+		EasySocial.sinaWeiboPostEvent -= SWEvent;
+		EasySocial.tencentWeiboPostEvent -= TWEvent;
 	}
 
 	public virtual void OnGUI()
@@ -42,7 +41,7 @@ public class JSExample : MonoBehaviour
 		int width = Screen.width / 2;
 		int btnHeight = 100;
 		int space = 10;
-		if (GUI.Button(new Rect(0f, 0f, (float)width, (float)btnHeight), "Post text to twitter"))
+		if (GUI.Button(new Rect(0f, 0f, width, btnHeight), "Post text to twitter"))
 		{
 			// Posting is tried only when the device reports it can post to this network. Otherwise
 			// the reason is logged and nothing is sent.
@@ -55,7 +54,7 @@ public class JSExample : MonoBehaviour
 				Debug.Log("Cannot post to twitter. Check device settings");
 			}
 		}
-		if (GUI.Button(new Rect((float)width, 0f, (float)width, (float)btnHeight), "Post text + screenshot to twitter"))
+		if (GUI.Button(new Rect(width, 0f, width, btnHeight), "Post text + screenshot to twitter"))
 		{
 			if (EasySocial.CanPostToTwitter())
 			{
@@ -66,14 +65,14 @@ public class JSExample : MonoBehaviour
 				// The full path to the captured file is handed to the plugin, while the capture
 				// call itself was given only the short name.
 				string path = EasySocial.CompletePathForScreenshot(screenshotname);
-				this.StartCoroutine(this.PostWhenSaved(path, delegate { EasySocial.PostToTwitter("EasySocial post to twitter with screenshot.", path, "http://socialsample.example"); }));
+				StartCoroutine(PostWhenSaved(path, delegate { EasySocial.PostToTwitter("EasySocial post to twitter with screenshot.", path, "http://socialsample.example"); }));
 			}
 			else
 			{
 				Debug.Log("Cannot post to twitter. Check device settings");
 			}
 		}
-		if (GUI.Button(new Rect(0f, (float)(btnHeight + space), (float)width, (float)btnHeight), "Post text to facebook"))
+		if (GUI.Button(new Rect(0f, btnHeight + space, width, btnHeight), "Post text to facebook"))
 		{
 			if (EasySocial.CanPostToFacebook())
 			{
@@ -84,14 +83,14 @@ public class JSExample : MonoBehaviour
 				Debug.Log("Cannot post to facebook. Check device settings");
 			}
 		}
-		if (GUI.Button(new Rect((float)width, (float)(btnHeight + space), (float)width, (float)btnHeight), "Post text + screenshot to facebook"))
+		if (GUI.Button(new Rect(width, btnHeight + space, width, btnHeight), "Post text + screenshot to facebook"))
 		{
 			if (EasySocial.CanPostToFacebook())
 			{
 				string screenshotname = "SS";
 				Application.CaptureScreenshot(screenshotname);
 				string path = EasySocial.CompletePathForScreenshot(screenshotname);
-				this.StartCoroutine(this.PostWhenSaved(path, delegate { EasySocial.PostToFacebook("EasySocial post to facebook with screenshot.", path, "http://socialsample.example"); }));
+				StartCoroutine(PostWhenSaved(path, delegate { EasySocial.PostToFacebook("EasySocial post to facebook with screenshot.", path, "http://socialsample.example"); }));
 			}
 			else
 			{
@@ -99,7 +98,7 @@ public class JSExample : MonoBehaviour
 			}
 		}
 		int y = (btnHeight + space) * 2;
-		if (GUI.Button(new Rect(0f, (float)y, (float)width, (float)btnHeight), "Post text to SinaWeibo"))
+		if (GUI.Button(new Rect(0f, y, width, btnHeight), "Post text to SinaWeibo"))
 		{
 			if (EasySocial.CanPostToSinaWeibo())
 			{
@@ -110,14 +109,14 @@ public class JSExample : MonoBehaviour
 				Debug.Log("Cannot post to SinaWeibo. Check device settings");
 			}
 		}
-		if (GUI.Button(new Rect((float)width, (float)y, (float)width, (float)btnHeight), "Post text + screenshot to SinaWeibo"))
+		if (GUI.Button(new Rect(width, y, width, btnHeight), "Post text + screenshot to SinaWeibo"))
 		{
 			if (EasySocial.CanPostToSinaWeibo())
 			{
 				string screenshotname = "SS";
 				Application.CaptureScreenshot(screenshotname);
 				string path = EasySocial.CompletePathForScreenshot(screenshotname);
-				this.StartCoroutine(this.PostWhenSaved(path, delegate { EasySocial.PostToSinaWeibo("EasySocial post to SinaWeibo with screenshot.", path, "http://socialsample.example"); }));
+				StartCoroutine(PostWhenSaved(path, delegate { EasySocial.PostToSinaWeibo("EasySocial post to SinaWeibo with screenshot.", path, "http://socialsample.example"); }));
 			}
 			else
 			{
@@ -125,7 +124,7 @@ public class JSExample : MonoBehaviour
 			}
 		}
 		y = (btnHeight + space) * 3;
-		if (GUI.Button(new Rect(0f, (float)y, (float)width, (float)btnHeight), "Post text to TencentWeibo"))
+		if (GUI.Button(new Rect(0f, y, width, btnHeight), "Post text to TencentWeibo"))
 		{
 			if (EasySocial.CanPostToTencentWeibo())
 			{
@@ -136,14 +135,14 @@ public class JSExample : MonoBehaviour
 				Debug.Log("Cannot post to TencentWeibo. Check device settings");
 			}
 		}
-		if (GUI.Button(new Rect((float)width, (float)y, (float)width, (float)btnHeight), "Post text + screenshot to TencentWeibo"))
+		if (GUI.Button(new Rect(width, y, width, btnHeight), "Post text + screenshot to TencentWeibo"))
 		{
 			if (EasySocial.CanPostToTencentWeibo())
 			{
 				string screenshotname = "SS";
 				Application.CaptureScreenshot(screenshotname);
 				string path = EasySocial.CompletePathForScreenshot(screenshotname);
-				this.StartCoroutine(this.PostWhenSaved(path, delegate { EasySocial.PostToTencentWeibo("EasySocial post to TencentWeibo with screenshot.", path, "http://socialsample.example"); }));
+				StartCoroutine(PostWhenSaved(path, delegate { EasySocial.PostToTencentWeibo("EasySocial post to TencentWeibo with screenshot.", path, "http://socialsample.example"); }));
 			}
 			else
 			{
@@ -188,9 +187,5 @@ public class JSExample : MonoBehaviour
 	public virtual void TWEvent(SocialResult result)
 	{
 		Debug.Log("TW event result: " + result);
-	}
-
-	public virtual void Main()
-	{
 	}
 }

@@ -1,7 +1,5 @@
-using System;
 using UnityEngine;
 
-[Serializable]
 public class TestJS : MonoBehaviour
 {
 	public virtual void Start()
@@ -13,9 +11,6 @@ public class TestJS : MonoBehaviour
 		GameObject.Find("KTAppRater").SendMessage("OpenRateURLJS", SendMessageOptions.DontRequireReceiver);
 	}
 	public virtual void Update()
-	{
-	}
-	public virtual void Main()
 	{
 	}
 }
